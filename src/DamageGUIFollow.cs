@@ -1,0 +1,111 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Damage number that follows a target on screen, floats upward for two seconds and then hides
+/// itself.
+/// </summary>
+public class DamageGUIFollow : MonoBehaviour
+{
+    [HideInInspector]
+    public Transform followTransform;
+    [HideInInspector]
+    public Camera renderingCamera;
+    [HideInInspector]
+    public RectTransform mCanvas;
+    
+    private float widthPercentageFactor;
+    private float heightPercentageFactor;
+    private HealthAndDamage HDTarget;
+    private RectTransform myRect;
+
+    void OnEnable()
+    {
+        if(myRect == null)
+        {
+            myRect = GetComponent<RectTransform>();
+        }
+    }
+
+    /// <summary>
+    /// Only one copy runs at a time, because StartAnimate stops the previous run by name before
+    /// starting a new one.
+    /// </summary>
+    IEnumerator AnimateMe()
+    {
+        if(!gameObject.activeInHierarchy)
+        {
+            yield break;
+        }
+
+        // The number can drift sideways by up to 10% of the canvas width either way and rises by
+        // 40% of the canvas height. Example: on a 1080-high canvas it rises 432 units.
+        widthPercentageFactor = mCanvas.sizeDelta.x * 0.1f;
+        heightPercentageFactor = mCanvas.sizeDelta.y * 0.4f;
+        HDTarget = followTransform.GetComponent<HealthAndDamage>();
+
+        float timer = 0.0f;
+        float time = 2.0f;
+
+        float xOffset = Random.Range(-widthPercentageFactor, widthPercentageFactor);
+        // The size is chosen once per run, between 5% and 20% of the canvas height.
+        float randomSize = Random.Range(mCanvas.sizeDelta.y * 0.05f , mCanvas.sizeDelta.y * 0.2f);
+
+        Vector3 lastFramePosition = followTransform.position;
+        bool targetDied = false;
+
+        while (timer < time)
+        {
+            if(HDTarget != null)
+            {
+                // After the target is marked destroyed, the last recorded world position is used,
+                // so the number keeps rising from where the target was.
+                if(HDTarget.destroyed)
+                {
+                    targetDied = true;
+                }
+            }
+            else
+            {
+                HDTarget = followTransform.GetComponent<HealthAndDamage>();
+            }
+
+            Vector2 ViewportPosition;
+            if(!targetDied)
+            {
+                lastFramePosition = followTransform.position;
+                // Screen-space pixels are used directly as the anchored position, so this relies
+                // on the canvas and anchors lining up with screen pixels. The depth value is
+                // dropped.
+                ViewportPosition = renderingCamera.WorldToScreenPoint(followTransform.position);
+            }
+            else
+            {
+                ViewportPosition = renderingCamera.WorldToScreenPoint(lastFramePosition);
+            }
+
+
+            myRect.sizeDelta = new Vector2(randomSize, randomSize);
+            // Interpolates on timer / time, which goes from 0 to 1 over two seconds, so the rise
+            // finishes as the loop ends.
+            myRect.anchoredPosition = Vector2.Lerp(new Vector2(ViewportPosition.x + xOffset, ViewportPosition.y), new Vector2(ViewportPosition.x + xOffset, ViewportPosition.y + heightPercentageFactor), timer / time );
+            timer += Time.deltaTime;
+
+            yield return new WaitForEndOfFrame();
+        }
+
+        // Hides the object instead of destroying it, so it can be enabled again and run
+        // StartAnimate once more.
+        gameObject.SetActive(false);
+        yield break;
+    }
+
+
+    public void StartAnimate()
+    {
+        // Stopping by name only affects coroutines that were started by name, which is why the
+        // coroutine is also started by name.
+        StopCoroutine("AnimateMe");
+        StartCoroutine("AnimateMe");
+    }
+}

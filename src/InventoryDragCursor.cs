@@ -1,0 +1,59 @@
+using UnityEngine;
+
+using UnityEngine.UI;
+
+public class InventoryDragCursor : MonoBehaviour {
+    RawImage sprite;
+    Image me;
+    static Transform trans;
+    static Canvas cnvs;
+
+    public static Object data;
+
+    public static Object Data
+    {
+        get{ return data;}
+        set{data = value;}
+    }
+
+    // Use this for initialization
+    public void Start() {
+        me = GetComponent<Image>();
+        sprite = transform.GetChild(0).GetComponent<RawImage>();
+        cnvs = transform.root.GetComponent<Canvas>();
+
+        me.gameObject.SetActive(false);
+        trans = transform;
+    }
+	
+    // Update is called once per frame
+    public void Update() {
+
+        if (sprite.gameObject.activeInHierarchy) SetPosition((Vector2)Input.mousePosition);
+    }
+
+    public static void Show(InventoryItem item, Vector2 Position){
+        SetPosition(Position);
+
+        if (item == null)
+        {
+            Debug.Log("item je null iz nekog razloga");
+            return;
+        }
+        InventoryDragCursor ins = new InventoryDragCursor();
+        if (ins.sprite == null) {
+            ins.sprite = trans.GetChild(0).GetComponent<RawImage>();
+        }
+        ins.sprite.texture = item.GetTexture.texture ;
+        trans.gameObject.SetActive(true);
+    }
+
+    public static void Hide(){
+        trans.gameObject.SetActive(false);
+    }
+
+    public static void SetPosition(Vector2 position) {
+        trans.position = position;
+    }
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// No members; only the component type is present.
+/// </summary>
+public class StoreKitEventListener : MonoBehaviour
+{
+
+}
