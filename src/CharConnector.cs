@@ -3,12 +3,10 @@ using UnityEngine;
 using System.Reflection;
 using System.Linq;
 using System.Collections.Generic;
-using P31RestKit;
 using System.Xml.Linq;
 using System;
 using System.Security.Cryptography;
 using System.Security.Policy;
-using AssemblyCSharp;
 using System.Xml.XPath;
 using UnityEngine.UI;
 

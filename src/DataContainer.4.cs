@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.IO;
-using P31RestKit;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine;
-using Soomla.Levelup;
-using Soomla.Store;
-using Facebook.MiniJSON;
 public partial class DataContainer : ScriptableObject
 {
 	/// <summary>

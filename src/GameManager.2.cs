@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using Leguar.TotalJSON;
-using P31RestKit.Social;
-using P31RestKit;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 

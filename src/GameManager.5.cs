@@ -6,31 +6,8 @@ using UnityEngine.UI;
 /// Drives the local player's firing. It tracks the selected gun, the spread value that grows while
 /// firing, and a pool of bullet-hole objects that are reused on world surfaces.
 /// </summary>
-public class GameManager : MonoBehaviour
+public partial class GameManager : MonoBehaviour
 {
-    public bool iAmDead;
-
-    [HideInInspector]
-    public Button btnFullAmmo;
-
-    [HideInInspector]
-    public Text lblItemName;
-
-    public int Health { get; set; }
-
-    [HideInInspector]
-    public GameObject shooter;
-
-    [HideInInspector]
-    public CharConnector character;
-
-    ActiveGuns aGuns;
-    GunClass gunSelected;
-    float accuracyIncrementor;
-    bool accuracyOn;
-    bool accDirection;
-    bool throwBomb;
-    GameObject[] bulletHolePool;
 
     /// <summary>
     /// Handles one trigger pull. Returns at once with no gun selected or while Constants.CAN_SHOOT

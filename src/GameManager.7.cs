@@ -512,7 +512,7 @@ public partial class GameManager : MonoBehaviour
 			this.dinoInfoPanel = this.Hud.transform.Find("DinoPanelDetails");
 		}
 		this.dinoInfoPanel.gameObject.SetActive(false);
-		GameManager.paused = false;
+		paused = false;
 		this.character.PlayerMotor.canControl = true;
 		Constants.CAN_SHOOT = true;
 	}

@@ -1,12 +1,8 @@
-using Assets.Scripts.Hunter;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Scripts;
-using P31RestKit;
-using Assets.HeroEditor.Common.CharacterScripts;
 
 public partial class GameManager : MonoBehaviour
 {
@@ -35,11 +31,9 @@ public partial class GameManager : MonoBehaviour
 
     // get time from database
     public event GetTimeReceived onTimeReceived;
-    public delegate void GetTimeReceived(string serverTime);
 
     // give data from initgameserver to subscribers
     public event DataReceivedFromServer onServerDataReceived;
-    public delegate void DataReceivedFromServer(SimpleJSON.JSONNode data);
 
     private bool joinedGame = false;
 
@@ -542,9 +536,7 @@ public partial class GameManager : MonoBehaviour
     #region events
 
     public event ShootEnabled shootEnabled;
-    public delegate void ShootEnabled();
     public event GameIsFinished onGameIsFinished;
-    public delegate void GameIsFinished();
     /// <summary>
     /// Setting this property always calls GameStopStart, even when the value does not change, so
     /// repeated assignments repeat its side effects.
@@ -560,17 +552,13 @@ public partial class GameManager : MonoBehaviour
     }
 
     public event ShooterCreated shooterCreated;
-    public delegate void ShooterCreated();
 
     //hits event handler
     public event HitEventHandler HitEvent;
-    public delegate void HitEventHandler(string hernam, int yourHP, int yourMP, string hitedFrom);
     //new enemy arrived
     public event NewEnemyArived enemyArrived;
-    public delegate void NewEnemyArived(string IDGM);
     //enemy disconnected
     public event EnemyDisconnected enemyDisconnected;
-    public delegate void EnemyDisconnected(string IDGM);
 
     public event InventoryDataLoaded onInventoryDataLoaded;
     public event TeamChanged onTeamChanged;

@@ -1,5 +1,5 @@
 using GameAnalyticsSDK;
-using Helpers;
+using static Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Dorratro;
 using System.Collections.Generic;
 
 public class SurvivalPlayer : MonoBehaviour, IAnimConnector

@@ -1,0 +1,10 @@
+/// <summary>
+/// What a non-consumable purchase unlocks.
+/// </summary>
+public enum InAppType
+{
+    Weapon,
+    RemoveAds,
+    NightVision,
+    Thermal
+}

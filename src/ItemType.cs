@@ -1,0 +1,7 @@
+/// <summary>
+/// Kind of item a Collectable stands for.
+/// </summary>
+public enum ItemType
+{
+    weapon
+}

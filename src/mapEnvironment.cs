@@ -1,0 +1,13 @@
+public enum mapEnvironment
+{
+    Urban,
+    Nature,
+    Rural,
+    Snow,
+    Fantasy,
+    Scifi,
+    Medieval,
+    Dungeon,
+    Postapocalyptic,
+    Traditional
+}

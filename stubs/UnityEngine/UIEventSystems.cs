@@ -1,0 +1,29 @@
+// Stand-in for Unity's UnityEngine.EventSystems (engine is not available here): pointer event data and the handler interfaces the host's input calls.
+namespace UnityEngine.EventSystems
+{
+    public interface IEventSystemHandler { }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+    public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
+
+    public abstract class AbstractEventData { }
+
+    public class BaseEventData : AbstractEventData
+    {
+        internal BaseEventData() { }
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+        internal PointerEventData(Vector2 pos) { position = pos; }
+        public Vector2 position { get; set; }
+        // Overlay canvases (the only kind here) are pressed without a camera.
+        public Camera pressEventCamera { get; internal set; }
+    }
+
+    public abstract class UIBehaviour : MonoBehaviour { }
+}
