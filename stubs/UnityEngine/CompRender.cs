@@ -49,6 +49,7 @@ namespace UnityEngine
     {
         Mesh m;
         public Mesh mesh { get => m ? m : (m = new Mesh { name = gameObject.name }); set => m = value; }
+        internal override void EngineCloned(Func<object, object> remap) { if (m) m = new Mesh { name = m.name, uv = m.uv }; }
     }
 
     public class Texture : Object

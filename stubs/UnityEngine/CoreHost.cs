@@ -32,6 +32,7 @@ namespace StandIn
             Logs.Clear();
             OpenedUrls.Clear();
             UnityEngine.Random.Reseed(0);
+            UnityEngine.Network.Reset();
             PlayerPrefs.Load();
             Engine.LoadLevelNow(scene);
             Engine.RunFrame();

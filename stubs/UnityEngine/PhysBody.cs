@@ -33,25 +33,28 @@ namespace UnityEngine
             if (useGravity) vel += gravity * dt;
             if (vel == Vector3.zero) return;
             Transform t = transform;
-            Vector3 from = t.position;
-            t.position = from + vel * dt;
+            Vector3 from = t.position, move = vel * dt;
             var mine = Array.FindAll(GetComponentsInChildren<Collider>(), c => c.Live && !c.isTrigger);
-            if (mine.Length == 0) return;
+            if (mine.Length == 0) { t.position = from + move; return; }
+            var solid = Physics.Live(-1);
+            solid.RemoveAll(o => o.isTrigger || o.Under(t) || Array.Exists(mine, m => m.Overlaps(o)));
             var now = new HashSet<Collider>();
-            foreach (var o in Physics.Live(-1))
+            int n = Math.Min(20, 1 + (int)(move.magnitude / 0.25f));
+            float lo = 0f, hi = 1f;
+            for (int k = 1; k <= n && now.Count == 0; k++)
             {
-                if (o.isTrigger || o.Under(t)) continue;
-                foreach (var m in mine) if (m.Overlaps(o)) { now.Add(o); break; }
+                t.position = from + move * ((float)k / n);
+                foreach (var o in solid) foreach (var m in mine) if (m.Overlaps(o)) { now.Add(o); break; }
+                if (now.Count == 0) lo = (float)k / n; else hi = (float)k / n;
             }
             if (now.Count == 0) { contacts = now; return; }
-            float lo = 0f, hi = 1f;
             for (int i = 0; i < 8; i++)
             {
                 float mid = (lo + hi) / 2;
-                t.position = from + vel * (dt * mid);
+                t.position = from + move * mid;
                 if (Hits(mine, now)) hi = mid; else lo = mid;
             }
-            t.position = from + vel * (dt * lo);
+            t.position = from + move * lo;
             vel = Vector3.zero;
             foreach (var o in now)
             {

@@ -86,6 +86,21 @@ namespace UnityEngine
         internal static bool Overlap(Vector3 amin, Vector3 amax, Vector3 bmin, Vector3 bmax) =>
             amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y && amin.z < bmax.z && bmin.z < amax.z;
 
+        // Fraction of the move d at which box [min,max] first touches box [a,b]; above 1 when it does not.
+        internal static float Sweep(Vector3 min, Vector3 max, Vector3 d, Vector3 a, Vector3 b)
+        {
+            float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
+            for (int i = 0; i < 3; i++)
+            {
+                float v = Get(d, i);
+                if (Math.Abs(v) < 1e-9f) { if (Get(max, i) <= Get(a, i) || Get(min, i) >= Get(b, i)) return 2f; continue; }
+                float t1 = (Get(a, i) - Get(max, i)) / v, t2 = (Get(b, i) - Get(min, i)) / v;
+                if (t1 > t2) (t1, t2) = (t2, t1);
+                enter = Math.Max(enter, t1); exit = Math.Min(exit, t2);
+            }
+            return enter > exit || enter > 1f || exit < 0f ? 2f : Math.Max(0f, enter);
+        }
+
         internal bool Overlaps(Collider o)
         {
             Bounds(out Vector3 a, out Vector3 b);
@@ -137,11 +152,13 @@ namespace UnityEngine
             var others = Physics.Live(-1);
             others.RemoveAll(o => o.isTrigger || o.Under(t));
             Vector3 side = new Vector3(motion.x, 0, motion.z);
+            float f = 1f;
             foreach (var o in others)
             {
                 o.Bounds(out Vector3 a, out Vector3 b);
-                if (b.y > min.y + stepOffset && Overlap(min + side, max + side, a, b)) { flags |= CollisionFlags.Sides; side = Vector3.zero; break; }
+                if (b.y > min.y + stepOffset && !Overlap(min, max, a, b)) f = Math.Min(f, Sweep(min, max, side, a, b));
             }
+            if (f < 1f) { flags |= CollisionFlags.Sides; side *= Math.Max(0f, f - 1e-3f); }
             min += side; max += side;
             float dy = motion.y, lo = min.y + dy, hi = max.y + dy;
             foreach (var o in others)
