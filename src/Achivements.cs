@@ -6,8 +6,8 @@ using UnityEngine;
 /// <summary>
 /// The player's achievements. Progress is counted per type and id (gun, map, pickup, character
 /// prefab...) against DataContainer's step lists; each step reached is granted (onAchievementGranted)
-/// and is worth 10 points times its number. Saved to PlayerPrefs by SaveAchievements and loaded back
-/// when the singleton is first read.
+/// and is worth 10 points times its number. Saved to PlayerPrefs (SaveAchievements) on each update and
+/// loaded back when the singleton is first read.
 /// </summary>
 public class Achivements
 {
@@ -129,6 +129,7 @@ public class Achivements
             }
         }
         a.Completed = steps.Count > 0 && a.level >= steps.Count;
+        SaveAchievements();
     }
 
     private Achievement Get(AchievementType type, int id)

@@ -477,8 +477,6 @@ public class CharConnector : MonoBehaviour
                 weapons[1] = GunDefinition.FindByNameInitial(1); //pistol
 
                 weapons[2] = GunDefinition.ShooseAIWepon();
-                // ChangeWeapon does nothing while gunSelected is null, and the AI weapon then
-                // arrives through the AskForMyWeapon request below.
                 ChangeWeapon(weapons[2]);
             }
 
@@ -523,9 +521,7 @@ public class CharConnector : MonoBehaviour
 
     public void Shoot()
     {
-        // Shoot is looked up as a private instance method on the behaviour. A public Shoot would
-        // not be found with these flags.
-        MethodInfo info = AnimCtrl.GetType().GetMethod("Shoot", BindingFlags.NonPublic | BindingFlags.Instance);
+        MethodInfo info = AnimCtrl.GetType().GetMethod("Shoot", BindingFlags.Public | BindingFlags.Instance);
         info.Invoke(AnimCtrl, null);
     }
 
@@ -533,7 +529,7 @@ public class CharConnector : MonoBehaviour
     {
         MethodInfo particleShoot = AnimCtrl.GetType().GetMethod("ParticleShoot");
         particleShoot.Invoke(AnimCtrl, null);
-        MethodInfo shoot = AnimCtrl.GetType().GetMethod("Shoot", BindingFlags.NonPublic | BindingFlags.Instance);
+        MethodInfo shoot = AnimCtrl.GetType().GetMethod("Shoot", BindingFlags.Public | BindingFlags.Instance);
         shoot.Invoke(AnimCtrl, null);
     }
 
@@ -775,9 +771,7 @@ public class CharConnector : MonoBehaviour
 
     public void ChangeWeapon(GunClass gundef)
     {
-        // Returns without changing anything while no gun is selected, so the first weapon has to
-        // be assigned to gunSelected directly, not through this method.
-        if (gunSelected == null)
+        if (gundef == null)
         {
             return;
         }
@@ -1715,7 +1709,7 @@ public class CharConnector : MonoBehaviour
 
     public void ExecuteDeffend(string attackerViewId)
     {
-        MethodInfo info = AnimCtrl.GetType().GetMethod("Deffend");
+        MethodInfo info = AnimCtrl.GetType().GetMethod("Deffend") ?? AnimCtrl.GetType().GetMethod("ChangeWeaponWhenHit");
         info.Invoke(AnimCtrl, new object[1] { attackerViewId });
     }
 

@@ -108,7 +108,7 @@ public partial class DataContainer : ScriptableObject
 		}
 	}
 	
-	void InstatiateAllChildren ()
+	public void InstatiateAllChildren ()
 	{
 		busy = true;
 		

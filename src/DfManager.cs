@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Xml;
 
 /// <summary>
@@ -41,7 +40,7 @@ public class DfManager : MonoBehaviour
         Helpers.DataCont.LoadMapData();
         if (GameObject.Find("TablesG").transform.childCount == 0)
         {
-            typeof(DataContainer).GetMethod("InstatiateAllChildren", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(Helpers.DataCont, null);
+            Helpers.DataCont.InstatiateAllChildren();
         }
 
         // Already owned extras are not offered again.

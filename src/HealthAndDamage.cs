@@ -800,6 +800,9 @@ public class HealthAndDamage : MonoBehaviour {
                 for (int i = 0; i < connector.gManager.allPlayers.Count; i++) {    
                     if(myAttacker == connector.gManager.allPlayers[i.ToString()].GetComponent<HealthAndDamage>().playerName){
                         Health -= dmg;
+                        if (!connector.isAI) {
+                            gManager.ShowHitedEffect(effect);
+                        }
 
                         if (myHealth <= 0) {
                             if (myAttacker != transform.name) {

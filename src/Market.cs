@@ -10,6 +10,8 @@ public class Market : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        List<InAppItem> packs = Helpers.DataCont.inApps.FindAll(p => p.Active);
+        for (int i = 0; i < storeButtons.Count; i++)
+            if (i < packs.Count) storeButtons[i].GetComponent<InAppItemPlaceholder>().SetInAppData(packs[i]); else storeButtons[i].SetActive(false);
     }
 }

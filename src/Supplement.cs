@@ -75,6 +75,7 @@ public class Supplement : MonoBehaviour {
 					if (shop == null) {
 						shop = gManager.transform.GetComponent<Shop>();
 					}
+					cAudio.PlayEffect("CoinCollect");
 					shop.Coins += 1;
 					gManager.ChickNotification("You collected 1 coin!");
 					break;

@@ -379,7 +379,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			{
 				tesla = new List<Thunderbolt>();
 
-				GameObject teslaGo = CheckHand(connector.gunSelected.Name);
+				GameObject teslaGo = CheckHand(connector.gunSelected.NameStatic);
 				tesla.Add(teslaGo.GetComponent<WeaponPos>().vrh.GetComponent<Thunderbolt>());
 				tesla[0].gameObject.SetActive(false);
 			}
@@ -420,7 +420,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			if(lightning == null)
 			{
 				lightning = new List<Thunderbolt>();
-				GameObject go = CheckHand(connector.gunSelected.Name);
+				GameObject go = CheckHand(connector.gunSelected.NameStatic);
 				lightning.Add(go.GetComponent<WeaponPos>().vrh.GetComponent<Thunderbolt>());
 				lightning[0].gameObject.SetActive(false);
 			}
@@ -1517,7 +1517,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			}
 			// The rethrow passes the original exception on, so a null gunSelected still fails here
 			// after the log line.
-			weapon = CheckHand(connector.gunSelected.Name);
+			weapon = CheckHand(connector.gunSelected.NameStatic);
 		}
 		catch(System.Exception)
 		{
@@ -1696,7 +1696,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 
 	void ChangeWeaponOthers()
 	{
-		GameObject weapon = CheckHandOthers(connector.gunSelected.Name);
+		GameObject weapon = CheckHandOthers(connector.gunSelected.NameStatic);
 		if(weapon != null)
 		{
 			weapon.SetActive(true);
@@ -2396,7 +2396,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			meshRenderer.enabled = true;
 		}
 		
-		GameObject weaponGo = CheckHand(connector.gunSelected.Name);
+		GameObject weaponGo = CheckHand(connector.gunSelected.NameStatic);
 		if(weaponGo != null)
 		{
 			weaponGo.SetActive(true);
@@ -2444,7 +2444,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			meshRenderer.enabled = false;
 		}
 		
-		GameObject weaponGo = CheckHand(connector.gunSelected.Name);
+		GameObject weaponGo = CheckHand(connector.gunSelected.NameStatic);
 		if(weaponGo != null)
 		{
 			weaponGo.SetActive(false);

@@ -1,4 +1,4 @@
-// Stand-in for the game's HTTP time and score services: a small loopback server on 127.0.0.1:11148 (GetTimeAndDate, SetScore, GetScores).
+// Stand-in for the game's HTTP time and score services: a small loopback server on 127.0.0.1:11148 (GetTimeAndDate, SetScore).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -77,8 +77,6 @@ static class Program
                 int count;
                 lock (Scores) { Scores.Add(entry); count = Scores.Count; }
                 return (200, "text/xml", Xml("OK " + count));
-            case "/Service/UserService/GetScores":
-                lock (Scores) return (200, "application/json", JsonSerializer.Serialize(Scores));
             default:
                 return (404, "text/plain", "");
         }

@@ -1,5 +1,6 @@
 // Stand-in for Unity's scene and prefab files (engine is not available here): builds objects from plain layout files.
 // Layout files: Assets/Scenes/<n>.txt (scene n) and Assets/Resources/<path>.txt (prefab or asset), one item per line:
+//   Every map scene n >= 1 without its own file uses the one shared map layout Assets/Scenes/map.txt.
 //   "# ..." and blank lines are ignored; a scene's first comment "# name: X" names the level (default "Scene<n>").
 //   "= Path/To/Object | tag=T | layer=9 | inactive | pos=x,y,z | rot=x,y,z | scale=x,y,z": an object, parents made as needed.
 //     In a prefab the first object is the root; later paths are relative to it (or start with its name).
@@ -41,6 +42,7 @@ namespace UnityEngine
         internal static void LoadScene(int n)
         {
             string file = Path.Combine(Host.DataPath, "Scenes", n + ".txt");
+            if (n >= 1 && !File.Exists(file)) file = Path.Combine(Host.DataPath, "Scenes", "map.txt");
             if (!File.Exists(file)) { Engine.LevelName = "Scene" + n; Debug.LogError("Level " + n + " is not in the build (" + file + ")"); return; }
             string[] lines = File.ReadAllLines(file);
             string first = lines.Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith("#")) ?? "";
