@@ -245,9 +245,8 @@ public class CameraAudio : MonoBehaviour
 
         if(Helpers.DataCont != null)
         {
-            // The index comes from the build scene count, not the active scene. For example, 7
-            // scenes in Build Settings selects MapsForGame[5].
-            int bilSCenIndex = SceneManager.sceneCountInBuildSettings;
+            // Scene n plays the music of map n, MapsForGame[n - 1].
+            int bilSCenIndex = Application.loadedLevel + 1;
             pathSong = Helpers.DataCont.allMapsForGame.MapsForGame[bilSCenIndex - 2].PathToAudio;
 
         }

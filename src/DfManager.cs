@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.EventSystems;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,6 +22,7 @@ public class DfManager : MonoBehaviour
     public Button btnThermalUGUI;
     public Toggle cbxAds;
     public CameraAudioMainMenu cm;
+    public SplashScreen splashScreen;
 
     public event GameManager.GetTimeReceived onTimeReceived;
 
@@ -188,7 +190,7 @@ public class DfManager : MonoBehaviour
         }
         foreach (SetGunsModule module in FindObjectsOfType<SetGunsModule>())
         {
-            module.SetBoosterDataAftherGetTimeResponce(now.ToString());
+            module.SetBoosterDataAftherGetTimeResponce(now.ToString("MM/dd/yyyy h:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture));
         }
         if (onTimeReceived != null)
         {
@@ -225,8 +227,8 @@ public class DfManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Bound by name to the locked maps' buy buttons. Buys the locked map centred in the map
-    /// table's snapping scroller, or the first locked map when there is no such scroller.
+    /// Bound by name to the locked maps' buy buttons. Buys the tapped locked map, else the locked map
+    /// centred in the map table's snapping scroller, or the first locked map when there is no such scroller.
     /// </summary>
     public void BuyMap()
     {
@@ -259,6 +261,11 @@ public class DfManager : MonoBehaviour
     private Map MapToBuy()
     {
         List<Map> maps = Helpers.DataCont.allMapsForGame.MapsForGame;
+        Map tapped = TappedMap();
+        if (tapped != null && !tapped.Unlocked)
+        {
+            return tapped;
+        }
         foreach (ScrollRectSnap snap in FindObjectsOfType<ScrollRectSnap>())
         {
             Transform items = snap.transform.childCount > 0 ? snap.transform.GetChild(0) : null;
@@ -273,6 +280,36 @@ public class DfManager : MonoBehaviour
             }
         }
         return maps.Find(m => !m.Unlocked);
+    }
+
+    /// <summary>
+    /// Bound by name to the map entries: a tapped unlocked map starts the loading screen, which
+    /// loads scene n for map n.
+    /// </summary>
+    public void PlayMap()
+    {
+        Map map = TappedMap();
+        if (map != null && map.Unlocked)
+        {
+            splashScreen.transform.parent.gameObject.SetActive(true);
+            splashScreen.StartSplash(Helpers.DataCont.allMapsForGame.MapsForGame.IndexOf(map) + 1);
+        }
+    }
+
+    /// <summary>
+    /// The map of the entry (a child of "TablesG" or "Tables") that holds the button just pressed.
+    /// </summary>
+    private Map TappedMap()
+    {
+        GameObject pressed = EventSystem.current != null ? EventSystem.current.currentSelectedGameObject : null;
+        for (Transform t = pressed != null ? pressed.transform : null; t != null && t.parent != null; t = t.parent)
+        {
+            if (t.parent.name == "TablesG" || t.parent.name == "Tables")
+            {
+                return Helpers.DataCont.allMapsForGame.MapsForGame.Find(m => m.Name == t.name);
+            }
+        }
+        return null;
     }
 
     /// <summary>

@@ -526,7 +526,7 @@ public partial class GameManager : MonoBehaviour {
 
 	public void PlayerLeaved(Transform enemy){
 		if (enemyDisconnected != null) {
-			enemyDisconnected(transform);
+			enemyDisconnected(enemy);
 		}
 	}
 

@@ -919,13 +919,14 @@ public partial class GameManager : MonoBehaviour
     #region PlayerTransaforms
     public UnityEngine.Transform GetSeekerPos()
     {
-        return transform;
+        return redSpawns[0];
     }
     #endregion
 
     #region Notification Setter
     public void ChickNotification(string message, bool booleanVal)
     {
+        ChickNotification(message);
     }
     #endregion
 

@@ -848,7 +848,7 @@ public partial class GameManager : MonoBehaviour
 		base.GetComponent<NetworkView>().RPC("AttachLootToPlayerWhoPicked", RPCMode.Others, new object[]
 		{
 			id,
-			parentViewID
+			parentViewID.ToString()
 		});
 	}
 

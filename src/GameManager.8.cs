@@ -47,6 +47,7 @@ public partial class GameManager : MonoBehaviour
     /// NetworkView viewID. id is the key of the picker in allPlayers. If either lookup fails, only
     /// an error is logged.
     /// </summary>
+    [RPC]
     public void AttachLootToPlayerWhoPicked(string id, string parentViewID)
     {
         // This array holds every object tagged "Respawn" and is used only to find the loot owner.
@@ -611,7 +612,7 @@ public partial class GameManager : MonoBehaviour
         {
             return;
         }
-        List<SupplementHelper> all = (List<SupplementHelper>)MiniJSON.Json.Deserialize(response);
+        List<SupplementHelper> all = ((List<object>)MiniJSON.Json.Deserialize(response)).Select(o => JsonUtility.FromJson<SupplementHelper>(MiniJSON.Json.Serialize(o))).ToList();
 
         for (int i = 0; i < all.Count; i++)
         {

@@ -752,6 +752,7 @@ public class Gun : MonoBehaviour
         // the countdown starts from the seconds left.
         if (diffSeconds <= 0)
         {
+            myGunClass.BoostActive = false;
             timerRunning = false;
             lblTimer.gameObject.SetActive(false);
             btnBoost.gameObject.SetActive(true);

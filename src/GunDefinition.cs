@@ -131,6 +131,8 @@ public static class GunDefinition
         {
             gun.Unlocked = true;
             gun.SetGunLevel(currentGunLevel);
+            // The card shows Cost as the price of the next upgrade, as Gun.AwakeCall sets it.
+            if (currentGunLevel + 1 < gun.gunLevels.Count) gun.Cost = gun.gunLevels[currentGunLevel + 1].cost;
         }
     }
 

@@ -118,6 +118,7 @@ public class SetGunsModule : MonoBehaviour {
 		// AwakeCall runs before the model is parented, so the gun is initialised at this module's
 		// position.
 		model.GetComponent<Gun>().AwakeCall(gunClass);
+		if (!inMainScene) model.GetComponent<Gun>().FillDataFromGunClass(gunClass);
         
         model.transform.parent = this.transform;
 		model.SetActive(true);

@@ -136,7 +136,7 @@ namespace UnityEngine
 
         static void Broadcast(string msg)
         {
-            foreach (Component c in LiveComponents()) if (c is MonoBehaviour && Live(c)) Call(c, msg);
+            foreach (Component c in LiveComponents()) if (c is MonoBehaviour && c.started && Live(c)) Call(c, msg);
         }
 
         internal static void RunFrame()

@@ -26,4 +26,22 @@ namespace UnityEngine.EventSystems
     }
 
     public abstract class UIBehaviour : MonoBehaviour { }
+
+    // The screen's one event system: a press selects the nearest Selectable (as Selectable.OnPointerDown does), or clears the selection.
+    public class EventSystem
+    {
+        public static EventSystem current { get; } = new EventSystem();
+        public GameObject currentSelectedGameObject { get; internal set; }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    // Unity's EventTrigger in the form the layout wires it: pointer down and pointer up each fire their event.
+    public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+    {
+        public Events.UnityEvent PointerDown = new Events.UnityEvent(), PointerUp = new Events.UnityEvent();
+        public virtual void OnPointerDown(PointerEventData eventData) => PointerDown.Invoke();
+        public virtual void OnPointerUp(PointerEventData eventData) => PointerUp.Invoke();
+    }
 }

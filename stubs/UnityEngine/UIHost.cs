@@ -119,6 +119,9 @@ namespace StandIn
         static void Down(GameObject go)
         {
             pressedGo = go;
+            Transform sel = go.transform;
+            while (sel != null && sel.GetComponent<Selectable>() == null) sel = sel.parent;
+            EventSystem.current.currentSelectedGameObject = sel != null ? sel.gameObject : null;
             pressEvent = new PointerEventData(ScreenPos(go));
             Input.MousePos = pressEvent.position;
             PointerEventData e = pressEvent;
