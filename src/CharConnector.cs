@@ -677,6 +677,7 @@ public class CharConnector : MonoBehaviour
     {
         MethodInfo reloadWeaponInfo = AnimCtrl.GetType().GetMethod("ReloadWeapon");
         reloadWeaponInfo.Invoke(AnimCtrl, null);
+        Invoke("EndOfGunReload", 0.5f);
     }
 
     public void MakeDamageWithDamage()
@@ -1643,6 +1644,7 @@ public class CharConnector : MonoBehaviour
             {
                 myLoot.transform.parent = null;
                 myLoot.gameObject.SetActive(true);
+                myLoot.myParentViewID = netviewId;
                 gManager.lootList.Add(netviewId, myLoot);
 
                 GameObject canva = transform.Find("pCanvas").gameObject;

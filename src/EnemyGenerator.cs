@@ -344,6 +344,7 @@ public class EnemyGenerator : MonoBehaviour
 
                 int skinNo = Random.Range(0, gManager.skinMaterial.Length);
                 hAndD.skinID = skinNo;
+                hAndD.avatarSkin = skinNo;
 
                 charConnector.SetMySkin(gManager.skinMaterial[skinNo]);
 

@@ -495,6 +495,7 @@ public partial class GameManager : MonoBehaviour {
 
 	public void PlayerArrived(string netViewID){
 		RefreshPlayers ();
+		SetTeamMembers ();
 		if (allPlayers.ContainsKey (netViewID)) {
 
 			// A new enemy is announced only if the refresh above found its network view id.

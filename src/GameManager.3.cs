@@ -463,9 +463,9 @@ public partial class GameManager : MonoBehaviour
         DisableVRCamera();
         character = shooter.GetComponent<CharConnector>();
         character.myRank = GetRankFromPoints(Achivements.singleton.GetTotalAchivementPoints()); 
+        Helpers.SetShooter(shooter);
         character.AwakeFromAbove(this,charData,false);
         character.DisableNameplatesForMyself();
-        Helpers.SetShooter(shooter);
         // The saved view ID matches the keys RefreshPlayers uses, so GetPlayerFromNetViewID can
         // find the local player.
         Helpers.NetViewID = shooter.GetComponent<NetworkView>().viewID.ToString();
@@ -489,6 +489,7 @@ public partial class GameManager : MonoBehaviour
        
         Helpers.DataCont.SetStartMultiplayer();
     
+        if (Network.isServer) FindObjectOfType<EnemyGenerator>().SpawnMonstersAsync();
 
         tmpHealth.GameManager = this;
         shooter.SetActive(true);

@@ -73,7 +73,6 @@ public partial class GameManager : MonoBehaviour
         // dropped.
         if (!chickShow.gameObject.activeInHierarchy)
         {
-            chickShow.gameObject.SetActive(false);
             return;
         }
 
@@ -335,6 +334,7 @@ public partial class GameManager : MonoBehaviour
                     allRedPlayers.Add(t.networkViewID);
                 }
                 Transform p = Instantiate(playerInTeam.gameObject).transform;
+                p.SetParent(spnlRedTeam);
                 p.gameObject.GetComponent<Drag_PlayerLabel>().SetPlayerName(this, t.playerName, t.networkPlayer);
                 playerTeam = p;
             }
@@ -345,12 +345,14 @@ public partial class GameManager : MonoBehaviour
                     allBluePlayers.Add(t.networkViewID);
                 }
                 Transform p = Instantiate(playerInTeam.gameObject).transform;
+                p.SetParent(spnlBlueTeam);
                 p.gameObject.GetComponent<Drag_PlayerLabel>().SetPlayerName(this, t.playerName, t.networkPlayer);
                 playerTeam = p;
             }
             else
             {
                 Transform p = Instantiate(playerInTeam.gameObject).transform;
+                p.SetParent(spnlNeutralTeam);
                 p.gameObject.GetComponent<Drag_PlayerLabel>().SetPlayerName(this, t.playerName, t.networkPlayer);
                 playerTeam = p;
             }

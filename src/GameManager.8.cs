@@ -440,13 +440,13 @@ public partial class GameManager : MonoBehaviour
 
     /// <summary>
     /// Thresholds are checked from highest to lowest with a strict "&gt;", so points equal to a
-    /// threshold fall to the rank below. General needs an exact match with TO_GENERAL. Each branch
+    /// threshold fall to the rank below; General is reached at TO_GENERAL and above. Each branch
     /// updates both rank images and the label, and returns the rank name.
     /// </summary>
     public string GetRankFromPoints(int points)
     {
         Sprite sHelper;
-        if (points == Constants.TO_GENERAL)
+        if (points >= Constants.TO_GENERAL)
         {
             Image Img = btnScore.gameObject.transform.FindChild("rankImage").GetComponent<Image>();
             sHelper = Resources.Load<Sprite>("Rank/General");
@@ -855,12 +855,14 @@ public partial class GameManager : MonoBehaviour
 
 
         Debug.LogError("Map played");
+        for (int i = 0; i < GetMyKills(); i++) RewardKills();
         if (Constants.DEATHMACH)
         {
             if (sortedArr.ElementAt(sortedArr.Count - 1).networkViewID == shooter.GetComponent<NetworkView>().viewID.ToString())
             {
                 MapAchivementsWon(Application.loadedLevel);
                 Debug.LogError("Map won");
+                RewardVictorious();
             }
         }
         else
@@ -869,6 +871,7 @@ public partial class GameManager : MonoBehaviour
             {
                 MapAchivementsWon(Application.loadedLevel);
                 Debug.LogError("Map won");
+                RewardVictoriousTeam();
             }
         }
 

@@ -288,6 +288,7 @@ public class HealthAndDamage : MonoBehaviour {
     void Delay() {
         PlayerDataClass pd = dataScript.GetSkinForSpecifiedPlayer(GetComponent<NetworkView>().viewID.ToString());
         if (pd != null) {
+            networkViewID = pd.networkViewID;
             gameObject.name = pd.playerName;
             playerName = pd.playerName;
             connector.isAI = pd.isAI;

@@ -299,6 +299,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			}
 			
 			anim.Play(animName[6]);
+			ParticleShoot();
 			break;
 		case 7:
 			connector.WeaponAudio.StartShooting();
@@ -463,6 +464,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 		case 20: //bomb ide kao i na ritz
 		case 21:
 			anim.Play(animName[8]);
+			ParticleShoot();
 			connector.WeaponAudio.StartShooting();
 			break;
 		}

@@ -70,7 +70,11 @@ public class WeaponBehaviour : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        Hit(other.transform);
+        // Trigger zones (footstep floors, spawn spots) are passed through.
+        if (!other.isTrigger)
+        {
+            Hit(other.transform);
+        }
     }
 
     private void Hit(Transform other)

@@ -20,7 +20,7 @@ namespace UnityEngine
         static readonly List<(Object obj, double at)> doomed = new List<(Object, double)>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         internal static int Frame, Level = -1, PendingLevel = -1;
-        internal static double Now, LevelStart;
+        internal static double Now, LevelStart, FixedAcc;
         internal static float Delta = Dt, TimeScale = 1f, FixedDelta = 0.02f;
         internal static bool Building;
         internal static string LevelName = "";
@@ -32,7 +32,7 @@ namespace UnityEngine
             foreach (GameObject g in AllObjects) { g.destroyed = true; g.comps.ForEach(c => c.destroyed = true); }
             Assets.ForEach(a => a.destroyed = true);
             AllObjects.Clear(); Assets.Clear(); Coroutines.Clear(); Invokes.Clear(); Loads.Clear(); doomed.Clear();
-            Frame = 0; Now = LevelStart = 0; Delta = Dt; TimeScale = 1f; FixedDelta = 0.02f; Level = PendingLevel = -1;
+            Frame = 0; Now = LevelStart = FixedAcc = 0; Delta = Dt; TimeScale = 1f; FixedDelta = 0.02f; Level = PendingLevel = -1;
         }
 
         // ---- messages ----
@@ -146,7 +146,8 @@ namespace UnityEngine
             Now += Delta;
             foreach (Component c in LiveComponents())
                 if (c is MonoBehaviour && !c.started && Live(c)) { c.started = true; Call(c, "Start"); }
-            Broadcast("FixedUpdate");
+            // As many fixed steps as the frame's time holds (none while paused), as Unity does.
+            for (FixedAcc += Delta; FixedAcc >= FixedDelta - 1e-6; FixedAcc -= FixedDelta) Broadcast("FixedUpdate");
             foreach (Component c in LiveComponents())
                 if (Live(c)) try { c.EngineStep(Delta); } catch (Exception e) { Report(e); }
             try { Physics.Step(); } catch (Exception e) { Report(e); }

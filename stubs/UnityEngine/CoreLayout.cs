@@ -8,7 +8,7 @@
 //     with no object line yet, the Resources file's asset itself (ScriptableObject, AudioClip, ...). Members are fields or
 //     properties, public or private; "!Method" is called with no arguments once the members are set.
 //   Values by member type: int/float/bool/string/enum; Vector2/3, Color, Quaternion (3 numbers = euler, 4 = x,y,z,w), Rect as "a,b,c";
-//     "@Path" = object, Transform or first component of the member's type in the same file; "res:Path" = Resources.Load;
+//     "@Path" = object, Transform or first component of the member's type in the same file ("@Path#k": the k-th, from 0); "res:Path" = Resources.Load;
 //     arrays and List<T>: elements split by ';'; UnityEvent: "@Path:Type.Method" or "@Path:Type.Method(arg)", ';'-separated;
 //     "{...}"/"[...]" = JSON for other types. A backslash escapes | ; and \n. Awake/OnEnable run after the whole file is built.
 using System;
@@ -204,9 +204,10 @@ namespace UnityEngine
             }
             if (v.StartsWith("@") && ctx != null)
             {
-                GameObject g = Ref(ctx, v.Substring(1));
+                int hash = v.LastIndexOf('#'), k = hash > 0 && int.TryParse(v.Substring(hash + 1), out int n) ? n : 0;
+                GameObject g = Ref(ctx, v.Substring(1, (k > 0 ? hash : v.Length) - 1));
                 if (g == null || t == typeof(GameObject) || t == typeof(Object) || t == typeof(object)) return g;
-                return t == typeof(Transform) ? g.tr : g.GetComponent(t);
+                return t == typeof(Transform) ? g.tr : k > 0 ? g.comps.Where(t.IsInstanceOfType).ElementAtOrDefault(k) : g.GetComponent(t);
             }
             if (v.StartsWith("res:")) return Resources.Load(v.Substring(4).Trim(), typeof(Object).IsAssignableFrom(t) ? t : null);
             if (t.IsEnum) return Enum.Parse(t, v, true);

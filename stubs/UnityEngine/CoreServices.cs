@@ -54,9 +54,12 @@ namespace UnityEngine
         public static Object Load(string path, Type systemTypeInstance)
         {
             Type type = systemTypeInstance;
+            if (path == null) return null;
             if (!loaded.TryGetValue(path, out Object o) || !o)
             {
-                string file = Path.Combine(Host.DataPath, "Resources", path + ".txt");
+                string file = Path.Combine(Host.DataPath, "Resources", path + ".txt"), dir = Path.GetDirectoryName(file);
+                // Resource paths are not case sensitive, as in Unity.
+                if (!File.Exists(file) && Directory.Exists(dir)) file = Directory.GetFiles(dir).FirstOrDefault(f => string.Equals(f, file, StringComparison.OrdinalIgnoreCase)) ?? file;
                 o = File.Exists(file) ? Layout.LoadResource(path, File.ReadAllLines(file)) : null;
                 if (o) loaded[path] = o;
             }

@@ -71,7 +71,7 @@ namespace StandIn
             else if (slider != null && !float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) Debug.Log("set: " + value + " is not a number");
             else if (slider != null) slider.value = f;
             else if (toggle != null) toggle.isOn = value == "1" || string.Equals(value, "true", StringComparison.OrdinalIgnoreCase) || string.Equals(value, "on", StringComparison.OrdinalIgnoreCase);
-            else field.text = value;
+            else { field.text = value; field.onEndEdit.Invoke(value); }
         }
 
         public static void Axis(string name, float value)

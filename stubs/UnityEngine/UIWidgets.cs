@@ -74,7 +74,9 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
+        public class SubmitEvent : UnityEvent<string> { }
         public string text { get; set; } = "";
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
     }
 
     public class Scrollbar : Selectable

@@ -10,7 +10,7 @@ public static class Boot
 {
     public static void Fresh(int scene = -1)
     {
-        Host.PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-prefs.json");
+        Host.PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + Environment.ProcessId + ".json");
         File.Delete(Host.PrefsPath);
         Host.LogWriter = TextWriter.Null;
         Helpers.DataCont = null;

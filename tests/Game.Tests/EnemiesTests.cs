@@ -1,21 +1,120 @@
 using System.Linq;
 using StandIn;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class EnemiesTests
 {
+    const string Hud = "DF2Canvas_Game/pnlHud/";
+    static string Label(string name) => Host.Find(Hud + name).GetComponent<Text>().text;
+    static Transform Player => Helpers.GetShooter().transform;
+    static CharConnector Bot => Object.FindObjectsOfType<CharConnector>().First(c => c.isAI);
+    static float Flat(Vector3 a, Vector3 b) => Vector3.Distance(new Vector3(a.x, 0, a.z), new Vector3(b.x, 0, b.z));
+
     [Fact]
-    public void Scratch()
+    public void BotSpawnsNamedAndArmedChasesAndShootsThePlayer()
     {
-        Boot.Fresh(-1);
-        Host.Start(0);
-        var c = (Characters)Resources.Load("charactersData");
-        Assert.Equal(6, c.allCharactersAvailable.Count);
-        Assert.Equal(MyAiBehaviour.Bear, c.allMonsters.Last().myBehaviour);
-        Assert.Equal(MyAiBehaviour.SurvivalPlayer, c.allCharacters[4].mySurvivalBehaviour);
-        Assert.Equal(MyAiBehaviour.AnimationController, c.allCharacters[4].myBehaviour);
-        Assert.Equal(240, c.allCharacters[4].MaxVitalityPoints);
-        System.Console.WriteLine(string.Join("\n", Host.Logs));
+        Boot.Fresh(1);
+        CharConnector bot = Bot;
+        Assert.IsType<SurvivalPlayer>(bot.AnimCtrl);
+        Assert.Equal(bot.hDamage.playerName, bot.name);
+        Assert.DoesNotContain(bot.name, Object.FindObjectOfType<EnemyGenerator>().enemyNames);
+        Assert.Contains(new[] { "SpawnPos/red/r1", "SpawnPos/blue/b1" }, p => Flat(Host.Find(p).transform.position, bot.transform.position) < 0.5f);
+        Assert.True(bot.weaponPos.transform.Find(bot.gunSelected.NameStatic).gameObject.activeSelf);
+        string full = Label("lblHealth");
+
+        Player.position = new Vector3(0, 1, 14);
+        float far = Flat(Player.position, bot.transform.position);
+        Host.Wait(1);
+        Assert.True(Flat(Player.position, bot.transform.position) < far - 2);
+        Host.Wait(4);
+        Assert.NotEqual(full, Label("lblHealth"));
+    }
+
+    // Single player pits everyone against everyone: its damage (GameManager.Shoot) and retargeting sit under DEATHMACH.
+    [Fact]
+    public void KilledBotIsHiddenCountedForItsShooterAndRespawnsHunting()
+    {
+        Constants.DEATHMACH = true;
+        try
+        {
+            Boot.Fresh(1);
+            CharConnector bot = Bot;
+            HealthAndDamage hd = bot.hDamage;
+            int kills = PlayerPrefs.GetInt("allEnemiesKills");
+            hd.myAttacker = Player.name;
+            hd.JustHitedSinglePlayer(hd.Health, 1);
+            Assert.False(bot.gameObject.activeSelf);
+            Assert.Equal(kills + 1, PlayerPrefs.GetInt("allEnemiesKills"));
+            Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "RIP(Clone)" && t.position == bot.transform.position);
+
+            Host.Wait(1.6f);
+            Assert.True(bot.gameObject.activeSelf);
+            Assert.Equal(hd.MaxHealth, hd.Health);
+            Assert.Equal(Player, ((SurvivalPlayer)bot.AnimCtrl).Player);
+        }
+        finally { Constants.DEATHMACH = false; }
+    }
+
+    // Walking into the generator's trigger sends a pooled monster out; it bites, and its death counts on the HUD.
+    [Fact]
+    public void HunterMonsterComesAtThePlayerAndItsKillCounts()
+    {
+        Constants.HUNTER = true;
+        try
+        {
+            Boot.Fresh(1);
+            Player.position = Host.Find("EnemyGenerator/spot3").transform.position;
+            Host.Step(2);
+            EnemyHp monster = Object.FindObjectOfType<EnemyHp>();
+            string full = Label("lblHealth");
+            for (int i = 0; i < 80 && Flat(Player.position, monster.transform.position) > 2.5f; i++) Host.Wait(0.1f);
+            Host.Wait(1.1f);
+            Assert.True(Flat(Player.position, monster.transform.position) < 2.5f);
+            Assert.NotEqual(full, Label("lblHealth"));
+
+            monster.SendMessage("GetDamaged", 100, SendMessageOptions.DontRequireReceiver);
+            Host.Wait(1.2f);
+            Assert.Equal("1", Label("lblMonstersKilled"));
+            Assert.False(monster.gameObject.activeSelf);
+        }
+        finally { Constants.HUNTER = false; }
+    }
+
+    // Over the network a Guard bot runs GuardMecanim: it guards the first fighter tagged "Player" (here the local player).
+    [Fact]
+    public void GuardFollowsItsFighterAndItsHitTurnsThePairOnTheVictim()
+    {
+        Constants.IS_SINGLE_PLAYER = false;
+        try
+        {
+            Boot.Fresh(1);
+            Host.Wait(1);
+            Host.Tap("DF2Canvas_Game/pnlWarning/btnChooseTeam");
+            Host.Tap("DF2Canvas_Game/pnlTeam/btnRedTeam");
+            Host.Wait(1);
+            EnemyGenerator eg = Object.FindObjectOfType<EnemyGenerator>();
+            CharConnector me = Player.GetComponent<CharConnector>(), victim = null;
+            GuardMecanim guard = null;
+            for (int i = 0; i < 8 && victim == null; i++)
+            {
+                eg.SpawnAIPlayer();
+                guard = me.MyGuardCharConnector ? (GuardMecanim)me.MyGuardCharConnector.AnimCtrl : null;
+                victim = guard ? Object.FindObjectsOfType<CharConnector>().FirstOrDefault(c => c.isAI && c.hDamage.myTeam != guard.GetComponent<HealthAndDamage>().myTeam) : null;
+            }
+            Assert.Equal(Player, guard.GuardingTarget);
+
+            Player.position = guard.transform.position + new Vector3(10, 0, 0);
+            Host.Wait(4);
+            Assert.True(Flat(Player.position, guard.transform.position) < 4.5f);
+
+            guard.Player = victim.transform;
+            int health = victim.hDamage.Health;
+            guard.HitEnemy();
+            Assert.True(victim.hDamage.Health < health);
+            Assert.Equal(victim.transform, ((AnimationController)me.AnimCtrl).Player);
+        }
+        finally { Constants.IS_SINGLE_PLAYER = true; Constants.TEAM_PLAYER = 0; }
     }
 }

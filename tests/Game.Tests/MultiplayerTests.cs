@@ -1,0 +1,148 @@
+using System;
+using System.Linq;
+using StandIn;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// Multiplayer on this device as the server: tests switch the settings' single-player flag off, Dispose switches it back.
+public class MultiplayerTests : IDisposable
+{
+    const string C = "DF2Canvas_Game/";
+
+    public void Dispose() { Constants.IS_SINGLE_PLAYER = true; Constants.DEATHMACH = false; Constants.TEAM_PLAYER = 0; }
+
+    static GameManager Map(bool deathmatch)
+    {
+        Constants.IS_SINGLE_PLAYER = false;
+        Constants.DEATHMACH = deathmatch;
+        Boot.Fresh(-1);
+        PlayerPrefs.SetString("playerName", "Me");
+        Host.Start(1);
+        Host.Wait(1);
+        return UnityEngine.Object.FindObjectOfType<GameManager>();
+    }
+
+    static string Text(string path) => Host.Find(C + path).GetComponent<Text>().text;
+    static PlayerDatabase Db => UnityEngine.Object.FindObjectOfType<PlayerDatabase>();
+    static HealthAndDamage[] Bots => GameObject.FindGameObjectsWithTag("Player").Where(g => g != Helpers.GetShooter()).Select(g => g.GetComponent<HealthAndDamage>()).ToArray();
+
+    // The local player's shot that kills a bot (GameManager.Shoot hands the hit on this way).
+    static HealthAndDamage KillABot()
+    {
+        HealthAndDamage bot = Bots.First(b => b.Health > 0);
+        bot.myAttacker = Helpers.GetShooter().name;
+        bot.JustHited(10000, 0, Helpers.NetViewID);
+        Host.Step();
+        return bot;
+    }
+
+    [Fact]
+    public void TeamDeathmatchTeamPanelSpawnsThePlayerForItsTeamAndBotsJoinBothTeamsInColour()
+    {
+        GameManager gm = Map(false);
+        Assert.Equal("You need to choose a Team!", Text("pnlWarning/lblWarningText"));
+        Host.Tap(C + "pnlWarning/btnChooseTeam");
+        Host.Step();
+        Assert.Equal("Me", Text("pnlTeam/spnlNeutralTeamContainer/spnlNeutralTeam/Me/Text"));
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Player"));
+
+        Host.Tap(C + "pnlTeam/btnRedTeam");
+        Assert.Equal(1, Constants.TEAM_PLAYER);
+        Assert.NotNull(Host.Find(C + "pnlTeam/spnlRedTeamContainer/spnlRedTeam/Me"));
+        Assert.Equal(1, Helpers.GetShooter().GetComponent<HealthAndDamage>().myTeam);
+        Assert.Equal(1, Db.PlayerList.Single(p => !p.isAI).playerTeam);
+        Assert.True(Host.Find(C + "pnlHud").activeInHierarchy);
+
+        Host.Wait(90);
+        Assert.Contains(Bots, b => b.myTeam == 1);
+        Assert.Contains(Bots, b => b.myTeam == 2);
+        gm.myRadar.gameObject.SetActive(true); // the bought radar
+        Host.Step(2);
+        gm.RefreshPlayers();
+        foreach (HealthAndDamage b in Bots)
+        {
+            Color plate = b.myTeam == 1 ? b.connector.colorRedTeam : b.connector.colorGreenTeam;
+            Assert.Equal(plate, b.connector.sliderColorReference.color);
+            Transform dot = gm.myRadar.transform.Find("dotContainer").Cast<Transform>().Last(t => t.name == b.name && t.gameObject.activeSelf);
+            Assert.Equal((Color)(b.myTeam == 1 ? new Color32(1, 222, 87, 255) : new Color32(222, 1, 1, 255)), dot.GetComponent<Image>().color);
+        }
+    }
+
+    [Fact]
+    public void DeathmatchScoreboardListsKillsAndDeathsByScoreWithThePlayersRowAndRank()
+    {
+        GameManager gm = Map(true);
+        Assert.NotNull(Helpers.GetShooter());
+        Host.Wait(20);
+        HealthAndDamage bot = KillABot();
+        Host.Tap(C + "pnlHud/btnScore");
+
+        Text[] rows = Host.Find(C + "pnlDeathMatch/spnlDeathMatchContainer/spnlDeathMatch").GetComponentsInChildren<Text>().Where(t => t.name == "Score").ToArray();
+        Assert.Equal(Db.GetAllNotMonsters().Count, rows.Length);
+        float[] scores = rows.Select(t => t.text.Split('/').Select(float.Parse).ToArray()).Select(kd => kd[1] == 0 ? kd[0] : kd[0] / kd[1]).ToArray();
+        Assert.Equal(scores.OrderByDescending(s => s), scores);
+        Text mine = rows.Single(t => t.transform.parent.Find("Name").GetComponent<Text>().text == "Me");
+        Assert.Equal("1/0", mine.text);
+        Assert.Equal(Color.yellow, mine.color);
+        Assert.EndsWith("/" + Db.FindCharacter(bot.networkViewID).playerDead, rows.Single(t => t.transform.parent.Find("Name").GetComponent<Text>().text == bot.playerName).text);
+        Assert.Equal("Private", Text("pnlDeathMatch/lblRankName"));
+        Assert.Equal("Private", Host.Find(C + "pnlHud/btnScore/rankImage").GetComponent<Image>().sprite.name);
+        Assert.Equal("General", gm.GetRankFromPoints(Constants.TO_GENERAL + 500));
+    }
+
+    [Fact]
+    public void ChatShowsTheSentLineWithTheSendersName()
+    {
+        Map(true);
+        Host.Tap(C + "pnlHud/btnMenu");
+        Host.Tap(C + "pnlMenuOptions/Options/Menu Items/Chat1/btnShowChat");
+        Host.Tap(C + "pnlMenuOptions/Options/btnResume");
+        Assert.Equal("ON", Text("pnlMenuOptions/Options/Menu Items/Chat1/btnShowChat/Label"));
+        Assert.True(Host.Find("ServerCore").GetComponent<CommunicationWindow>().enabled);
+
+        Host.Set(C + "pnlHud/Chat/TextPanel/TextBox", "hello");
+        Assert.Matches("^<b><color=#[0-9A-F]{3}>Me:</color></b> hello \n$", Text("pnlHud/Chat/Messages/MessageBox"));
+    }
+
+    [Fact]
+    public void MatchEndsAtItsTimeRewardsCoinsAndRestartsWithFullAmmo()
+    {
+        GameManager gm = Map(true);
+        Host.Wait(20);
+        KillABot();
+        int coins = PlayerPrefs.GetInt("Coins");
+        GunClass gun = gm.GunSelected;
+        gun.BulletsNow = 0;
+
+        Host.Wait(160);
+        Assert.True(Host.Find(C + "pnlGunXPReward").activeSelf);
+        Assert.False(Host.Find(C + "pnlHud").activeSelf);
+        Assert.Equal(Constants.RESTART_TEXT, Text("pnlGunXPReward/lblRestart"));
+        Assert.InRange(PlayerPrefs.GetInt("Coins") - coins, Constants.REWARD_FOR_KILLS, Constants.REWARD_FOR_KILLS + Constants.REWARD_VICTORIOUS);
+
+        Host.Wait(6);
+        Assert.False(Host.Find(C + "pnlGunXPReward").activeSelf);
+        Assert.True(Host.Find(C + "pnlHud").activeSelf);
+        Assert.Equal(gun.BulletsInClip, gun.BulletsNow);
+        Assert.Equal(0, Db.GetMyKills());
+    }
+
+    [Fact]
+    public void ServersActivePickupsReachAJoinerAndTakingOneTurnsItOff()
+    {
+        GameManager gm = Map(true);
+        gm.allSupplementsDroppedEver.Add(new SupplementHelper { id = 20, isActive = true, name = "Coin", timer = 30, x = 30, y = 0.5f, z = 30 });
+        gm.isInitSupplement = false; // as on a player joining
+        Host.Find("ServerCore").GetComponent<ServerControl>().GetAllActiveSupplements();
+        Supplement coin = UnityEngine.Object.FindObjectsOfType<Supplement>().Single(s => s.id == 20);
+        Assert.Equal(new Vector3(30, 0.5f, 30), coin.transform.position);
+
+        int coins = PlayerPrefs.GetInt("Coins");
+        Helpers.GetShooter().transform.position = coin.transform.position;
+        Host.Step(2);
+        Assert.False(coin.gameObject.activeSelf);
+        Assert.False(gm.allSupplementsDroppedEver.First(s => s.id == 20).isActive);
+        Assert.Equal(coins + 1, PlayerPrefs.GetInt("Coins"));
+    }
+}
