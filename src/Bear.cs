@@ -174,6 +174,7 @@ public class Bear : MonoBehaviour, IAnimConnector
                     break;
                 case 2:
                     agent.speed = runSpeed;
+                    Invoke("Attack", 0.5f); // the bite's animation event
                     break;
 
 				default:
@@ -427,7 +428,7 @@ public class Bear : MonoBehaviour, IAnimConnector
 			{	
 				if (distanceToTarget <= attackRangeFromStand) {
 					targetHealth.myAttacker = transform.name;
-					targetHealth.JustHited(connector.character.BaseAttack, gManager.GetHited(transform, target), Helpers.NetViewID);
+					targetHealth.JustHited(connector.character.Attack, gManager.GetHited(transform, target), Helpers.NetViewID);
 										
 				}
 			}

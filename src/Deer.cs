@@ -376,7 +376,7 @@ public class Deer : MonoBehaviour, IAnimConnector
                 if (distanceToTarget <= attackRangeFromStand)
                 {
                     targetHealth.myAttacker = transform.name;
-                    targetHealth.JustHited(connector.character.BaseAttack, gManager.GetHited(transform, target), Helpers.NetViewID);
+                    targetHealth.JustHited(connector.character.Attack, gManager.GetHited(transform, target), Helpers.NetViewID);
                 }
             }
         }
@@ -579,6 +579,9 @@ public class Deer : MonoBehaviour, IAnimConnector
                     break;
                 case 2:
                     agent.speed = runSpeed;
+                    break;
+                case 4:
+                    Invoke("Attack", 0.5f); // the attack animation's event
                     break;
             }
 

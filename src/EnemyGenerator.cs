@@ -338,7 +338,7 @@ public class EnemyGenerator : MonoBehaviour
                     playerName = enemyNames[pos];
                     enemyNames.Remove(enemyNames[pos]);
                     hAndD.playerName = playerName;
-                    gameObject.name = playerName;
+                    prefab.name = playerName;
                     hAndD.SetNamePlateName();
                 }
 

@@ -54,7 +54,7 @@ public class EnemiesTests
             Assert.Equal(hd.MaxHealth, hd.Health);
             Assert.Equal(Player, ((SurvivalPlayer)bot.AnimCtrl).Player);
         }
-        finally { Constants.DEATHMACH = false; }
+        finally { Boot.Modes(); }
     }
 
     // Walking into the generator's trigger sends a pooled monster out; it bites, and its death counts on the HUD.
@@ -78,8 +78,23 @@ public class EnemiesTests
             Host.Wait(1.2f);
             Assert.Equal("1", Label("lblMonstersKilled"));
             Assert.False(monster.gameObject.activeSelf);
+
+            // Over the network the generator spawns charactersData's monsters (here only the Bear): it bites the player near it and drops its loot when killed.
+            Constants.IS_SINGLE_PLAYER = false;
+            Boot.Fresh(1);
+            ((Characters)Resources.Load("charactersData")).allMonstersAvailable.RemoveAll(m => m.Name != "Bear");
+            Host.Wait(1);
+            Host.Tap("DF2Canvas_Game/pnlWarning/btnChooseTeam");
+            Host.Tap("DF2Canvas_Game/pnlTeam/btnRedTeam");
+            Host.Wait(7);
+            CharConnector bear = Object.FindObjectsOfType<CharConnector>().First(c => c.isMonster);
+            Assert.IsType<Bear>(bear.AnimCtrl);
+            Assert.True(Player.GetComponent<HealthAndDamage>().Health < Player.GetComponent<HealthAndDamage>().MaxHealth);
+            bear.hDamage.myAttacker = Player.name;
+            bear.hDamage.JustHited(bear.hDamage.Health, 0, Helpers.NetViewID);
+            Assert.True(bear.myLoot.gameObject.activeSelf);
         }
-        finally { Constants.HUNTER = false; }
+        finally { Boot.Modes(); }
     }
 
     // Over the network a Guard bot runs GuardMecanim: it guards the first fighter tagged "Player" (here the local player).
@@ -115,6 +130,6 @@ public class EnemiesTests
             Assert.True(victim.hDamage.Health < health);
             Assert.Equal(victim.transform, ((AnimationController)me.AnimCtrl).Player);
         }
-        finally { Constants.IS_SINGLE_PLAYER = true; Constants.TEAM_PLAYER = 0; }
+        finally { Boot.Modes(); }
     }
 }

@@ -71,6 +71,7 @@ public class HealthTests
     public void InMultiplayerTheDeadPlayerComesBackByItself()
     {
         Constants.IS_SINGLE_PLAYER = false;
+        Constants.DEATHMACH = false;
         try
         {
             Play();
@@ -89,7 +90,7 @@ public class HealthTests
             Assert.False(Shown(Over));
             Assert.Equal(Gm.MaxHealth, Me.Health);
         }
-        finally { Constants.IS_SINGLE_PLAYER = true; }
+        finally { Boot.Modes(); }
     }
 
     [Fact]
@@ -127,7 +128,7 @@ public class HealthTests
             Host.Wait(3.1f);
             Assert.False(drop.gameObject.activeInHierarchy);
         }
-        finally { Constants.SUPPLEMENT_DEACTIVATION_TIME = 30f; }
+        finally { Boot.Modes(); }
     }
 
     [Fact]

@@ -10,9 +10,7 @@ using Xunit;
 public class HudTests : IDisposable
 {
     const string C = "DF2Canvas_Game/", H = C + "pnlHud/", O = C + "pnlMenuOptions/", S = C + "pnlShop/", K = C + "pnlCoins/", Q = H + "QuestPicoka/Text";
-    readonly bool single = Constants.IS_SINGLE_PLAYER, dm = Constants.DEATHMACH, hunter = Constants.HUNTER;
-    readonly int bots = Constants.NUMBER_OF_ENEMIES;
-    public void Dispose() { Constants.IS_SINGLE_PLAYER = single; Constants.DEATHMACH = dm; Constants.HUNTER = hunter; Constants.NUMBER_OF_ENEMIES = bots; }
+    public void Dispose() => Boot.Modes();
 
     static string Label(string path) => Host.Find(path).GetComponent<Text>().text;
     static bool On(string path) => Host.Find(path).activeInHierarchy;
@@ -25,8 +23,7 @@ public class HudTests : IDisposable
         Constants.IS_SINGLE_PLAYER = !multi;
         Constants.DEATHMACH = multi;
         Boot.Fresh(-1);
-        Host.PrefsPath = Path.Combine(Path.GetTempPath(), "hud-tests-prefs.json");
-        File.WriteAllText(Host.PrefsPath, "{\"strings\":{\"playerName\":\"Me\"},\"ints\":{" + string.Join(",", prefs.Select(p => $"\"{p.key}\":{p.value}")) + "}}");
+                File.WriteAllText(Host.PrefsPath, "{\"strings\":{\"playerName\":\"Me\"},\"ints\":{" + string.Join(",", prefs.Select(p => $"\"{p.key}\":{p.value}")) + "}}");
         Host.Start(1);
         Host.Wait(wait);
         return UnityEngine.Object.FindObjectOfType<GameManager>();

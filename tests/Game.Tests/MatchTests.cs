@@ -99,7 +99,7 @@ public class MatchTests
             Assert.Equal(20f, orbit.eulerAngles.y, 2);
             Assert.True(Vector3.Distance(orbit.position, Player.position) > 2f);
         }
-        finally { Constants.TPS_CAMERA = false; }
+        finally { Boot.Modes(); }
     }
 
     [Fact]

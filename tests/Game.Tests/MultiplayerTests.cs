@@ -5,18 +5,21 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Multiplayer on this device as the server: tests switch the settings' single-player flag off, Dispose switches it back.
+// Multiplayer on this device as the server: tests switch the settings' single-player flag off, Dispose puts every setting back.
 public class MultiplayerTests : IDisposable
 {
     const string C = "DF2Canvas_Game/";
 
-    public void Dispose() { Constants.IS_SINGLE_PLAYER = true; Constants.DEATHMACH = false; Constants.TEAM_PLAYER = 0; }
+    public void Dispose()
+    {
+        Boot.Modes();
+    }
 
     static GameManager Map(bool deathmatch)
     {
+        Boot.Fresh(-1);
         Constants.IS_SINGLE_PLAYER = false;
         Constants.DEATHMACH = deathmatch;
-        Boot.Fresh(-1);
         PlayerPrefs.SetString("playerName", "Me");
         Host.Start(1);
         Host.Wait(1);
@@ -83,7 +86,8 @@ public class MultiplayerTests : IDisposable
         float[] scores = rows.Select(t => t.text.Split('/').Select(float.Parse).ToArray()).Select(kd => kd[1] == 0 ? kd[0] : kd[0] / kd[1]).ToArray();
         Assert.Equal(scores.OrderByDescending(s => s), scores);
         Text mine = rows.Single(t => t.transform.parent.Find("Name").GetComponent<Text>().text == "Me");
-        Assert.Equal("1/0", mine.text);
+        PlayerDataClass me = Db.PlayerList.Single(p => !p.isAI);
+        Assert.Equal("1/" + me.playerDead, mine.text);
         Assert.Equal(Color.yellow, mine.color);
         Assert.EndsWith("/" + Db.FindCharacter(bot.networkViewID).playerDead, rows.Single(t => t.transform.parent.Find("Name").GetComponent<Text>().text == bot.playerName).text);
         Assert.Equal("Private", Text("pnlDeathMatch/lblRankName"));
@@ -109,17 +113,19 @@ public class MultiplayerTests : IDisposable
     public void MatchEndsAtItsTimeRewardsCoinsAndRestartsWithFullAmmo()
     {
         GameManager gm = Map(true);
-        Host.Wait(20);
-        KillABot();
+        Host.Wait(4);
+        UnityEngine.Object.FindObjectOfType<EnemyGenerator>().StopCoroutine("SpawnMonsters"); // one bot, killed and gone: the player is the best
+        UnityEngine.Object.Destroy(KillABot().gameObject);
         int coins = PlayerPrefs.GetInt("Coins");
         GunClass gun = gm.GunSelected;
         gun.BulletsNow = 0;
 
-        Host.Wait(160);
+        Host.Wait(176);
         Assert.True(Host.Find(C + "pnlGunXPReward").activeSelf);
         Assert.False(Host.Find(C + "pnlHud").activeSelf);
         Assert.Equal(Constants.RESTART_TEXT, Text("pnlGunXPReward/lblRestart"));
-        Assert.InRange(PlayerPrefs.GetInt("Coins") - coins, Constants.REWARD_FOR_KILLS, Constants.REWARD_FOR_KILLS + Constants.REWARD_VICTORIOUS);
+        Assert.Equal("You are the best player!", Text("pnlWarning/lblWarningText"));
+        Assert.Equal(coins + Constants.REWARD_FOR_KILLS + Constants.REWARD_VICTORIOUS, PlayerPrefs.GetInt("Coins"));
 
         Host.Wait(6);
         Assert.False(Host.Find(C + "pnlGunXPReward").activeSelf);

@@ -59,7 +59,7 @@ public class WeaponsTests
             Assert.Equal(glock.BulletsInClip - 6 + "/" + glock.BulletsMax, Label("lblItemName"));
             Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "BulletHole(Clone)" && Mathf.Abs(t.position.y - 0.01f) < 0.001f);
         }
-        finally { Constants.DEATHMACH = false; }
+        finally { Boot.Modes(); }
     }
 
     [Fact]
@@ -145,6 +145,6 @@ public class WeaponsTests
             Assert.False(shuriken.gameObject.activeSelf);
             Assert.Equal(100 - Gm.GunSelected.Damage, monster.Health);
         }
-        finally { Constants.HUNTER = false; }
+        finally { Boot.Modes(); }
     }
 }
