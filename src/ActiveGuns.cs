@@ -11,17 +11,7 @@ public class ActiveGuns : MonoBehaviour
     public List<GunClass> glist = new List<GunClass>();
     private GameManager gManager;
 
-    private GameManager GM
-    {
-        get
-        {
-            if (gManager == null)
-            {
-                gManager = FindObjectOfType<GameManager>();
-            }
-            return gManager;
-        }
-    }
+    private GameManager GM => gManager ? gManager : (gManager = FindObjectOfType<GameManager>());
 
     public GunClass GetWeaponById(int id)
     {

@@ -12,17 +12,7 @@ public class PlayerDatabase : MonoBehaviour
     public List<PlayerDataClass> PlayerList = new List<PlayerDataClass>();
     private GameManager gManager;
 
-    private GameManager GM
-    {
-        get
-        {
-            if (gManager == null)
-            {
-                gManager = FindObjectOfType<GameManager>();
-            }
-            return gManager;
-        }
-    }
+    private GameManager GM => gManager ? gManager : (gManager = FindObjectOfType<GameManager>());
 
     private NetworkView View
     {

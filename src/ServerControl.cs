@@ -11,17 +11,7 @@ public class ServerControl : MonoBehaviour
 {
     private GameManager gManager;
 
-    private GameManager GM
-    {
-        get
-        {
-            if (gManager == null)
-            {
-                gManager = FindObjectOfType<GameManager>();
-            }
-            return gManager;
-        }
-    }
+    private GameManager GM => gManager ? gManager : (gManager = FindObjectOfType<GameManager>());
 
     private NetworkView View
     {
