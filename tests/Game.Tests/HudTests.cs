@@ -215,7 +215,9 @@ public class HudTests : IDisposable
         Assert.Equal(Helpers.GetShooter().transform, loot.transform.parent);
         Assert.Equal("Player picked up Guard", Label(Q));
         Assert.Equal("1:00", Label(P + "TimeContainer/timerlbl(Clone)"));
-        Host.Wait(61);
+        loot.rm.SetCustomStartTime(1); // the last second of the minute, so that no monster interferes
+        loot.rm.StartTime();
+        Host.Wait(2);
         Assert.Equal("5", gm.trophyPanelContainerCatched.GetChild(0).name);
         Assert.Empty(gm.lootList);
     }
