@@ -58,7 +58,7 @@ public class MultiplayerTests : IDisposable
         Assert.True(Host.Find(C + "pnlHud").activeInHierarchy);
 
         Host.Wait(90);
-        Assert.Contains(Bots, b => b.myTeam == 1);
+        Assert.All(Bots, b => Assert.InRange(b.myTeam, 1, 2));
         Assert.Contains(Bots, b => b.myTeam == 2);
         gm.myRadar.gameObject.SetActive(true); // the bought radar
         Host.Step(2);
