@@ -785,11 +785,11 @@ public partial class GameManager : MonoBehaviour
     private void CloseXPRewardPanel()
     {
         pnlGunXPReward.SetActive(false);
+        OpenDeathMatchPanel();
         if (Helpers.DataCont.BTN_RESTART_VISIBLE && Network.isServer)
         {
             bntRestartDMGame.gameObject.SetActive(true);
         }
-        OpenDeathMatchPanel();
     }
 
     /// <summary>

@@ -1,6 +1,6 @@
 /// <summary>
 /// Behaviour a character runs. CharConnector.SetAnimationVar adds the component whose class has
-/// the member's name, so every member but Raptor names an IAnimConnector class. Raptor marks the
+/// the member's name, so every member names an IAnimConnector class. Raptor also marks the
 /// dinosaurs that EnemyGenerator spawns as a pack.
 /// </summary>
 public enum MyAiBehaviour

@@ -97,6 +97,28 @@ public class EnemiesTests
         finally { Boot.Modes(); }
     }
 
+    // The dinosaurs hunt like the bear; raptors come as a pack of four.
+    [Fact]
+    public void RaptorPackHuntsThePlayer()
+    {
+        Constants.IS_SINGLE_PLAYER = false;
+        Constants.HUNTER = true;
+        try
+        {
+            Boot.Fresh(1);
+            ((Characters)Resources.Load("charactersData")).allMonstersAvailable.RemoveAll(m => m.Name != "Raptor");
+            Host.Wait(1);
+            Host.Tap("DF2Canvas_Game/pnlWarning/btnChooseTeam");
+            Host.Tap("DF2Canvas_Game/pnlTeam/btnRedTeam");
+            Host.Wait(7);
+            var pack = Object.FindObjectsOfType<CharConnector>().Where(c => c.isMonster).ToList();
+            Assert.Equal(4, pack.Count);
+            Assert.All(pack, r => Assert.IsType<Raptor>(r.AnimCtrl));
+            Assert.True(Player.GetComponent<HealthAndDamage>().Health < Player.GetComponent<HealthAndDamage>().MaxHealth);
+        }
+        finally { Boot.Modes(); }
+    }
+
     // Over the network a Guard bot runs GuardMecanim: it guards the first fighter tagged "Player" (here the local player).
     [Fact]
     public void GuardFollowsItsFighterAndItsHitTurnsThePairOnTheVictim()

@@ -134,6 +134,22 @@ public class MultiplayerTests : IDisposable
         Assert.Equal(0, Db.GetMyKills());
     }
 
+    // Without the automatic restart the reward panel's button closes it onto the scores, where the server's restart button starts the next match.
+    [Fact]
+    public void ClosedRewardPanelShowsTheScoresWithTheServersRestartButton()
+    {
+        GameManager gm = Map(true);
+        Helpers.DataCont.AUTOMATIC_RESTART = false;
+        gm.Invoke("StopGame", 4f);
+        Host.Wait(8);
+        Host.Tap(C + "pnlGunXPReward/btnCloseXPRewardPanel");
+        Assert.True(Host.Find(C + "pnlDeathMatch/spnlDeathMatchContainer/spnlDeathMatch").activeInHierarchy);
+        Assert.True(Host.Find(C + "pnlDeathMatch/bntRestartDMGame").activeSelf);
+        Host.Tap(C + "pnlDeathMatch/bntRestartDMGame");
+        Assert.True(Host.Find(C + "pnlHud").activeSelf);
+        Assert.False(gm.IsGameFinished);
+    }
+
     [Fact]
     public void ServersActivePickupsReachAJoinerAndTakingOneTurnsItOff()
     {
