@@ -224,6 +224,7 @@ public class HealthAndDamage : MonoBehaviour {
         if (!Constants.IS_SINGLE_PLAYER) {
             GameObject serverCore = GameObject.Find("ServerCore");
             dataScript = serverCore.GetComponent<PlayerDatabase>();
+            gManager.onTeamChanged += ChangeTeamIfNecesarry;
 
             if (!connector.isAI) {
                 playerName = PlayerPrefs.GetString("playerName");
@@ -617,6 +618,7 @@ public class HealthAndDamage : MonoBehaviour {
     public void ChangeTeamIfNecesarry(string name, int team) {
         if (playerName == name) {
             myTeam = team;
+            SetTeam(team);
             Material mat = new Material(Shader.Find("Diffuse"));
             switch (team) {
                 case 1:

@@ -125,7 +125,8 @@ public class PlayerDatabase : MonoBehaviour
     }
 
     /// <summary>
-    /// Registers a bot or monster that this server spawned.
+    /// Registers a bot or monster that this server spawned; in team games the bots are balanced
+    /// between the teams again.
     /// </summary>
     public void AIPlayer(GameManager gManager, GameObject prefab, string playerName, int myTeam, int skinNo, bool flag, int id, bool isCharacter, bool isMonster, string text)
     {
@@ -143,6 +144,10 @@ public class PlayerDatabase : MonoBehaviour
         pd.playerRank = text;
         PlayerList.Add(pd);
         View.RPC("Arrived", RPCMode.All, pd.networkViewID);
+        if (!Constants.DEATHMACH)
+        {
+            GM.TryAutobalance();
+        }
     }
 
     /// <summary>

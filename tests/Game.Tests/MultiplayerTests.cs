@@ -59,7 +59,7 @@ public class MultiplayerTests : IDisposable
 
         Host.Wait(90);
         Assert.All(Bots, b => Assert.InRange(b.myTeam, 1, 2));
-        Assert.Contains(Bots, b => b.myTeam == 2);
+        Assert.InRange(Bots.Count(b => b.myTeam == 1) + 1 - Bots.Count(b => b.myTeam == 2), -1, 1); // balanced, the player counted on red
         gm.myRadar.gameObject.SetActive(true); // the bought radar
         Host.Step(2);
         gm.RefreshPlayers();
