@@ -93,6 +93,24 @@ public class EnemiesTests
             bear.hDamage.myAttacker = Player.name;
             bear.hDamage.JustHited(bear.hDamage.Health, 0, Helpers.NetViewID);
             Assert.True(bear.myLoot.gameObject.activeSelf);
+
+            // A guard bot carries loot too: it drops it at each death and comes back each time, each kill counted.
+            CharConnector guard = null;
+            for (int i = 0; i < 12 && guard == null; i++)
+            {
+                Object.FindObjectOfType<EnemyGenerator>().SpawnAIPlayer();
+                guard = Object.FindObjectsOfType<CharConnector>().FirstOrDefault(c => c.isAI && c.myLoot != null && c.character.isCharacter);
+            }
+            PlayerDatabase db = Object.FindObjectOfType<PlayerDatabase>();
+            int kills = db.GetMyKills();
+            for (int death = 0; death < 2; death++)
+            {
+                guard.hDamage.myAttacker = Player.name;
+                guard.hDamage.JustHited(guard.hDamage.Health, 0, Helpers.NetViewID);
+                Host.Wait(2);
+                Assert.False(guard.hDamage.destroyed);
+            }
+            Assert.Equal(kills + 2, db.GetMyKills());
         }
         finally { Boot.Modes(); }
     }
