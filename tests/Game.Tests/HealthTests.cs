@@ -82,7 +82,7 @@ public class HealthTests
             Me.myAttacker = bot.name;
             Me.JustHited(50, 4, bot.GetComponent<NetworkView>().viewID.ToString());
             Assert.Equal(Gm.MaxHealth - 50 + "/" + Gm.MaxHealth, Label(Hud + "lblHealth"));
-            Assert.Empty(Host.Logs.Where(l => l.StartsWith("ERROR: System.NullReference")));
+            Assert.DoesNotContain(Host.Logs, l => l.StartsWith("ERROR: System.NullReference"));
             Me.JustHited(1000, 4, bot.GetComponent<NetworkView>().viewID.ToString());
             Assert.True(Gm.iAmDead);
             Host.Wait(2);
@@ -116,7 +116,7 @@ public class HealthTests
             }
             Helpers.GetShooter().transform.position = drop.transform.position;
             Host.Step(2);
-            Assert.Empty(Object.FindObjectsOfType<Supplement>().Where(s => s.gameObject.activeInHierarchy));
+            Assert.DoesNotContain(Object.FindObjectsOfType<Supplement>(), s => s.gameObject.activeInHierarchy);
             Assert.Equal(coins + 1, shop.Coins);
             Assert.Contains(Object.FindObjectsOfType<AudioSource>(), a => a.clip != null && a.clip.name == "CoinCollect");
             Assert.Equal(Gm.MaxHealth, Me.Health);
