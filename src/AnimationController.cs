@@ -1340,6 +1340,8 @@ public void Attack() {
 				attackTime = Time.time + rangeAttackRepeatTime;
 				if(!connector.isAI){
 					HitByMelee();
+				} else {
+					Invoke("MakeDamageWithDamage", 0.5f); // the melee animation's event
 				}
 			}
 			break;

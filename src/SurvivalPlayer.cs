@@ -1986,7 +1986,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 				attackTime = Time.time +  rangeAttackRepeatTime;
 				break;
 			case 10:
-				// Melee damage is applied here only when the fighter is not AI.
+				// A player's melee hits here; a bot's hits at its melee animation's event.
 				if(distancePlayer < attackFromMelee)
 				{
 					StartCoroutine (DoAnimation (animNameOther [16]));
@@ -1994,6 +1994,10 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 					if(!connector.isAI)
 					{
 						HitByMelee ();
+					}
+					else
+					{
+						Invoke("MakeDamageWithDamage", 0.5f); // the melee animation's event
 					}
 				}
 				

@@ -32,6 +32,23 @@ public class EnemiesTests
         Assert.NotEqual(full, Label("lblHealth"));
     }
 
+    // Close in, a bot's melee weapon (weapons[0], its knife slot) hits at its melee animation's event.
+    [Fact]
+    public void BotMeleesThePlayerWithinMeleeRange()
+    {
+        Boot.Fresh(1);
+        CharConnector bot = Bot;
+        ((SurvivalPlayer)bot.AnimCtrl).ChangeWeapon(bot.weapons[0]);
+        Assert.Equal(10, bot.gunSelected.Type);
+        HealthAndDamage me = Player.GetComponent<HealthAndDamage>();
+        for (int i = 0; i < 8; i++)
+        {
+            Player.position = bot.transform.position + bot.transform.forward * 2;
+            Host.Wait(0.25f);
+        }
+        Assert.True(me.Health < me.MaxHealth);
+    }
+
     // Single player pits everyone against everyone: its damage (GameManager.Shoot) and retargeting sit under DEATHMACH.
     [Fact]
     public void KilledBotIsHiddenCountedForItsShooterAndRespawnsHunting()
