@@ -855,7 +855,7 @@ public partial class GameManager : MonoBehaviour
 
 
         Debug.LogError("Map played");
-        for (int i = 0; i < GetMyKills(); i++) RewardKills();
+        for (int i = 0, kills = GetMyKills(); i < kills; i++) RewardKills();
         if (Constants.DEATHMACH)
         {
             if (sortedArr.ElementAt(sortedArr.Count - 1).networkViewID == shooter.GetComponent<NetworkView>().viewID.ToString())
