@@ -12,6 +12,16 @@ public class EnemiesTests
     static CharConnector Bot => Object.FindObjectsOfType<CharConnector>().First(c => c.isAI);
     static float Flat(Vector3 a, Vector3 b) => Vector3.Distance(new Vector3(a.x, 0, a.z), new Vector3(b.x, 0, b.z));
 
+    // A network map with the player on the red team; the generator's monsters narrowed to one kind, if named.
+    static void JoinRedTeamOnline(string onlyMonster)
+    {
+        Boot.Fresh(1);
+        if (onlyMonster != null) ((Characters)Resources.Load("charactersData")).allMonstersAvailable.RemoveAll(m => m.Name != onlyMonster);
+        Host.Wait(1);
+        Host.Tap("DF2Canvas_Game/pnlWarning/btnChooseTeam");
+        Host.Tap("DF2Canvas_Game/pnlTeam/btnRedTeam");
+    }
+
     [Fact]
     public void BotSpawnsNamedAndArmedChasesAndShootsThePlayer()
     {
@@ -98,11 +108,7 @@ public class EnemiesTests
 
             // Over the network the generator spawns charactersData's monsters (here only the Bear): it bites the player near it and drops its loot when killed.
             Constants.IS_SINGLE_PLAYER = false;
-            Boot.Fresh(1);
-            ((Characters)Resources.Load("charactersData")).allMonstersAvailable.RemoveAll(m => m.Name != "Bear");
-            Host.Wait(1);
-            Host.Tap("DF2Canvas_Game/pnlWarning/btnChooseTeam");
-            Host.Tap("DF2Canvas_Game/pnlTeam/btnRedTeam");
+            JoinRedTeamOnline("Bear");
             Host.Wait(7);
             CharConnector bear = Object.FindObjectsOfType<CharConnector>().First(c => c.isMonster);
             Assert.IsType<Bear>(bear.AnimCtrl);
@@ -140,11 +146,7 @@ public class EnemiesTests
         Constants.HUNTER = true;
         try
         {
-            Boot.Fresh(1);
-            ((Characters)Resources.Load("charactersData")).allMonstersAvailable.RemoveAll(m => m.Name != "Raptor");
-            Host.Wait(1);
-            Host.Tap("DF2Canvas_Game/pnlWarning/btnChooseTeam");
-            Host.Tap("DF2Canvas_Game/pnlTeam/btnRedTeam");
+            JoinRedTeamOnline("Raptor");
             Host.Wait(7);
             var pack = Object.FindObjectsOfType<CharConnector>().Where(c => c.isMonster).ToList();
             Assert.Equal(4, pack.Count);
@@ -161,10 +163,7 @@ public class EnemiesTests
         Constants.IS_SINGLE_PLAYER = false;
         try
         {
-            Boot.Fresh(1);
-            Host.Wait(1);
-            Host.Tap("DF2Canvas_Game/pnlWarning/btnChooseTeam");
-            Host.Tap("DF2Canvas_Game/pnlTeam/btnRedTeam");
+            JoinRedTeamOnline(null);
             Host.Wait(1);
             EnemyGenerator eg = Object.FindObjectOfType<EnemyGenerator>();
             CharConnector me = Player.GetComponent<CharConnector>(), victim = null;
