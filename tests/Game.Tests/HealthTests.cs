@@ -24,7 +24,7 @@ public class HealthTests
     static void Play(bool fresh = true)
     {
         Boot.Fresh(-1);
-        Host.PrefsPath = Path.Combine(Path.GetTempPath(), "health-tests-prefs.json");
+        Host.PrefsPath = Path.Combine(Path.GetTempPath(), "health-tests-prefs-" + System.Environment.ProcessId + ".json");
         if (fresh) File.Delete(Host.PrefsPath);
         Achivements.singleton = null;
         Host.Start(1);

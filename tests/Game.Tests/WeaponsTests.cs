@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -16,8 +15,6 @@ public class WeaponsTests
     static void Match(params string[] buy)
     {
         Boot.Fresh(-1);
-        Host.PrefsPath = Path.Combine(Path.GetTempPath(), "weapons-tests-prefs.json");
-        File.Delete(Host.PrefsPath);
         Host.Start(0);
         PlayerPrefs.SetInt("Coins", 500);
         foreach (string gun in buy) Host.Tap("Canvas/pnlGuns/GunsGrid/" + gun + "/btnBuy");
