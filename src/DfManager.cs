@@ -27,7 +27,6 @@ public class DfManager : MonoBehaviour
     public event GameManager.GetTimeReceived onTimeReceived;
 
     private Shop shop;
-    private List<CoinsControl> coinLabels = new List<CoinsControl>();
     private List<GunClass> pendingBoosts = new List<GunClass>();
 
     void Start()
@@ -77,23 +76,13 @@ public class DfManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Labels are collected as they are found, so one on a panel hidden later is still updated.
+    /// Every coin label on the menu's canvas is updated, those on hidden panels too.
     /// </summary>
     public void UpdateAllCoinsTextValues(int coins)
     {
-        foreach (CoinsControl c in FindObjectsOfType<CoinsControl>())
+        foreach (CoinsControl c in btnCoins.transform.root.GetComponentsInChildren<CoinsControl>(true))
         {
-            if (!coinLabels.Contains(c))
-            {
-                coinLabels.Add(c);
-            }
-        }
-        foreach (CoinsControl c in coinLabels)
-        {
-            if (c != null)
-            {
-                c.GetComponent<Text>().text = coins.ToString();
-            }
+            c.GetComponent<Text>().text = coins.ToString();
         }
     }
 

@@ -16,9 +16,12 @@ public class CoinsTests
     {
         Boot.Fresh(0);
         GunClass glock = GunDefinition.FindMyByID(2);
+        Host.Tap("Canvas/pnlTop/btnCoins");
+        Host.Tap("Canvas/pnlCoins/btnClose");
         Host.Tap(Cards + "Glock/btnBuy");
         Assert.Equal(50 - glock.gunLevels[0].cost, Coins);
         Assert.Equal((50 - glock.gunLevels[0].cost).ToString(), Label("Canvas/pnlTop/btnCoins/lblCoins"));
+        Assert.Equal(Label("Canvas/pnlTop/btnCoins/lblCoins"), Label("Canvas/pnlCoins/lblCoins"));
         Assert.Equal("You have purchased Glock", Label(Note));
         Assert.Equal(glock.gunLevels[1].cost.ToString(), Label(Cards + "Glock/lblPrice"));
         Helpers.DataCont = null;

@@ -27,21 +27,25 @@ public class MapsTests
     [Fact]
     public void BuyingTheTappedLockedMapUnlocksItForGoodAndTooFewCoinsKeepItLocked()
     {
-        Boot.Fresh(0);
+        Boot.Fresh();
+        PlayerPrefs.SetInt("Coins", 70);
+        Host.Start(0);
+        Host.Tap(T + "Western/pnlLocked/bntLocked");
         Host.Tap(T + "Garage/pnlLocked/bntLocked");
-        Assert.Equal(20, PlayerPrefs.GetInt("Coins"));
-        Assert.False(Locked(T, "Garage") || Locked(G, "Garage"));
-        Assert.True(Locked(T, "Western"));
+        Assert.Equal(10, PlayerPrefs.GetInt("Coins"));
+        Assert.False(Locked(T, "Garage") || Locked(G, "Garage") || Locked(T, "Western"));
+        Assert.True(Locked(T, "Subway"));
+        Assert.DoesNotContain(Host.Logs, l => l.Contains("Exception:"));
 
         Helpers.DataCont = null;
         Host.Start(0);
         Assert.False(Locked(T, "Garage") || Locked(G, "Garage"));
         Assert.True(Helpers.DataCont.allMapsForGame.MapsForGame.Single(m => m.Name == "Garage").Unlocked);
 
-        Host.Tap(G + "Western/pnlLocked/bntLocked");
+        Host.Tap(G + "Subway/pnlLocked/bntLocked");
         Assert.Equal("You don't have enough Coins. Get some!", Label("Canvas/pnlNotification/lblGNotificationText"));
-        Assert.True(Locked(T, "Western") && Locked(G, "Western"));
-        Assert.Equal(20, PlayerPrefs.GetInt("Coins"));
+        Assert.True(Locked(T, "Subway") && Locked(G, "Subway"));
+        Assert.Equal(10, PlayerPrefs.GetInt("Coins"));
     }
 
     [Fact]
