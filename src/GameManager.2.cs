@@ -454,6 +454,7 @@ public partial class GameManager : MonoBehaviour {
 		if (netPlayer == UnityEngine.Network.player) {
 
 			if (UnityEngine.Network.isServer) {
+				StartMyTDMTimer ();
 				if (!Constants.DEATHMACH) {
 					// Only the server schedules the end of the round. That is 240 seconds in
 					// normal mode and 180 seconds in deathmatch, counted from when the local

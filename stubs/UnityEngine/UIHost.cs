@@ -171,7 +171,7 @@ namespace StandIn
 
         static GameObject DropTarget(Vector2 p, GameObject dragged)
         {
-            GameObject hit = dragged;
+            GameObject hit = null;
             foreach (GameObject go in new List<GameObject>(Engine.AllObjects))
             {
                 RectTransform rt = go != null && go != dragged && go.activeInHierarchy ? go.transform as RectTransform : null;

@@ -42,9 +42,12 @@ public class HealthTests
         Assert.Equal(max - 30 + "/" + max, Label(Hud + "lblHealth"));
         Assert.Equal(max - 30, Host.Find(Hud + "Health").GetComponent<Slider>().value);
         Assert.Contains(Helpers.GetMainCameraGO().GetComponents<AudioSource>(), a => a.clip != null && a.clip.name.StartsWith("Bol "));
+        Image left = Host.Find(Hud + "HitPanel/left").GetComponent<Image>();
+        Host.Step();
+        Assert.True(left.color.a > 0.9f);
+        Assert.Equal(0f, Host.Find(Hud + "HitPanel/top").GetComponent<Image>().color.a);
         Host.Wait(1.1f);
-        Assert.Equal(0f, Host.Find(Hud + "HitPanel/left").GetComponent<Image>().color.a);
-        Assert.Equal(1f, Host.Find(Hud + "HitPanel/top").GetComponent<Image>().color.a);
+        Assert.Equal(0f, left.color.a);
     }
 
     [Fact]

@@ -74,6 +74,12 @@ public class HudTests : IDisposable
         Assert.Equal(49, PlayerPrefs.GetInt("Coins"));
         Tap(S + "btnCoins");
         Assert.True(On(C + "pnlCoins") && On(K + "btnBackShop"));
+        string grid = K + "ScrollPanelContainerPadding/ScrollPanelContainer/Coins/";
+        Assert.Equal(Helpers.DataCont.inApps.Where(p => p.Active).Select(p => p.Price), Host.Find(grid).transform.Cast<Transform>().Select(t => Label(grid + t.name + "/lblPrice")));
+        Tap(grid + "Item3/battleoverplanets_item3");
+        Assert.Contains(Host.Logs, l => l.Contains("purchase error: ") && l.Contains("battleoverplanets_item3"));
+        Assert.Equal(49, PlayerPrefs.GetInt("Coins"));
+        Assert.DoesNotContain(Host.Logs, l => l.Contains("width or height is infinite"));
         Tap(K + "btnBackShop");
         Tap(S + "btnBack");
         Assert.True(On(H + "btnFulAmmo") && !gm.inShop);

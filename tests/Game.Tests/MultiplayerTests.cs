@@ -114,6 +114,7 @@ public class MultiplayerTests : IDisposable
     {
         GameManager gm = Map(true);
         Host.Wait(4);
+        Assert.Equal("02:54", Text("pnlHud/lblTime")); // 180 s from the join
         UnityEngine.Object.FindObjectOfType<EnemyGenerator>().StopCoroutine("SpawnMonsters"); // one bot, killed and gone: the player is the best
         UnityEngine.Object.Destroy(KillABot().gameObject);
         int coins = PlayerPrefs.GetInt("Coins");

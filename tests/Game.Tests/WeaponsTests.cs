@@ -97,6 +97,8 @@ public class WeaponsTests
         Assert.False(hand.Find("Shuriken").gameObject.activeSelf);
         Assert.Equal("Fist", Me.GetComponent<AudioSource>().clip.name);
 
+        int four = Host.Find(Hud + "QuickBar/Four").GetComponent<InventoryItem>().WeaponIndex;
+        Host.Drag(Hud + "QuickBar/Four", 0, -300); // let go over nothing
         Host.Drag(Hud + "QuickBar/Two", 60, 0);
         Helpers.DataCont = null;
         GunDefinition.allMyGuns = null;
@@ -104,6 +106,10 @@ public class WeaponsTests
         Host.Step();
         Assert.Equal(-1, Host.Find(Hud + "QuickBar/Two").GetComponent<InventoryItem>().WeaponIndex);
         Assert.Equal(1, Host.Find(Hud + "QuickBar/Three").GetComponent<InventoryItem>().WeaponIndex);
+        Host.Tap(Hud + "QuickBar/Four");
+        Assert.Equal(four, Gm.GunSelected.ID);
+        Host.Tap(Hud + "QuickBar/Three");
+        Assert.Equal(1, Gm.GunSelected.ID);
     }
 
     [Fact]
