@@ -166,6 +166,7 @@ public class Bear : MonoBehaviour, IAnimConnector
         currentState = state;
         if (lastState != currentState)
         {
+            CancelInvoke("Attack");
             switch (currentState)
             {                
                 case -1:
@@ -174,7 +175,7 @@ public class Bear : MonoBehaviour, IAnimConnector
                     break;
                 case 2:
                     agent.speed = runSpeed;
-                    Invoke("Attack", 0.5f); // the bite's animation event
+                    InvokeRepeating("Attack", 0.5f, 1f); // the bite's animation event, on each loop of its clip
                     break;
 
 				default:

@@ -571,6 +571,7 @@ public class Deer : MonoBehaviour, IAnimConnector
         currentState = stateValue;
         if (lastState != currentState)
         {
+            CancelInvoke("Attack");
             switch (currentState)
             {               
                 case -1:
@@ -581,7 +582,7 @@ public class Deer : MonoBehaviour, IAnimConnector
                     agent.speed = runSpeed;
                     break;
                 case 4:
-                    Invoke("Attack", 0.5f); // the attack animation's event
+                    InvokeRepeating("Attack", 0.5f, 1f); // the attack animation's event, on each loop of its clip
                     break;
             }
 

@@ -49,6 +49,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke(string methodName) => Engine.Invokes.RemoveAll(i => i.target == this && i.method == methodName);
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCo(this, routine, null);
         public Coroutine StartCoroutine(string methodName)

@@ -14,7 +14,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> AllObjects = new List<GameObject>();
         internal static readonly List<Object> Assets = new List<Object>();
         internal static readonly List<Coroutine> Coroutines = new List<Coroutine>();
-        internal static readonly List<(MonoBehaviour target, string method, double due)> Invokes = new List<(MonoBehaviour, string, double)>();
+        internal static readonly List<(MonoBehaviour target, string method, double due, float rate)> Invokes = new List<(MonoBehaviour, string, double, float)>();
         internal static readonly List<Component> AutoAdded = new List<Component>();
         internal static readonly List<AsyncOperation> Loads = new List<AsyncOperation>();
         static readonly List<(Object obj, double at)> doomed = new List<(Object, double)>();
@@ -168,10 +168,10 @@ namespace UnityEngine
         }
 
         // ---- Invoke ----
-        internal static void AddInvoke(MonoBehaviour mb, string name, float time)
+        internal static void AddInvoke(MonoBehaviour mb, string name, float time, float rate = 0f)
         {
             if (FindMethod(mb.GetType(), name, 0) == null) { Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + name + " couldn't be called."); return; }
-            Invokes.Add((mb, name, Now + time));
+            Invokes.Add((mb, name, Now + time, rate));
         }
 
         static void RunInvokes()
@@ -179,6 +179,7 @@ namespace UnityEngine
             foreach (var inv in Invokes.Where(i => i.due <= Now + 1e-6).OrderBy(i => i.due).ToList())
             {
                 if (!Invokes.Remove(inv) || inv.target.destroyed) continue;
+                if (inv.rate > 0f) Invokes.Add((inv.target, inv.method, inv.due + inv.rate, inv.rate));
                 Run(inv.target, FindMethod(inv.target.GetType(), inv.method, 0), null);
             }
             Invokes.RemoveAll(i => i.target.destroyed);

@@ -1,4 +1,4 @@
-// Stand-in for Unity's navigation (NavMesh, NavMeshAgent, NavMeshPath; engine is not available here): the walkable surface is the top of solid colliders, paths are straight lines.
+// Stand-in for Unity's navigation (NavMesh, NavMeshAgent, NavMeshPath; engine is not available here): the walkable surface is the top of solid colliders, an agent's pivot walks its base offset above it, paths are straight lines.
 using System;
 
 namespace UnityEngine
@@ -81,10 +81,13 @@ namespace UnityEngine
             return true;
         }
 
+        // Unity's baseOffset as the editor fits it to the object: the pivot's height above the bottom of its collider.
+        float BaseOffset { get { var c = GetComponent<Collider>(); if (!c) return 0f; c.Bounds(out Vector3 min, out _); return transform.position.y - min.y; } }
+
         public bool SetDestination(Vector3 target)
         {
             if (!isActiveAndEnabled) return false;
-            if (NavMesh.SamplePosition(target, out NavMeshHit hit, 5f, 1)) target = hit.position;
+            if (NavMesh.SamplePosition(target, out NavMeshHit hit, 5f, 1)) target = hit.position + Vector3.up * BaseOffset;
             current = new NavMeshPath();
             current.Straight(transform.position, target);
             return true;
@@ -106,6 +109,7 @@ namespace UnityEngine
             if (dist <= Math.Max(stoppingDistance, 1e-3f)) { vel = Vector3.zero; return; }
             Vector3 dir = to / dist;
             t.position += dir * Math.Min(speed * dt, dist);
+            if (NavMesh.SamplePosition(t.position - Vector3.up * BaseOffset, out NavMeshHit hit, 5f, 1)) t.position = hit.position + Vector3.up * BaseOffset;
             vel = dir * speed;
             if (Math.Abs(dir.x) + Math.Abs(dir.z) > 1e-4f) t.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0, dir.z));
         }

@@ -38,6 +38,7 @@ public class EnemiesTests
         float far = Flat(Player.position, bot.transform.position);
         Host.Wait(1);
         Assert.True(Flat(Player.position, bot.transform.position) < far - 2);
+        Assert.Equal(Player.position.y, bot.transform.position.y, 0.05f);
         Host.Wait(4);
         Assert.NotEqual(full, Label("lblHealth"));
     }
@@ -106,13 +107,17 @@ public class EnemiesTests
             Assert.Equal("1", Label("lblMonstersKilled"));
             Assert.False(monster.gameObject.activeSelf);
 
-            // Over the network the generator spawns charactersData's monsters (here only the Bear): it bites the player near it and drops its loot when killed.
+            // Over the network the generator spawns charactersData's monsters (here only the Bear): it bites the player near it again and again, and drops its loot when killed.
             Constants.IS_SINGLE_PLAYER = false;
             JoinRedTeamOnline("Bear");
             Host.Wait(7);
             CharConnector bear = Object.FindObjectsOfType<CharConnector>().First(c => c.isMonster);
             Assert.IsType<Bear>(bear.AnimCtrl);
-            Assert.True(Player.GetComponent<HealthAndDamage>().Health < Player.GetComponent<HealthAndDamage>().MaxHealth);
+            HealthAndDamage me = Player.GetComponent<HealthAndDamage>();
+            int bitten = me.Health;
+            Assert.True(bitten < me.MaxHealth);
+            Host.Wait(2.1f);
+            Assert.True(me.Health < bitten);
             bear.hDamage.myAttacker = Player.name;
             bear.hDamage.JustHited(bear.hDamage.Health, 0, Helpers.NetViewID);
             Assert.True(bear.myLoot.gameObject.activeSelf);

@@ -37,7 +37,7 @@ public class WeaponsTests
             Assert.Equal("Glock", glock.NameStatic);
             HealthAndDamage bot = GameObject.FindGameObjectsWithTag("Player").First(g => g.transform != Me).GetComponent<HealthAndDamage>();
             int hp = bot.Health;
-            bot.transform.position = Me.position + Me.forward * 6;
+            bot.transform.position = Me.position + Me.forward * 20; // across the generator's trigger zone, which stops no shot
             Host.Tap(Fire);
             Assert.Equal(hp - glock.Damage, bot.Health);
             Assert.Equal(glock.BulletsInClip - 1 + "/" + glock.BulletsMax, Label("lblItemName"));
