@@ -1637,7 +1637,7 @@ public class CharConnector : MonoBehaviour
         }
 
         // In HUNTER mode the dead fighter's loot is detached and shown, and it is stored under the
-        // dead player's view ID (again after a respawned fighter's next death).
+        // dead player's view ID. Dictionary.Add throws if that ID is already stored.
         if (Constants.HUNTER)
         {
             if (this.myLoot != null)
@@ -1645,7 +1645,7 @@ public class CharConnector : MonoBehaviour
                 myLoot.transform.parent = null;
                 myLoot.gameObject.SetActive(true);
                 myLoot.myParentViewID = netviewId;
-                gManager.lootList[netviewId] = myLoot;
+                gManager.lootList.Add(netviewId, myLoot);
 
                 GameObject canva = transform.Find("pCanvas").gameObject;
                 if (canva != null)

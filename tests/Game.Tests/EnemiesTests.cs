@@ -117,12 +117,12 @@ public class EnemiesTests
             bear.hDamage.JustHited(bear.hDamage.Health, 0, Helpers.NetViewID);
             Assert.True(bear.myLoot.gameObject.activeSelf);
 
-            // A guard bot carries loot too: it drops it at each death and comes back each time, each kill counted.
+            // A guard bot carries no loot (only a dead monster's is picked up): it comes back after each death, each kill counted.
             CharConnector guard = null;
             for (int i = 0; i < 12 && guard == null; i++)
             {
                 Object.FindObjectOfType<EnemyGenerator>().SpawnAIPlayer();
-                guard = Object.FindObjectsOfType<CharConnector>().FirstOrDefault(c => c.isAI && c.myLoot != null && c.character.isCharacter);
+                guard = Object.FindObjectsOfType<CharConnector>().FirstOrDefault(c => c.isAI && c.character.isCharacter && c.character.Name == "Guard");
             }
             PlayerDatabase db = Object.FindObjectOfType<PlayerDatabase>();
             int kills = db.GetMyKills();
@@ -134,6 +134,7 @@ public class EnemiesTests
                 Assert.False(guard.hDamage.destroyed);
             }
             Assert.Equal(kills + 2, db.GetMyKills());
+            Assert.Equal(bear.myLoot, Assert.Single(Object.FindObjectOfType<GameManager>().lootList.Values));
         }
         finally { Boot.Modes(); }
     }

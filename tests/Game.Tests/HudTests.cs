@@ -188,20 +188,20 @@ public class HudTests : IDisposable
         Assert.Equal("Hide very close to the seekers spawn point.", Label(Q));
     }
 
-    // A monster joins as EnemyGenerator sends one out in the hunter mode (the guard prefab is one of its monsters).
+    // A monster joins as EnemyGenerator sends one out in the hunter mode.
     [Fact]
     public void HunterTrophyPanelsAndTheLootAKilledMonsterLeavesTimedAfterPickup()
     {
         Constants.HUNTER = true;
         GameManager gm = Match(true, 3, 0);
-        GameObject monster = (GameObject)Network.Instantiate(Resources.Load("Characters/InGame/Guard"), new Vector3(0, 1, 5), Quaternion.identity, 1);
-        UnityEngine.Object.FindObjectOfType<EnemyGenerator>().SpawnMonsterAndDino(monster, ((Characters)Resources.Load("charactersData")).GetMonsterForID(5), 0, 5);
+        GameObject monster = (GameObject)Network.Instantiate(Resources.Load("Characters/InGame/Trex"), new Vector3(0, 1, 5), Quaternion.identity, 1);
+        UnityEngine.Object.FindObjectOfType<EnemyGenerator>().SpawnMonsterAndDino(monster, ((Characters)Resources.Load("charactersData")).GetMonsterForID(1), 0, 1);
         Host.Step();
-        const string P = H + "DinoPanelContainer/5/";
+        const string P = H + "DinoPanelContainer/1/";
         Assert.Equal("1", Label(P + "dinoInfoButton/dinoLeft"));
         Tap(P + "dinoInfoButton");
         Assert.True(gm.paused && On(H + "DinoPanelDetails"));
-        Assert.Equal("Guard", Label(H + "DinoPanelDetails/panel/Name"));
+        Assert.Equal("Trex", Label(H + "DinoPanelDetails/panel/Name"));
         Tap(H + "DinoPanelDetails/panel/btnClose");
 
         HealthAndDamage hd = monster.GetComponent<HealthAndDamage>();
@@ -213,12 +213,12 @@ public class HudTests : IDisposable
         Helpers.GetShooter().transform.position = loot.transform.position;
         Host.Step(2);
         Assert.Equal(Helpers.GetShooter().transform, loot.transform.parent);
-        Assert.Equal("Player picked up Guard", Label(Q));
+        Assert.Equal("Player picked up Trex", Label(Q));
         Assert.Equal("1:00", Label(P + "TimeContainer/timerlbl(Clone)"));
         loot.rm.SetCustomStartTime(1); // the last second of the minute, so that no monster interferes
         loot.rm.StartTime();
         Host.Wait(2);
-        Assert.Equal("5", gm.trophyPanelContainerCatched.GetChild(0).name);
+        Assert.Equal("1", gm.trophyPanelContainerCatched.GetChild(0).name);
         Assert.Empty(gm.lootList);
     }
 }
