@@ -307,6 +307,7 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 			connector.ShootOverNetwork();
 			gManager.AutomaticShootFromCharacter();
 			anim.CrossFade(animName[3]);
+			connector.HitByMelee(); // what the swing animation's event calls
 			break;
 		case 9:
 			break;
@@ -329,6 +330,7 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 		case 20:
 		case 21:
 			anim.Play(animName[8]);
+			connector.ParticleShoot(); // what the throw animation's event calls
 			break;
 		}
 	}

@@ -125,7 +125,8 @@ public class PlayerDatabase : MonoBehaviour
     }
 
     /// <summary>
-    /// Registers a bot or monster that this server spawned; in team games the bots are balanced
+    /// Registers a bot or monster that this server spawned and hands it its view ID (its
+    /// HealthAndDamage looked itself up before this); in team games the bots are balanced
     /// between the teams again.
     /// </summary>
     public void AIPlayer(GameManager gManager, GameObject prefab, string playerName, int myTeam, int skinNo, bool flag, int id, bool isCharacter, bool isMonster, string text)
@@ -143,6 +144,7 @@ public class PlayerDatabase : MonoBehaviour
         pd.isMonster = isMonster;
         pd.playerRank = text;
         PlayerList.Add(pd);
+        prefab.GetComponent<HealthAndDamage>().networkViewID = pd.networkViewID;
         View.RPC("Arrived", RPCMode.All, pd.networkViewID);
         if (!Constants.DEATHMACH)
         {

@@ -368,6 +368,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 		case 10:
 			gManager.AutomaticShootFromCharacter();
 			anim.CrossFade (animName[3]);
+			connector.HitByMelee(); // what the swing animation's event calls
 			Debug.Log ("Pucam iz Lightsabera");
 			break;
 		case 9:

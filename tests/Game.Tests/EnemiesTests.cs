@@ -170,21 +170,23 @@ public class EnemiesTests
             GuardMecanim guard = null;
             for (int i = 0; i < 8 && victim == null; i++)
             {
+                CharConnector[] before = Object.FindObjectsOfType<CharConnector>();
                 eg.SpawnAIPlayer();
                 guard = me.MyGuardCharConnector ? (GuardMecanim)me.MyGuardCharConnector.AnimCtrl : null;
-                victim = guard ? Object.FindObjectsOfType<CharConnector>().FirstOrDefault(c => c.isAI && c.hDamage.myTeam != guard.GetComponent<HealthAndDamage>().myTeam) : null;
+                victim = guard ? Object.FindObjectsOfType<CharConnector>().Except(before).FirstOrDefault(c => c.isAI && c.hDamage.myTeam != guard.GetComponent<HealthAndDamage>().myTeam) : null;
             }
             Assert.Equal(Player, guard.GuardingTarget);
 
-            Player.position = guard.transform.position + new Vector3(10, 0, 0);
-            Host.Wait(4);
-            Assert.True(Flat(Player.position, guard.transform.position) < 4.5f);
-
+            // The victim has just spawned: the server listed it after its HealthAndDamage looked itself up.
             guard.Player = victim.transform;
             int health = victim.hDamage.Health;
             guard.HitEnemy();
             Assert.True(victim.hDamage.Health < health);
             Assert.Equal(victim.transform, ((AnimationController)me.AnimCtrl).Player);
+
+            Player.position = guard.transform.position + new Vector3(10, 0, 0);
+            Host.Wait(4);
+            Assert.True(Flat(Player.position, guard.transform.position) < 4.5f);
         }
         finally { Boot.Modes(); }
     }

@@ -47,6 +47,13 @@ public class WeaponsTests
             Assert.Equal(hp - glock.Damage - (int)(glock.Damage * 1.3f), bot.Health);
             Assert.Equal("Head Shot! " + bot.name, Label("QuestPicoka/Text"));
 
+            Host.Tap(Hud + "QuickBar/First");
+            hp = bot.Health;
+            bot.transform.position = Me.position + Me.forward * 1.5f;
+            Host.Tap(Fire);
+            Assert.Equal(hp - Gm.GunSelected.Damage, bot.Health); // the fist's swing
+            Host.Tap(Hud + "QuickBar/Three");
+
             bot.transform.position = Me.position - Me.forward * 20;
             Host.Drag(Hud + "LookArea", 0, -100);
             Host.Press(Fire);
@@ -122,7 +129,7 @@ public class WeaponsTests
     }
 
     [Fact]
-    public void AThrownShurikenFliesAndItsBlastHurtsAMonsterInRange()
+    public void AThrownShurikenOrDynamiteBlastsWhereItLandsAndHurtsAMonsterInRange()
     {
         Constants.HUNTER = true;
         try
@@ -141,6 +148,20 @@ public class WeaponsTests
             Host.Wait(0.5f);
             Assert.False(shuriken.gameObject.activeSelf);
             Assert.Equal(100 - Gm.GunSelected.Damage, monster.Health);
+
+            // A dynamite (owned, off the quick bar) blasts where it lands: on the monster, or on the floor.
+            Gm.GunSelected = Gm.GetActiveGuns().GetWeaponById(91);
+            int hp = monster.Health;
+            monster.transform.position = Me.position + Me.forward * 4;
+            Host.Tap(Fire);
+            Host.Wait(0.5f);
+            Assert.Equal(hp - Gm.GunSelected.Damage, monster.Health);
+            monster.transform.position = Me.position - Me.forward * 10;
+            Host.Tap(Fire);
+            Transform tnt = Object.FindObjectOfType<BombPool>().transform.Cast<Transform>().Last();
+            Host.Wait(1);
+            Assert.False(tnt.gameObject.activeSelf);
+            Assert.Equal(0.1f, tnt.position.y, 0.01f);
         }
         finally { Boot.Modes(); }
     }
