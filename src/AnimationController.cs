@@ -1197,7 +1197,7 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 			// if bomb is near to enemy enemy gets damaged
 			if (Vector3.Distance(enemy.transform.position, goHitPoz.transform.position) <= dist) {	
 				if(enemy!=this.gameObject){
-					if (Constants.IS_SINGLE_PLAYER) {
+					if (Constants.IS_SINGLE_PLAYER || enemy.GetComponent<EnemyHp>() != null) { // a monster takes its damage as a shot gives it
 						enemy.transform.SendMessage("GetDamaged", connector.gunSelected.Damage, SendMessageOptions.DontRequireReceiver);
 					}else{
 						HealthAndDamage theEnemyHD = enemy.transform.GetComponent<HealthAndDamage>() as HealthAndDamage;

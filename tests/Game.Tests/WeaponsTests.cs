@@ -155,7 +155,14 @@ public class WeaponsTests
             Assert.False(shuriken.gameObject.activeSelf);
             Assert.Equal(100 - Gm.GunSelected.Damage, monster.Health);
 
-            // A dynamite (owned, off the quick bar) blasts where it lands: on the monster, or on the floor.
+            // Over the network, a dynamite (owned, off the quick bar) blasts where it lands: on the monster, or on the floor.
+            Constants.IS_SINGLE_PLAYER = false;
+            Match();
+            Host.Tap("DF2Canvas_Game/pnlWarning/btnChooseTeam");
+            Host.Tap("DF2Canvas_Game/pnlTeam/btnRedTeam");
+            Me.position = Host.Find("EnemyGenerator/spot3").transform.position;
+            Host.Step();
+            monster = Object.FindObjectOfType<EnemyHp>();
             Gm.GunSelected = Gm.GetActiveGuns().GetWeaponById(91);
             int hp = monster.Health;
             monster.transform.position = Me.position + Me.forward * 4;
