@@ -109,7 +109,8 @@ namespace UnityEngine
             if (dist <= Math.Max(stoppingDistance, 1e-3f)) { vel = Vector3.zero; return; }
             Vector3 dir = to / dist;
             t.position += dir * Math.Min(speed * dt, dist);
-            if (NavMesh.SamplePosition(t.position - Vector3.up * BaseOffset, out NavMeshHit hit, 5f, 1)) t.position = hit.position + Vector3.up * BaseOffset;
+            Vector3 offset = Vector3.up * BaseOffset;
+            if (NavMesh.SamplePosition(t.position - offset, out NavMeshHit hit, 5f, 1)) t.position = hit.position + offset;
             vel = dir * speed;
             if (Math.Abs(dir.x) + Math.Abs(dir.z) > 1e-4f) t.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0, dir.z));
         }
