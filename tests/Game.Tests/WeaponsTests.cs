@@ -62,6 +62,29 @@ public class WeaponsTests
             Host.Wait(1);
             Assert.Equal(glock.BulletsInClip - 6 + "/" + glock.BulletsMax, Label("lblItemName"));
             Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "BulletHole(Clone)" && Mathf.Abs(t.position.y - 0.01f) < 0.001f);
+
+            // The Ice and Thunder swords' bolts strike a fighter in reach twice a swing, alone and over the network.
+            foreach (bool single in new[] { true, false })
+            {
+                Constants.IS_SINGLE_PLAYER = single;
+                Match();
+                if (!single)
+                {
+                    Host.Tap("DF2Canvas_Game/pnlWarning/btnChooseTeam");
+                    Host.Tap("DF2Canvas_Game/pnlTeam/btnRedTeam");
+                    Host.Wait(4); // the server's bots join 1 to 3 s apart
+                }
+                bot = GameObject.FindGameObjectsWithTag("Player").First(g => g.transform != Me).GetComponent<HealthAndDamage>();
+                foreach (int sword in new[] { 86, 87 })
+                {
+                    Gm.GunSelected = Gm.GetActiveGuns().GetWeaponById(sword);
+                    hp = bot.Health;
+                    bot.transform.position = Me.position + Me.forward * 5;
+                    Host.Tap(Fire);
+                    Host.Wait(1);
+                    Assert.Equal(hp - 2 * Gm.GunSelected.Damage, bot.Health);
+                }
+            }
         }
         finally { Boot.Modes(); }
     }
