@@ -197,8 +197,7 @@ public class EnemyGenerator : MonoBehaviour
                     }
 
                     // Raptors spawn as a pack of four: one at the spawn point plus three offset by
-                    // (j,0,j) for j = 0..2. The first extra therefore shares the leader's
-                    // position.
+                    // (j,0,j) for j = 1..3, so none shares the leader's position.
                     if (charData.myBehaviour == MyAiBehaviour.Raptor)
                     {
                         Vector3 pos = gManager.GetSpawnPosition(team);
@@ -211,7 +210,7 @@ public class EnemyGenerator : MonoBehaviour
                         {
                             gObject =
                                 (GameObject)
-                                    Network.Instantiate(prefab, pos + new Vector3(j, 0, j), Quaternion.identity, 1);
+                                    Network.Instantiate(prefab, pos + new Vector3(j + 1, 0, j + 1), Quaternion.identity, 1);
                             SpawnMonsterAndDino(gObject, charData, team, charData.ID);
                         }
                     }

@@ -549,7 +549,7 @@ public partial class GameManager : MonoBehaviour {
 			do {
 				chooseEnemy = GetEnemyForMe ();
 				if (myGuard) {
-					if (chooseEnemy != enemy && chooseEnemy != myGuard) {
+					if (chooseEnemy != enemy && chooseEnemy != myGuard.transform) {
 						return chooseEnemy;
 					}
 				} else {
@@ -577,7 +577,7 @@ public partial class GameManager : MonoBehaviour {
 						playerName = allBluePlayers [myChoice];
 
 						if (myGuard) {
-							if (myGuard == allPlayers [playerName].transform) {
+							if (allPlayers.ContainsKey (playerName) && myGuard.transform == allPlayers [playerName].transform) {
 								// If the pick is the guard, step to the next index with
 								// wraparound. For example, with 3 players index 2 goes to 0. With
 								// a single player it lands on the same entry, so the guard is
@@ -594,7 +594,7 @@ public partial class GameManager : MonoBehaviour {
 						int myChoice2 = (int)UnityEngine.Random.Range (0, allRedPlayers.Count);
 						playerName = allRedPlayers [myChoice2];
 						if (myGuard) {
-							if (myGuard == allPlayers [playerName].transform) {
+							if (allPlayers.ContainsKey (playerName) && myGuard.transform == allPlayers [playerName].transform) {
 								myChoice2 = (myChoice2 + 1) % allRedPlayers.Count;
 								playerName = allRedPlayers [myChoice2];
 							}

@@ -51,10 +51,9 @@ public partial class GameManager : MonoBehaviour
             {
                 for (int i = 0; i < allBluePlayers.Count; i++)
                 {
-                    // The indexer throws if a blue ID is not in allPlayers. Since RefreshPlayers
-                    // has just rebuilt the dictionary, a stale ID in the team list would throw
-                    // here.
-                    table = allPlayers[allBluePlayers[i]];
+                    // A stale blue ID that RefreshPlayers no longer found leaves table null, and
+                    // the null check below skips it.
+                    allPlayers.TryGetValue(allBluePlayers[i], out table);
                     if (table != null && table != me.gameObject && Vector3.Distance(table.transform.position, me.position) < 10)
                     {
                         if (myGuard) {
@@ -72,7 +71,7 @@ public partial class GameManager : MonoBehaviour
             {
                 for (int i = 0; i < allRedPlayers.Count; i++)
                 {
-                    table = allPlayers[allRedPlayers[i]];
+                    allPlayers.TryGetValue(allRedPlayers[i], out table);
                     if (table != null && table != me.gameObject && Vector3.Distance(table.transform.position, me.position) < 10)
                     {
                         if (myGuard) {
@@ -125,7 +124,9 @@ public partial class GameManager : MonoBehaviour
         int iTermCnt = 5;
         do
         {
-                // Random.Range(0, Count) throws from ElementAt when the dictionary is empty.
+                // An empty dictionary has nothing to draw.
+                if (allPlayers.Count == 0)
+                    return null;
                 var tableInfo = allPlayers[allPlayers.Keys.ElementAt(UnityEngine.Random.Range(0, allPlayers.Count))];
             if (tableInfo != this.gameObject)
                 return tableInfo.transform;
@@ -226,6 +227,9 @@ public partial class GameManager : MonoBehaviour
 
         do
         {
+            // No entries left, after the refresh or after the removals below: nothing to draw.
+            if (allPlayers.Count == 0)
+                return null;
             int i = UnityEngine.Random.Range(0, allPlayers.Count);
             test = allPlayers[allPlayers.Keys.ElementAt(i)];
             TermCounter--;
@@ -239,10 +243,10 @@ public partial class GameManager : MonoBehaviour
                 Debug.DrawRay(whoAsks.transform.position, (test.transform.position - whoAsks.transform.position) * 50, Color.blue);
                 if (Physics.Raycast(shootingRay, out info, 100, possibleEnemies))
                 {
-                    // A hit counts only when it lands on a "TemeColider" whose parent is not this
-                    // manager's own object. Any wall or other collider in the way means this
-                    // attempt finds no target.
-                    if (info.transform.tag == "TemeColider" && info.transform.parent.gameObject != this.gameObject)
+                    // A hit counts only when it lands on a "TemeColider" whose parent is not the
+                    // asking fighter (whoAsks is its camera). Any wall or other collider in the
+                    // way means this attempt finds no target.
+                    if (info.transform.tag == "TemeColider" && info.transform.parent.gameObject != whoAsks.transform.root.gameObject)
                     {
                         return info.transform.parent.gameObject;
                     }
@@ -320,11 +324,12 @@ public partial class GameManager : MonoBehaviour
             {
 
                 // Team lists hold view-ID strings that can outlive the dictionary entry after a
-                // refresh. Skipping unknown IDs avoids a KeyNotFoundException.
+                // refresh. Skipping unknown IDs avoids a KeyNotFoundException, and skipping
+                // players destroyed since the last refresh keeps their transforms untouched.
                 if (!allPlayers.ContainsKey(id))
                     continue;
 
-                if(id == null )
+                if(id == null || allPlayers[id] == null)
                     continue;
 
                 float testDot = Vector3.Angle(allPlayers[id].transform.position - whoAsks.transform.position, whoAsks.transform.forward);
@@ -354,7 +359,7 @@ public partial class GameManager : MonoBehaviour
                 if (!allPlayers.ContainsKey(id))
                     continue;
 
-                if (id == null)
+                if (id == null || allPlayers[id] == null)
                     continue;
 
                 float testDot = Vector3.Angle(allPlayers[id].transform.position - whoAsks.transform.position, whoAsks.transform.forward);

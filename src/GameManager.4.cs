@@ -388,8 +388,8 @@ public partial class GameManager : MonoBehaviour
             }
         }
         // Only bots are moved, never humans, and only when one side leads by two or more. At most
-        // (difference - 1) bots move. For example, blue 5 and red 2 gives a difference of 3, so up
-        // to 2 blue bots join red, for 3 against 4. If the larger team has no bots, nothing moves.
+        // (difference / 2) bots move. For example, blue 6 and red 2 gives a difference of 4, so up
+        // to 2 blue bots join red, for 4 against 4. If the larger team has no bots, nothing moves.
         var difeInPlayers = 0;
         if (blue.Count > red.Count)
         {
@@ -397,7 +397,7 @@ public partial class GameManager : MonoBehaviour
             if (difeInPlayers > 1)
             {
                 var rndTeam = 0;
-                for (var i = 0; i < difeInPlayers - 1 && botFromBlue.Count > 0; i++)
+                for (var i = 0; i < difeInPlayers / 2 && botFromBlue.Count > 0; i++)
                 {
                     // Range with int arguments excludes the upper bound, so the index is always
                     // valid for the current bot list.
@@ -421,7 +421,7 @@ public partial class GameManager : MonoBehaviour
             if (difeInPlayers > 1)
             {
                 int rndTeam = 0;
-                for (var i = 0; i < difeInPlayers - 1 && botFromRed.Count > 0; i++)
+                for (var i = 0; i < difeInPlayers / 2 && botFromRed.Count > 0; i++)
                 {
                     rndTeam = UnityEngine.Random.Range(0, botFromRed.Count);
 
@@ -620,6 +620,7 @@ public partial class GameManager : MonoBehaviour
                     {
                         data[i] = next;
                         data[j] = current;
+                        current = next;
                     }
                 }
             }

@@ -536,9 +536,10 @@ public partial class GameManager : MonoBehaviour
                         {
                             switch (hit.transform.tag)
                             {
-                                // In this branch the player case has no check for the shooter's
-                                // own object, unlike the head collider case below.
+                                // Hits on the shooter's own object are ignored, as in the
+                                // head collider case below.
                                 case "Player":
+                                    if (hit.transform.gameObject != shooter) // not the shooter itself
                                     {
                                         HealthAndDamage tar = hit.transform.GetComponent<HealthAndDamage>();
                                         float distanceTo = Vector3.Distance(hit.transform.position, character.transform.position);
@@ -802,10 +803,14 @@ public partial class GameManager : MonoBehaviour
                                                 }
                                             }
                                         }
-                                        // This notice sits outside the team and guard checks. It
-                                        // appears for every pellet that hits another player's head
-                                        // collider, whether or not damage was applied.
-                                        ChickNotification("Head Shot! " + hit.transform.parent.name);
+                                        // As in the single-shot path, the notice appears only for
+                                        // a pellet that damaged the head's owner: an opponent (any
+                                        // player in deathmatch) that is not the guarded one.
+                                        if ((Constants.DEATHMACH || (tar.myTeam == 2 && Constants.TEAM_PLAYER == 1) || (tar.myTeam == 1 && Constants.TEAM_PLAYER == 2))
+                                            && (!character.MyGuardCharConnector || character.MyGuardCharConnector != tar.connector))
+                                        {
+                                            ChickNotification("Head Shot! " + hit.transform.parent.name);
+                                        }
                                     }
                                     break;
                                 case "Enemy":

@@ -467,7 +467,7 @@ public partial class GameManager : MonoBehaviour
 				Button componentInChildren2 = gameObject2.GetComponentInChildren<Button>();
 				componentInChildren2.transform.Find("dinoLeft").GetComponent<Text>().text = dictionary[current4].ToString();
 				componentInChildren2.transform.Find("dinoLeft").GetComponent<Text>().enabled = false;
-				componentInChildren2.image.overrideSprite = this.GetTrophyImageSprite(monsterForID.PrefabPath, "potraga");
+				componentInChildren2.image.overrideSprite = this.GetTrophyImageSprite(monsterForID.Name, "potraga");
 				DinoButtonInfo component = componentInChildren2.GetComponent<DinoButtonInfo>();
 				component.Name = monsterForID.ID.ToString();
 				component.Description = monsterForID.Description;

@@ -182,12 +182,12 @@ public partial class GameManager : MonoBehaviour
             SkinnedMeshRenderer[] enabled = go.GetComponentsInChildren<SkinnedMeshRenderer>();
             if (enabled.Length > 1)
             {
-                SkinAction(enabled, !active);
+                SkinAction(enabled, active);
             }
             else
             {
                 SkinnedMeshRenderer[] disabled = go.GetComponentsInChildren<SkinnedMeshRenderer>(true);
-                SkinAction(enabled, !active);
+                SkinAction(enabled, active);
             }
             if (allPlayers.ContainsKey(id))
             {
@@ -295,7 +295,7 @@ public partial class GameManager : MonoBehaviour
 
     /// <summary>
     /// This is integer division, so the average is rounded down. Example: bots with 3, 4 and 4
-    /// kills give 11 / 3 = 3. If there are no bots, the division by zero throws.
+    /// kills give 11 / 3 = 3. With no bots the average is 0.
     /// </summary>
     private int GetBotAvaregeKills()
     {
@@ -323,8 +323,8 @@ public partial class GameManager : MonoBehaviour
         {
             kills = kills + bots[i].playerKills;
         }
-        Debug.LogError("bot avg kills = " + kills / bots.Count + " bot count = " + bots.Count + " all bot kills = " + kills);
-        return (kills / bots.Count);
+        Debug.LogError("bot avg kills = " + kills / Mathf.Max(1, bots.Count) + " bot count = " + bots.Count + " all bot kills = " + kills);
+        return (kills / Mathf.Max(1, bots.Count));
 
     }
 

@@ -291,9 +291,6 @@ public partial class GameManager : MonoBehaviour
     //timer in each match. how much time you played.
     private void ResetTimer()
     {
-        // The list at index 5 is reversed in place, so calling ResetTimer twice restores its
-        // original order.
-        Helpers.DataCont.stepLists[5].Reverse();
         timeReset = true;
         lblTime.text = "00:00:00";
     }
@@ -574,10 +571,9 @@ public partial class GameManager : MonoBehaviour
         get { return myHealth; }
         set
         {
-            // Health can only go down or stay the same through this setter: the new value is
-            // clamped to at most the current health and at least 0. With health 40, setting 70
-            // leaves 40, and setting -5 gives 0. Raising health has to go through SetMaxHealth.
-            myHealth = Mathf.Max(0, Mathf.Min(myHealth, value));
+            // The new value is clamped to at most MaxHealth and at least 0. With MaxHealth 100,
+            // setting 70 gives 70, setting 130 gives 100, and setting -5 gives 0.
+            myHealth = Mathf.Max(0, Mathf.Min(MaxHealth, value));
             SetHealthSlider();
         }
     }
@@ -589,9 +585,9 @@ public partial class GameManager : MonoBehaviour
     public int Mana
     {
         get { return myMana; }
-        // Works like Health: mana never rises through this setter, only falls, and it never drops
-        // below 0. SetMaxMana is the only way shown here to refill it, up to maxMana.
-        set { myMana = Mathf.Max(0, Mathf.Min(myMana, value)); }
+        // Works like Health: mana is clamped to at most maxMana and at least 0. SetMaxMana
+        // refills it to maxMana.
+        set { myMana = Mathf.Max(0, Mathf.Min(maxMana, value)); }
     }
     public void SetMaxMana()
     {
@@ -601,9 +597,8 @@ public partial class GameManager : MonoBehaviour
     public int Experience
     {
         get { return myExperience; }
-        // Experience is clamped to the current value just like Health, so assigning a larger
-        // number has no effect. Experience can only be lowered, and never below zero.
-        set { myExperience = Mathf.Max(0, Mathf.Min(myExperience, value)); }
+        // Experience has no upper limit here; it never drops below zero.
+        set { myExperience = Mathf.Max(0, value); }
     }
 
     public bool Jump

@@ -41,6 +41,8 @@ public class HealthTests
         Hit(Me, bot.playerName, 30);
         Assert.Equal(max - 30 + "/" + max, Label(Hud + "lblHealth"));
         Assert.Equal(max - 30, Host.Find(Hud + "Health").GetComponent<Slider>().value);
+        Me.Health += 10; // healed a little
+        Assert.Equal(max - 20 + "/" + max, Label(Hud + "lblHealth"));
         Assert.Contains(Helpers.GetMainCameraGO().GetComponents<AudioSource>(), a => a.clip != null && a.clip.name.StartsWith("Bol "));
         Image left = Host.Find(Hud + "HitPanel/left").GetComponent<Image>();
         Host.Step();
@@ -59,6 +61,7 @@ public class HealthTests
         Assert.Equal("0/" + max, Label(Hud + "lblHealth"));
         Assert.False(Gm.character.PlayerMotor.canControl);
         Assert.Equal(1, PlayerPrefs.GetInt("TimesDied"));
+        Assert.Equal(new[] { 4, 9, 15, 30, 45, 60, 80 }, Helpers.DataCont.stepLists[5]); // the played-time steps as they were
         Host.Wait(1.1f);
         Assert.True(Shown(Over));
         Assert.False(Shown(Hud));

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using GameAnalyticsSDK;
 using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
@@ -70,6 +72,16 @@ public class MultiplayerTests : IDisposable
             Transform dot = gm.myRadar.transform.Find("dotContainer").Cast<Transform>().Last(t => t.name == b.name && t.gameObject.activeSelf);
             Assert.Equal((Color)(b.myTeam == 1 ? new Color32(1, 222, 87, 255) : new Color32(222, 1, 1, 255)), dot.GetComponent<Image>().color);
         }
+
+        HealthAndDamage hidden = Bots[0]; // hides as an assassin: its renderers go off on the other devices
+        gm.AssasinSpecialOverNetwork(hidden.networkViewID, false);
+        Assert.DoesNotContain(hidden.GetComponentsInChildren<SkinnedMeshRenderer>(), r => r.enabled);
+        foreach (PlayerDataClass p in Db.GetAllNotMonsters().Where(p => p.isAI)) p.playerTeam = 2; // every bot on one team, as a new bot comes
+        gm.TryAutobalance();
+        Assert.InRange(Db.GetAllNotMonsters().Count(p => p.playerTeam == 1) - Db.GetAllNotMonsters().Count(p => p.playerTeam == 2), -1, 1);
+        UnityEngine.Object.Destroy(Bots[1].gameObject); // gone since the team lists were made: the Tesla's search passes over it
+        Host.Step();
+        Assert.DoesNotContain(gm.GetEnemiesForTeslaExcludeMe(Helpers.GetShooter().transform, null, 1).Concat(gm.GetEnemiesForTeslaExcludeMe(Helpers.GetShooter().transform, null, 2)), g => !g);
     }
 
     [Fact]
@@ -93,6 +105,11 @@ public class MultiplayerTests : IDisposable
         Assert.Equal("Private", Text("pnlDeathMatch/lblRankName"));
         Assert.Equal("Private", Host.Find(C + "pnlHud/btnScore/rankImage").GetComponent<Image>().sprite.name);
         Assert.Equal("General", gm.GetRankFromPoints(Constants.TO_GENERAL + 500));
+
+        List<PlayerDataClass> all = Db.GetAllNotMonsters(); // one average score for all: each listed once, most kills first
+        for (int k = 0; k < all.Count; k++) { all[k].playerKills = k + 1; all[k].playerDead = k + 1; }
+        gm.SetDMPanel();
+        Assert.Equal(all.Select(p => p.playerName).Reverse(), Host.Find(C + "pnlDeathMatch/spnlDeathMatchContainer/spnlDeathMatch").GetComponentsInChildren<Text>().Where(t => t.name == "Name").Select(t => t.text));
     }
 
     [Fact]
@@ -149,6 +166,28 @@ public class MultiplayerTests : IDisposable
         Host.Tap(C + "pnlDeathMatch/bntRestartDMGame");
         Assert.True(Host.Find(C + "pnlHud").activeSelf);
         Assert.False(gm.IsGameFinished);
+    }
+
+    [Fact]
+    public void AMatchWithoutBotsEndsOnAClient()
+    {
+        GameManager gm = Map(true);
+        UnityEngine.Object.FindObjectOfType<EnemyGenerator>().StopCoroutine("SpawnMonsters");
+        Host.Wait(3);
+        gm.StopGameOverNetwork(); // the server's GameStopped
+        Assert.Contains("design:GamePlay:Kills:Bots=0", GameAnalytics.Events);
+    }
+
+    [Fact]
+    public void AFightersTargetIsNeitherItsGuardNorItself()
+    {
+        GameManager gm = Map(true);
+        Host.Wait(20);
+        CharConnector guard = Bots[0].connector;
+        for (int i = 0; i < 20; i++) Assert.NotSame(guard.transform, gm.GetEnemyForMeExclude(null, guard, 1));
+        Transform me = Helpers.GetShooter().transform;
+        guard.transform.position = me.position + new Vector3(0, 3, 0); // straight above: the sniper's ray passes its own head
+        for (int i = 0; i < 20; i++) Assert.NotSame(me.gameObject, gm.GetMeEnemyforSniper(me.GetComponent<CharConnector>().cameraFPS.gameObject));
     }
 
     [Fact]
