@@ -70,6 +70,7 @@ public class Bear : MonoBehaviour, IAnimConnector
 	
 	public void StartFromCharConnector(CharConnector cCon)
 	{
+		anim = cCon.avatar.GetComponent<Animator>();
 		connector = cCon;
 		Init();		
 		init = true;
@@ -113,6 +114,7 @@ public class Bear : MonoBehaviour, IAnimConnector
 		hDamage = connector.hDamage;
 		// Subscribe before checking IsGameFinished, so a bear initialized after the match ended is
 		// stopped at once and still hears any later restart.
+		gManager.onGameIsFinished -= StartStopMe;
 		gManager.onGameIsFinished += StartStopMe;
 		
 		if (gManager.IsGameFinished)
@@ -155,6 +157,15 @@ public class Bear : MonoBehaviour, IAnimConnector
 				if (connector.isMine && connector.isAI) {
 					agent.enabled = true;			
 				}
+		}
+	}
+
+	// The game manager outlives the bear, so its handler goes with it.
+	void OnDestroy()
+	{
+		if (gManager != null)
+		{
+			gManager.onGameIsFinished -= StartStopMe;
 		}
 	}
     /// <summary>
@@ -213,7 +224,7 @@ public class Bear : MonoBehaviour, IAnimConnector
     {
         while (!hDamage.destroyed)
         {
-            if (!hasEnemyTarget && init)
+            if (!hasEnemyTarget && init && connector.isMine && enabled)
             {
                 ChangePosition();
             }
@@ -255,7 +266,7 @@ public class Bear : MonoBehaviour, IAnimConnector
         {
             yield return new WaitForSeconds(3);
 
-            if (!hasEnemyTarget && connector.isMine)
+            if (!hasEnemyTarget && connector.isMine && enabled)
             {
 
             Collider[] overlapEnemies = Physics.OverlapSphere(transform.position, chaseRange, layerMask);
@@ -265,6 +276,7 @@ public class Bear : MonoBehaviour, IAnimConnector
 
                 List<Transform> tempEnemyList = new List<Transform>();
                 List<float> tempEnemiesDistance = new List<float>();
+                List<Transform> tempPlayerList = new List<Transform>();
 
             if (overlapEnemies.Length != 0)
             {
@@ -301,6 +313,7 @@ public class Bear : MonoBehaviour, IAnimConnector
                                     float tempDistance = Vector3.Distance(transform.position, hitTarget.position);
 
                                     tempEnemiesDistance.Add(tempDistance);
+                                    tempPlayerList.Add(hitTarget);
                                 }
                             }
                         }
@@ -318,10 +331,10 @@ public class Bear : MonoBehaviour, IAnimConnector
                     int tempIndex = tempEnemiesDistance.FindIndex(i => i == tempMinDistance);
 
 
-                    if (tempEnemyList[tempIndex] != transform)
+                    if (tempPlayerList[tempIndex] != transform)
                     {
 
-                        target = tempEnemyList[tempIndex];
+                        target = tempPlayerList[tempIndex];
 
                         hasEnemyTarget = true;
 

@@ -162,6 +162,38 @@ public class EnemiesTests
         finally { Boot.Modes(); }
     }
 
+    // A bear or deer picks its prey among fighters tagged "Player" only: a left fighter (tagged "Respawn") listed before them is passed over.
+    [Fact]
+    public void MonstersPickOnlyPlayerTaggedPrey()
+    {
+        Constants.IS_SINGLE_PLAYER = false;
+        Constants.HUNTER = true;
+        try
+        {
+            foreach (string kind in new[] { "Bear", "Deer" })
+            {
+                JoinRedTeamOnline(kind);
+                Host.Wait(2.6f);
+                Player.position = new Vector3(0, 1, -60);
+                CharConnector monster = Object.FindObjectsOfType<CharConnector>().First(c => c.isMonster);
+                EnemyGenerator eg = Object.FindObjectOfType<EnemyGenerator>();
+                eg.SpawnAIPlayer();
+                eg.SpawnAIPlayer();
+                CharConnector[] bots = Object.FindObjectsOfType<CharConnector>().Where(c => c.isAI && !c.isMonster).ToArray();
+                bots[0].StopMonsterCharacter();
+                for (int i = 0; i < 240; i++)
+                {
+                    bots[0].transform.position = new Vector3(3, 1, 0);
+                    bots[1].transform.position = new Vector3(-8, 1, 0);
+                    Host.Step(1);
+                }
+                if (kind == "Bear") Assert.True(bots[1].hDamage.Health < bots[1].hDamage.MaxHealth && bots[0].hDamage.Health == bots[0].hDamage.MaxHealth);
+                else Assert.True(monster.transform.position.x > 1);
+            }
+        }
+        finally { Boot.Modes(); }
+    }
+
     // Over the network a Guard bot runs GuardMecanim: it guards the first fighter tagged "Player" (here the local player).
     [Fact]
     public void GuardFollowsItsFighterAndItsHitTurnsThePairOnTheVictim()
