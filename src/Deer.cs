@@ -85,6 +85,7 @@ public class Deer : MonoBehaviour, IAnimConnector
 
     public void StartFromCharConnector(CharConnector cCon)
     {
+        anim = cCon.avatar.GetComponent<Animator>();
         connector = cCon;
         Initialize();
 
@@ -110,6 +111,7 @@ public class Deer : MonoBehaviour, IAnimConnector
 
         gManager = connector.gManager;
         hDamage = connector.hDamage;
+        gManager.onGameIsFinished -= StartStopMe;
         gManager.onGameIsFinished += StartStopMe;
         if (gManager.IsGameFinished)
         {
@@ -196,7 +198,7 @@ public class Deer : MonoBehaviour, IAnimConnector
     {
         while (!hDamage.destroyed)
         {
-            if (!hasEnemyTarget && initialized)
+            if (!hasEnemyTarget && initialized && connector.isMine && enabled)
             {
                 ChangePosition();
             }
@@ -215,7 +217,7 @@ public class Deer : MonoBehaviour, IAnimConnector
         {
             yield return new WaitForSeconds(3);
 
-            if (!hasEnemyTarget && initialized)
+            if (!hasEnemyTarget && initialized && connector.isMine && enabled)
             {
 
            
@@ -228,6 +230,7 @@ public class Deer : MonoBehaviour, IAnimConnector
 
                 List<Transform> tempEnemyList = new List<Transform>();
                 List<float> tempEnemiesDistance = new List<float>();
+                List<Transform> tempPlayerList = new List<Transform>();
 
                 if (nearEnemies.Length != 0)
                 {
@@ -264,6 +267,7 @@ public class Deer : MonoBehaviour, IAnimConnector
                                         float tempDistance = Vector3.Distance(transform.position, hitTarget.position);
 
                                         tempEnemiesDistance.Add(tempDistance);
+                                        tempPlayerList.Add(hitTarget);
                                     }
                                 }
                             }
@@ -277,10 +281,10 @@ public class Deer : MonoBehaviour, IAnimConnector
                         int tempIndex = tempEnemiesDistance.FindIndex(s => s == tempMinDistance);
                        
 
-                        if (tempEnemyList[tempIndex] != transform)
+                        if (tempPlayerList[tempIndex] != transform)
                         {
 
-                            target = tempEnemyList[tempIndex];
+                            target = tempPlayerList[tempIndex];
                             // The flee point is set as soon as the threat is chosen, so the deer
                             // starts running away at once.
                             imaginaryTarget = GetTemporaryTarget(false);
@@ -317,7 +321,8 @@ public class Deer : MonoBehaviour, IAnimConnector
         if ((target != null) && !hDamage.destroyed)
         {
             agent.Resume();
-            if (currentState != 2)
+            // Within 4 m Update sets state 4, and in water the walk state stays.
+            if (currentState != 2 && distanceToTarget >= attackRangeFromStand && !onwater)
             {
                 ChangeAnimatorState(2);
             }
@@ -329,7 +334,7 @@ public class Deer : MonoBehaviour, IAnimConnector
             }
             agent.SetDestination(targetIsClose ? target.transform.position : imaginaryTarget);
 
-            if (agent.speed != runSpeed)
+            if (agent.speed != runSpeed && !onwater)
             {
                 agent.speed = runSpeed;
             }
@@ -440,7 +445,7 @@ public class Deer : MonoBehaviour, IAnimConnector
                     Chase(runFromTargetAnim);
                     LookAt(runFromTargetAnim);
 
-                    if (!runFromTargetAnim)
+                    if (!runFromTargetAnim || onwater)
                     {
                         return;
                     }
@@ -523,7 +528,7 @@ public class Deer : MonoBehaviour, IAnimConnector
         if (unreachable)
         {
             //Если цель за пределами досигаемости вычисляем точку привязки
-            tempTargetPosition = imaginaryTarget * 2;
+            tempTargetPosition = transform.position * 2 - imaginaryTarget;
         }
         else
         {
@@ -656,6 +661,15 @@ public class Deer : MonoBehaviour, IAnimConnector
 				if (connector.isMine && connector.isAI) {
 					agent.enabled = true;			
 				}
+		}
+	}
+
+	// The game manager outlives the deer, so its handler goes with it.
+	void OnDestroy()
+	{
+		if (gManager != null)
+		{
+			gManager.onGameIsFinished -= StartStopMe;
 		}
 	}
 	
