@@ -228,7 +228,8 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
     public void SetMyGuardingTarget() {
         if (!GuardingTarget)
         {
-            GuardingTarget = GameObject.FindGameObjectWithTag("Player").transform;
+            GameObject guarded = GameObject.FindGameObjectWithTag("Player");
+            GuardingTarget = guarded ? guarded.transform : null;
         }
         // Without a Player-tagged object the guard waits, otherwise it follows.
         state = (!GuardingTarget) ? State.Wait : State.Follow;
@@ -1126,7 +1127,7 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
             }
             // Player is switched only to an enemy closer than the current one, and never to the
             // guarded target.
-            if (go != null && Vector3.Distance(transform.position, go.transform.position) < distancePlayer && GuardingTarget != go)
+            if (go != null && Vector3.Distance(transform.position, go.transform.position) < distancePlayer && GuardingTarget != go.transform)
             {
                 Player = go.transform;
             }
@@ -1558,8 +1559,8 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
     private void LookAt()
     {
         Vector3 toLookAt = Vector3.zero;
-        // In Follow the guard faces Player. In every other state it faces GuardingTarget.
-        if (state == State.Follow)
+        // In Follow the guard faces GuardingTarget. In every other state it faces Player.
+        if (state != State.Follow)
         {
             if (!!Player)
             {
@@ -1589,7 +1590,6 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
 
     private void Chase()
     {
-        ReturnToRunOthers();
         if (inAnimation) { inAnimation = false; }
         agent.SetDestination(destinationPoint);
     }
@@ -2437,6 +2437,18 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
             if(connector.isMine && connector.isAI){
                 this.agent.enabled = true;
             }
+        }
+    }
+
+    // The game manager outlives the guard, so its handlers go with it.
+    private void OnDestroy()
+    {
+        if (gManager != null)
+        {
+            gManager.onGameIsFinished -= this.StartStopMe;
+            gManager.shootEnabled -= this.ShootOver;
+            gManager.enemyArrived -= this.EnemyJoined;
+            gManager.enemyDisconnected -= this.EnemyLeaved;
         }
     }
     #endregion

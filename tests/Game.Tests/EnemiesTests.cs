@@ -188,7 +188,17 @@ public class EnemiesTests
                     Host.Step(1);
                 }
                 if (kind == "Bear") Assert.True(bots[1].hDamage.Health < bots[1].hDamage.MaxHealth && bots[0].hDamage.Health == bots[0].hDamage.MaxHealth);
-                else Assert.True(monster.transform.position.x > 1);
+                else
+                {
+                    // Its prey within 4 m, the deer keeps to its attack state (4) and kicks.
+                    Assert.True(monster.transform.position.x > 1);
+                    for (int i = 0; i < 120; i++)
+                    {
+                        bots[1].transform.position = monster.transform.position + new Vector3(2, 0, 0);
+                        Host.Step(1);
+                    }
+                    Assert.True(bots[1].hDamage.Health < bots[1].hDamage.MaxHealth);
+                }
             }
         }
         finally { Boot.Modes(); }
@@ -225,6 +235,23 @@ public class EnemiesTests
             Player.position = guard.transform.position + new Vector3(10, 0, 0);
             Host.Wait(4);
             Assert.True(Flat(Player.position, guard.transform.position) < 4.5f);
+
+            // Back from a death the guard hunts: it turns on its enemy, not on its fighter (north), never takes its fighter (then in front) for an enemy, and its run shows.
+            HealthAndDamage gh = guard.GetComponent<HealthAndDamage>();
+            gh.myAttacker = victim.name;
+            gh.JustHited(gh.Health, 0, Helpers.NetViewID);
+            Host.Wait(2);
+            guard.Player = victim.transform;
+            Vector3 g0 = guard.transform.position;
+            for (int i = 0; i < 120; i++)
+            {
+                victim.transform.position = g0 + new Vector3(15, 0, 0);
+                Player.position = i < 60 ? g0 + new Vector3(0, 0, 6) : guard.transform.position + new Vector3(3, 0, 0);
+                Host.Step(1);
+                Assert.NotEqual(Player, guard.Player);
+                if (i == 59) Assert.True(Vector3.Angle(guard.transform.forward, new Vector3(15, 0, 0)) < 20);
+            }
+            Assert.True(guard.anim.GetBool("move"));
         }
         finally { Boot.Modes(); }
     }
