@@ -118,8 +118,8 @@ public class CameraControl : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
             joystickRect = gManager.pnlJoystick.transform.GetComponent<RectTransform>();
         }
 
-		// Picks up the shooter again after the old one is destroyed.
-		if (player == null) 
+		// Picks up the shooter again after the old one is destroyed, once a new one exists.
+		if (player == null && Helpers.GetShooter() != null) 
 		{
 			player = Helpers.GetShooter().transform;
 		}

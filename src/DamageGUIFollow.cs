@@ -58,12 +58,16 @@ public class DamageGUIFollow : MonoBehaviour
         {
             if(HDTarget != null)
             {
-                // After the target is marked destroyed, the last recorded world position is used,
-                // so the number keeps rising from where the target was.
+                // After the target is marked destroyed, or is gone, the last recorded world
+                // position is used, so the number keeps rising from where the target was.
                 if(HDTarget.destroyed)
                 {
                     targetDied = true;
                 }
+            }
+            else if(followTransform == null)
+            {
+                targetDied = true;
             }
             else
             {

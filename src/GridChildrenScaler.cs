@@ -58,7 +58,7 @@ public class GridChildrenScaler : MonoBehaviour
         Vector2 size = new Vector2();
         while (true) 
         {
-            if (isGrid && gridLayoutGroup == null)
+            if (gridLayoutGroup == null)
             {
                 gridLayoutGroup = GetComponent<GridLayoutGroup>();
             }
@@ -106,7 +106,7 @@ public class GridChildrenScaler : MonoBehaviour
 
     /// <summary>
     /// Requires gridLayoutGroup to be set, because the size comes from cellSize even when isGrid is
-    /// false.
+    /// false; SizeFitter gets it either way.
     /// </summary>
     void SetMySize() // this one sets the scrollRect Content size
     {
@@ -199,26 +199,18 @@ public class GridChildrenScaler : MonoBehaviour
 
         }
         referenceWidthHeight = GetComponent<RectTransform>();
-        if (transform.childCount > 0)
-        {
-            // With isGrid false, elementSize stays (0,0), so the ratio is NaN and the fallback of
-            // 1 is used.
-            elementAspect = elementSize.x / elementSize.y;
+        // With isGrid false, elementSize stays (0,0), so the ratio is NaN and the fallback of
+        // 1 is used.
+        elementAspect = elementSize.x / elementSize.y;
 
-            // failsafe
-            if (float.IsNaN(elementAspect) || float.IsInfinity(elementAspect))
-            {
-                elementAspect = 1;
-            }
-
-            // With no children at enable time, the coroutine does not start until the next
-            // OnEnable.
-            StartMe();
-        }
-        else
+        // failsafe
+        if (float.IsNaN(elementAspect) || float.IsInfinity(elementAspect))
         {
-            return;
+            elementAspect = 1;
         }
+
+        // Started even with no children at enable time: SizeFitter waits until one is active.
+        StartMe();
     }
 
 
@@ -328,7 +320,7 @@ public class GridChildrenScaler : MonoBehaviour
                 }
                 else
                 {
-                    gridLayoutGroup.cellSize = new Vector2((parentRectHorizontal.rect.width * elementsPerGroupModifier), heightHorizontal);
+                    gridLayoutGroup.cellSize = new Vector2((parentRectHorizontal.rect.width / elementsPerGroupModifier), heightHorizontal);
                 }
                 break;
             default:

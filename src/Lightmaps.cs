@@ -16,7 +16,7 @@ public class Lightmaps : MonoBehaviour
 
             // unity doesnt reassign lightmap initially - ruins it
             // but if we reassign it to itself then it works
-            for (int i = 0; i < lightmaps.Length + 1; i++)
+            for (int i = 0; i < lightmaps.Length; i++)
             {
                 objekti[i].lightmapIndex = i;
             }
