@@ -37,8 +37,7 @@ public class BGTweenQueue : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The item-started event is only fired in the non-looping branch; looping runs never raise
-	/// onQueueNextItemStarted.
+	/// Both branches raise the item-started event before each item's delay.
 	/// </summary>
 	IEnumerator PlayQueueC () {
 		// Play tween, when queue is finished - stop and fire finish event
@@ -78,6 +77,9 @@ public class BGTweenQueue : MonoBehaviour {
 
 				// Play animation queue numerous times
 				for (int i = 0; i < tweens.Length; i++) {
+
+					// Despatch queue next item started event
+					OnQueueItemStarted ();
 
 					// Wait for the delay before playing the queue item
 					yield return new WaitForSeconds (delay);

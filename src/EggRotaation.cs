@@ -4,7 +4,9 @@ public class EggRotaation : MonoBehaviour {
     public GameObject playerCam;
 
     void Start() {
-        playerCam = Helpers.GetMainCameraGO();
+        if (playerCam == null) {
+            playerCam = Helpers.GetMainCameraGO();
+        }
     }
 
     public void SetCamera(GameObject cam) {

@@ -61,7 +61,7 @@ public class RadarControl : MonoBehaviour {
 		}
 		else
 		{
-			// The first run saves 0, so the button shows.
+			// The first run saves 0, so the button shows, except in single player.
 			PlayerPrefs.SetInt("Radar", 0);
 			if(PlayerPrefs.GetInt("Radar") == 1)
 			{
@@ -70,6 +70,11 @@ public class RadarControl : MonoBehaviour {
 			else
 			{
 				gameObject.SetActive(true);
+			}
+
+			if(Constants.IS_SINGLE_PLAYER)
+			{
+				gameObject.SetActive(false);
 			}
 			Button btnItemCLick = GetComponent<Button> ();
 			btnItemCLick.onClick.RemoveAllListeners();

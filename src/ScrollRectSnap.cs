@@ -90,9 +90,9 @@ public class ScrollRectSnap : MonoBehaviour {
                             break;
                     }
                     if (i == focusIndex) {
-                        // The saved item's distance is replaced by its index, not a real distance.
-                        // Index 0 becomes 0, which always wins the minimum.
-                        distance[i] = focusIndex;
+                        // The saved item's distance is set below any real distance, so it always
+                        // wins the minimum.
+                        distance[i] = -1;
                     }
                 }
             }

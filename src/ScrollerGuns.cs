@@ -88,6 +88,11 @@ public class ScrollerGuns : MonoBehaviour
         var g = glist[weaponIndex];
         sniperShoot.GunSelected = g;
         this.cover.currentSelectedIndex = weaponIndex;
+        // Centres the chosen card, as a snap does, so the cover's Update keeps this index.
+        if (this.cover.objectsLoaded)
+        {
+            this.cover.holder.anchoredPosition = new Vector2(-this.cover.objectsInScroller[weaponIndex].GetComponent<RectTransform>().anchoredPosition.x, this.cover.holder.anchoredPosition.y);
+        }
         labelGunName.text = g.BulletsNow + "/" + g.BulletsMax;
     }
 }

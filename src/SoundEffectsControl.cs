@@ -16,8 +16,8 @@ public class SoundEffectsControl : MonoBehaviour
         gManager = FindObjectOfType(typeof(GameManager)) as GameManager;
         if (gManager != null)
         {
-            // Start subscribes but only OnDisabled unsubscribes. Unity does not call that name by
-            // itself, and the OnDisable below is empty.
+            // Start subscribes and OnDestroy unsubscribes, so a disabled slider still follows the
+            // volume; the OnDisable below is empty.
             gManager.shooterCreated += ShooterAlive;
             _progressBar = GetComponent<Slider>();
             // Added before the initial value is set, so that assignment also fires
@@ -39,7 +39,7 @@ public class SoundEffectsControl : MonoBehaviour
         }
     }
 
-    private void OnDisabled()
+    private void OnDestroy()
     {
         if (gManager == null)
         {

@@ -26,9 +26,9 @@ public class TweenController : MonoBehaviour {
     }
 
     IEnumerator PlayTweens () {
-        // Stages run by QueType number from 0 to Count inclusive. For example, types {1,2} play
-        // stages 0 (empty, 0 s wait), 1 and 2, while a type of 5 with Count 2 never plays.
-        for (int i = 0; i <= queTypes.Count; i++) {
+        // Stages run by QueType number, lowest first, one per distinct type. For example, types
+        // {1,2,5} play stages 1, 2 and 5.
+        foreach (int i in queTypes.OrderBy(t => t)) {
             float Delay = 0;
             float Duration = 0;
             foreach(BGTween obj in tweenObjects.Where(a => a.QueType == i)) {

@@ -5,8 +5,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class CoinsTests
+public class CoinsTests : IDisposable
 {
+    public void Dispose() => Boot.Modes();
     const string Cards = "Canvas/pnlGuns/GunsGrid/", Note = "Canvas/pnlNotification/lblGNotificationText";
     static string Label(string path) => Host.Find(path).GetComponent<Text>().text;
     static int Coins => PlayerPrefs.GetInt("Coins");
@@ -86,6 +87,9 @@ public class CoinsTests
     public void CoinItemsAreBoughtSavedAndTheirButtonsStopOffering()
     {
         Boot.Fresh(0);
+        Assert.False(Host.Find("Canvas/pnlGuns/btnRadar").activeSelf); // no radar in single player
+        Constants.IS_SINGLE_PLAYER = false;
+        Host.Start(0);
         Host.Tap("Canvas/pnlGuns/btnRadar");
         Assert.Equal(15, Coins);
         Assert.Equal(1, PlayerPrefs.GetInt("Radar"));

@@ -22,6 +22,9 @@ public class MapsTests
                 Assert.Equal(!m.Unlocked, Locked(table, m.Name));
                 if (!m.Unlocked) Assert.Equal("30", Label(table + m.Name + "/pnlLocked/lblPrice"));
             }
+        PlayerPrefs.SetString("BallTexture", "Subway"); // the picker's saved choice, kept until a drag
+        Host.Step();
+        Assert.Equal(2, Object.FindObjectOfType<ScrollRectSnap>().currentSelectedIndex);
     }
 
     [Fact]
