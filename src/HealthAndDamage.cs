@@ -366,6 +366,7 @@ public class HealthAndDamage : MonoBehaviour {
                             GetComponent<NetworkView>().RPC("UpdateMyCurrentAttackerEverywhere", RPCMode.All, myAttacker, Health, effectOnScreen, attackerViewID, transform.name, GetComponent<NetworkView>().viewID.ToString(), connector.prefabID, connector.isMonster); 
                         }     
                     }
+                    break;
                 }
                   
             }

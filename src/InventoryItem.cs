@@ -117,6 +117,10 @@ public class InventoryItem : MonoBehaviour, IDragHandler, IDropHandler, IPointer
         }
 
         GunClass item = activeGuns.glist.FirstOrDefault(i => i.ID == WeaponIndex);
+        if (item == null)
+        {
+            return;
+        }
 
         gManager.GunSelected = activeGuns.GetWeaponById(item.ID);
 
@@ -334,7 +338,7 @@ public class InventoryItem : MonoBehaviour, IDragHandler, IDropHandler, IPointer
                 if (InventoryDragCursor.Data is InventoryItem)
                 {
                     InventoryItem DraggableItem = (InventoryItem)InventoryDragCursor.Data;
-                    if (DraggableItem.fromScrollerBar)
+                    if (DraggableItem.fromScrollerBar && DraggableItem != this)
                     {
                         fromQuickBar = true;
                         this.ItemName = DraggableItem.ItemName;

@@ -92,7 +92,7 @@ public class Supplement : MonoBehaviour {
 			
 			gManager.IncreaseSuplemetsPickup(baseID);
 			gManager.CallTurnSupplementOverNetwork(id);
-			var newParent = GameObject.Find(myParent).transform; 
+			var newParent = GameObject.Find(myParent == "" ? "Suplements" : myParent).transform; 
 			transform.parent = newParent;
 			gameObject.SetActive(false);
 			// Stops the timed Deactivate set by StartTimer, since the item is already hidden.

@@ -130,6 +130,9 @@ public class WeaponsTests
         int four = Host.Find(Hud + "QuickBar/Four").GetComponent<InventoryItem>().WeaponIndex;
         Host.Drag(Hud + "QuickBar/Four", 0, -300); // let go over nothing
         Host.Drag(Hud + "QuickBar/Two", 60, 0);
+        Host.Press(Hud + "QuickBar/Four"); // picked up and let go over itself
+        Host.Find(Hud + "QuickBar/Four").GetComponent<InventoryItem>().OnDrop(null);
+        Host.Release(Hud + "QuickBar/Four");
         Helpers.DataCont = null;
         GunDefinition.allMyGuns = null;
         Host.Start(1);
@@ -139,6 +142,9 @@ public class WeaponsTests
         Host.Tap(Hud + "QuickBar/Four");
         Assert.Equal(four, Gm.GunSelected.ID);
         Host.Tap(Hud + "QuickBar/Three");
+        Assert.Equal(1, Gm.GunSelected.ID);
+        Host.Find(Hud + "QuickBar/Two").GetComponent<InventoryItem>().WeaponIndex = GunDefinition.allMyGuns.First(g => !g.Unlocked).ID; // a saved slot with a gun not owned
+        Host.Tap(Hud + "QuickBar/Two");
         Assert.Equal(1, Gm.GunSelected.ID);
     }
 
