@@ -57,6 +57,7 @@ public class CharacterData
     {
         Vitality = charData.Vitality;
         Astral = charData.Astral;
+        Dexterity = charData.Dexterity;
         BaseAttack = charData.BaseAttack;
         Strength = charData.Strength;
         baseArmorRating = charData.baseArmorRating;        

@@ -369,13 +369,19 @@ public class Characters : ScriptableObject
     public void CopyCharDataFromAvailable(CharacterData charData)
     {
         var resCharData = allCharacters.FirstOrDefault(g => g.ID == charData.ID);
-        resCharData = charData;
+        if (resCharData != null)
+        {
+            allCharacters[allCharacters.IndexOf(resCharData)] = charData;
+        }
     }
 
     public void CopyMonsterDataFromAvailable(CharacterData monsterData)
     {
-        var monsData = allCharacters.FirstOrDefault(g => g.ID == monsterData.ID);
-        monsData = monsterData;
+        var monsData = allMonsters.FirstOrDefault(g => g.ID == monsterData.ID);
+        if (monsData != null)
+        {
+            allMonsters[allMonsters.IndexOf(monsData)] = monsterData;
+        }
     }
 
     /// <summary>

@@ -1206,7 +1206,7 @@ public partial class DataContainer : ScriptableObject{
         kuburaSrednja.Description = "There were different sized flintlock pistols. From 15 cm (6 inches) to over 51 cm (20 inches). They were mostly used in 17th and 18th century.";
         allGuns.Add(kuburaSrednja);
 
-        GunClass dvocevkaSkracena = new GunClass(100, "Short-barreled Shotgun", "DvocevkaSkracena", 32, false, 0, 2, 6, 6, 6, 6, 32, 0, 5, "Short-barreled desc", "Weapons/DvocevkaSkracena", "Guns/DvocevkaSkracena", "Achivements/DvocevkaSkracena", "Achivements/DvocevkaSkracenaLocked", "Audio/muzika/Shotgun", false, 20);
+        GunClass dvocevkaSkracena = new GunClass(100, "Short-barreled Shotgun", "DvocevkaSkracena", 32, false, 0, 2, 6, 6, 6, 6, 0.7f, 32, 0, "Short-barreled desc", "Weapons/DvocevkaSkracena", "Guns/DvocevkaSkracena", "Achivements/DvocevkaSkracena", "Achivements/DvocevkaSkracenaLocked", "Audio/muzika/Shotgun", false, 20);
         dvocevkaSkracena.AddGunLevel(1, 16, 35, 6, 6);
         dvocevkaSkracena.AddGunLevel(2, 18, 39, 7, 7);
         dvocevkaSkracena.AddGunLevel(3, 19, 43, 7, 7);
@@ -1272,7 +1272,7 @@ public partial class DataContainer : ScriptableObject{
         m1garand.AddGunLevel(7, 41, 86, 8, 17);
         m1garand.AddGunLevel(8, 45, 94, 8, 18);
         m1garand.AddGunLevel(9, 49, 104, 8, 19);
-        m1garand.AddGunLevel(10, 13, 26, 8, 20);
+        m1garand.AddGunLevel(10, 54, 114, 8, 20);
         m1garand.Description = "M1 Garand is an American semi-automatic rifle and was the standard rifle during World War 2 and the Korean War.";
         allGuns.Add(m1garand);
         // There are seven coin packs. Coins per dollar grow with pack size: 50 coins for 0.99 is

@@ -391,7 +391,7 @@ public partial class DataContainer : ScriptableObject
 				allGunsAvailable.Add(gun);
 
 				gunToSet.Unlocked = gun.Unlocked;
-				gunToSet.isAvailableInThisGame = true;
+				gun.isAvailableInThisGame = true;
 				gunToSet = gun;
 			}
 		}

@@ -15,6 +15,13 @@ public class CatalogueTests
         Assert.Equal(7, data.inApps.Count);
         Assert.Contains(data.allGuns, g => g.NameStatic != null && g.gunLevels.Count > 1);
         Assert.NotEmpty(data.stepLists);
+        // The sawn-off shotgun fires at a shotgun's rate with its own damage; the M1 Garand's top upgrade hits hardest.
+        GunClass sawnOff = data.allGuns.Single(g => g.NameStatic == "DvocevkaSkracena"), garand = data.allGuns.Single(g => g.NameStatic == "M1Garand");
+        Assert.True(sawnOff.Pause < 1 && sawnOff.Damage > 0);
+        garand.SetGunLevel(garand.gunLevels.Count - 2);
+        int below = garand.Damage;
+        garand.SetGunLevel(garand.gunLevels.Count - 1);
+        Assert.True(garand.Damage > below);
 
         GunClass gun = GunDefinition.allMyGuns.First(g => g.gunLevels.Count > 2);
         gun.Unlocked = true;
