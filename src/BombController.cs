@@ -80,9 +80,8 @@ public class BombController : MonoBehaviour
 		
 	public void OnCollisionEnter (Collision collision)
 	{
-		// A joint is added on every qualifying collision, but only the last one is kept in myJoint
-		// and removed in OnDisable.
-		if (isSticky)
+		// The bomb sticks with one joint, to the first body it hits; OnDisable removes it.
+		if (isSticky && myJoint == null)
 	    {
 			if (collision.rigidbody != null) {
 				// Skipping the owner's rigidbody keeps the bomb from sticking to the thrower's own

@@ -209,7 +209,7 @@ public partial class DataContainer : ScriptableObject
 		
 		if (allGuns.Count () > 0) {
 			GameObject p = (GameObject)Resources.Load ("UGUIPrefabs/ModelGun");
-			int count = allGuns.Count;
+			int count = Mathf.Min (allGuns.Count, allMapsForGame.MapsForGame.Count);
 			
 			List<Texture> mapTextures = new List<Texture> ();
 			for (int i = 0; i < allMapsForGame.MapsForGame.Count; i++) {
@@ -222,19 +222,11 @@ public partial class DataContainer : ScriptableObject
 			}
 			
 			
-			// Labels and textures come from the map lists indexed by gun position, so this needs
-			// at least as many game maps as guns.
+			// Labels and textures come from the map lists indexed by gun position, so no more
+			// entries are made than there are game maps.
 			for (int i = 0; i < count; i++) {
 				GameObject obj = Instantiate (p);
 				obj.transform.parent = toDestroyGuns;
-				obj.name = "Map" + i;
-				obj.transform.GetChild (0).GetComponent<Text> ().text = mapNames [i];
-				obj.transform.GetChild (1).GetComponent<RawImage> ().texture = mapTextures [i];
-			}
-			
-			for (int i = 0; i < count; i++) {
-				GameObject obj = Instantiate (p);
-				obj.transform.parent = toDestroyGuns.transform;
 				obj.name = "Map" + i;
 				obj.transform.GetChild (0).GetComponent<Text> ().text = mapNames [i];
 				obj.transform.GetChild (1).GetComponent<RawImage> ().texture = mapTextures [i];

@@ -535,8 +535,9 @@ public class Gun : MonoBehaviour
 
     public void SetGunPrefabOnOff(bool onOff)
     {
-        // Only MeshRenderers are switched; the prefab object itself stays inactive, as
-        // FillDataFromGunClass left it.
+        // The prefab object, which FillDataFromGunClass left inactive, is switched with its
+        // MeshRenderers, so they can be found and shown.
+        gunPrefab.SetActive(onOff);
         MeshRenderer[] meshes = gunPrefab.transform.GetComponentsInChildren<MeshRenderer>();
         
         foreach (var item in meshes)

@@ -29,7 +29,7 @@ public static class Helpers {
     }
 
     public static float RandomNumber(float min, float max) {
-        return random.Next((int)min, (int)max);
+        return (float)(min + random.NextDouble() * (max - min));
     }
     #endregion
 
@@ -54,6 +54,8 @@ public static class Helpers {
 
     public static void SetBomb(string name, int i){
 
+        if(i == 0)
+            i = -1;
         switch (name) {
             case "Flashbang":
                 PlayerPrefs.SetInt("Flashbang", i);

@@ -68,7 +68,7 @@ public class HudTests : IDisposable
         Tap(H + "pnlWeapons/btnShop");
         Transform cards = Host.Find(S + "ScrollerGunsContainer/ScrollerGuns").transform;
         Assert.Equal(GunDefinition.allMyGuns.Count, cards.childCount);
-        Assert.True(gm.inShop && cards.Cast<Transform>().All(c => c.Find("modelParent").childCount == 1));
+        Assert.True(gm.inShop && cards.Cast<Transform>().All(c => c.Find("modelParent").childCount == 1 && c.Find("modelParent").GetChild(0).gameObject.activeSelf));
         Tap(S + "btnFullAmmoAll");
         Assert.Equal(gun.BulletsInClip, gun.BulletsNow);
         Assert.Equal(49, PlayerPrefs.GetInt("Coins"));
