@@ -1590,6 +1590,7 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
 
     private void Chase()
     {
+        // Update has already run ReturnToRunOthers this frame; a second run would see no movement.
         if (inAnimation) { inAnimation = false; }
         agent.SetDestination(destinationPoint);
     }
