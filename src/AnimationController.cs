@@ -1304,7 +1304,7 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 
 	
 	void Chase() {
-		ReturnToRunOthers();
+		// Update has already run ReturnToRunOthers this frame; a second run would see no movement.
 		if (inAnimation) {
 			inAnimation = false;
 		}

@@ -1472,7 +1472,7 @@ public class MecanimController : MonoBehaviour, IAnimConnector
 
     private void Chase()
     {
-        ReturnToRunOthers();
+        // Update has already run ReturnToRunOthers this frame; a second run would see no movement.
         if (inAnimation == true)
         {
             inAnimation = false;

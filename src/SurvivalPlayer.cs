@@ -1954,7 +1954,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 
 	void Chase()
 	{
-		ReturnToRunOthers();
+		// Update has already run ReturnToRunOthers this frame; a second run would see no movement.
 		if(inAnimation)
 		{
 			inAnimation = false;

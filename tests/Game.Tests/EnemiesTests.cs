@@ -36,6 +36,16 @@ public class EnemiesTests
 
         Player.position = new Vector3(0, 1, 14);
         float far = Flat(Player.position, bot.transform.position);
+        // It runs straight at the point it picked near the player, not at a new one each frame.
+        Vector3 from = bot.transform.position, step = Vector3.zero;
+        for (int i = 0; i < 20; i++)
+        {
+            Host.Step();
+            Vector3 now = bot.transform.position - from;
+            from = bot.transform.position;
+            if (i > 3) Assert.True(Vector3.Angle(step, now) < 1);
+            step = now;
+        }
         Host.Wait(1);
         Assert.True(Flat(Player.position, bot.transform.position) < far - 2);
         Assert.Equal(Player.position.y, bot.transform.position.y, 0.05f);
