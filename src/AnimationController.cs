@@ -833,6 +833,7 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 				destinationPoint = transform.position;	
 				agent.SetDestination(destinationPoint);	
 				anim.CrossFade (animNameOther [11]);
+				StopCoroutine ("ChangeSniperTarget"); // reached every frame while standing: one search runs, not one a frame
 				StartCoroutine ("ChangeSniperTarget");
 			}
 		}
@@ -1360,6 +1361,7 @@ public void Attack() {
 			break;
 		case 18:
 			if(canShootForTesla){
+				canShootForTesla = false; // one swing, then the cooldown below
 				//animation is playing directly from weaponBehaviour.sendspark
 				connector.ShootThunderSwordBot();
 				float time = UnityEngine.Random.Range(3f, 8f);
@@ -2048,7 +2050,7 @@ void AttackSound(bool melee){
 	}
 
 	/// <summary>
-	/// After a random 0.25–1 s delay, Tesla fire is blocked for a random 3–8 s, then allowed again.
+	/// Tesla fire, blocked since the swing, is allowed again after a random 0.25–1 s and a random 3–8 s.
 	/// </summary>
 	IEnumerator ShootControllerForTesla(float timer, float waitTimer){
 		yield return new WaitForSeconds (waitTimer);

@@ -1531,10 +1531,11 @@ public class MecanimController : MonoBehaviour, IAnimConnector
                 case 18://Thunder Sword
                     if (canShootForTesla)
                     {
+                        canShootForTesla = false;
                         connector.ShootThunderSwordBot();
                         float cooldown = UnityEngine.Random.Range(3f, 8f);
                         float waittimer = UnityEngine.Random.Range(0.25f, 1f);
-                        // Waits 0.25–1 s, then blocks further thunder-sword shots for 3–8 s.
+                        // Blocks further thunder-sword shots for 0.25–1 s plus 3–8 s.
                         StartCoroutine(ShootControllerForTesla(cooldown, waittimer));
                     }
                     break;

@@ -1066,6 +1066,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 				destinationPoint = transform.position;
 				agent.SetDestination(destinationPoint);
 				anim.CrossFade (animNameOther[11]);	
+				StopCoroutine("ChangeSniperTarget"); // reached every frame while standing: one search runs, not one a frame
 				StartCoroutine("ChangeSniperTarget");				
 			}
 		}
@@ -2012,11 +2013,11 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 				}
 				break;
 			case 18:
-				// The thunder sword fires while canShootForTesla is true; the coroutine clears it
-				// after 0.25–1 s and sets it back after 3–8 s, so several casts can happen before
-				// the pause.
+				// The thunder sword fires while canShootForTesla is true; a cast clears it and the
+				// coroutine sets it back after 0.25–1 s plus 3–8 s.
 				if(canShootForTesla)
 				{
+					canShootForTesla = false;
 					connector.ShootThunderSwordBot();
 
 					float randTimer = Random.Range(3f, 8f);
@@ -2604,7 +2605,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 
 	private IEnumerator ShootControllerForTesla(float timer, float waitTimer)
 	{
-		// The first wait lets some shots through before firing is blocked for the longer timer.
+		// Firing stays blocked from the cast through both waits.
 		yield return new WaitForSeconds(waitTimer);
 		canShootForTesla = false;
 			yield return new WaitForSeconds(timer);

@@ -172,6 +172,31 @@ public class EnemiesTests
         finally { Boot.Modes(); }
     }
 
+    // Over the network a bot's thunder sword (El_Ice) casts once and then cools down for 3 s or more: one cast's two strikes in 2 s.
+    [Fact]
+    public void BotsThunderSwordCastsOnceThenCoolsDown()
+    {
+        Constants.IS_SINGLE_PLAYER = false;
+        try
+        {
+            JoinRedTeamOnline(null);
+            Host.Wait(4);
+            CharConnector bot = Object.FindObjectsOfType<CharConnector>().First(c => c.isAI && c.AnimCtrl is AnimationController);
+            GunClass sword = Object.FindObjectOfType<GameManager>().GetActiveGuns().GetWeaponById(86);
+            bot.ChangeWeapon(sword);
+            HealthAndDamage me = Player.GetComponent<HealthAndDamage>();
+            int health = me.Health;
+            for (int i = 0; i < 60; i++)
+            {
+                Player.position = bot.transform.position + bot.transform.forward * 3;
+                ((AnimationController)bot.AnimCtrl).Attack(); // as its Shoot state does each frame
+                Host.Step();
+            }
+            Assert.Equal(health - 2 * sword.Damage, me.Health);
+        }
+        finally { Boot.Modes(); }
+    }
+
     // Over the network a Guard bot runs GuardMecanim: it guards the first fighter tagged "Player" (here the local player).
     [Fact]
     public void GuardFollowsItsFighterAndItsHitTurnsThePairOnTheVictim()
