@@ -182,6 +182,15 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 	
 	}
 
+	// A fighter that leaves drops the manager's handlers it added in Initialize.
+	void OnDestroy() {
+		if (gManager != null) {
+			gManager.onGameIsFinished -= StartStopMe;
+			gManager.enemyArrived -= EnemyJoined;
+			gManager.enemyDisconnected -= EnemyLeaved;
+		}
+	}
+
 	public void Shoot() {
 
 		

@@ -78,7 +78,7 @@ public class MecanimController : MonoBehaviour, IAnimConnector
     
     #region GameObject components
     private GameObject bulletPrefab;
-    private GameObject bulletSpawn;
+    private GameObject bulletSpawn { get { return connector.bulletSpawn; } } // the tip of the weapon in hand, as the connector keeps it
     private HealthAndDamage hDamage;
     #endregion
     
@@ -241,6 +241,18 @@ public class MecanimController : MonoBehaviour, IAnimConnector
             gManager.enemyArrived += EnemyJoined;
             gManager.enemyDisconnected += EnemyLeaved;
             SetMyGuardingTarget();
+        }
+    }
+
+    // A fighter that leaves drops the manager's handlers it added in Initialize.
+    private void OnDestroy()
+    {
+        if (gManager != null)
+        {
+            gManager.onGameIsFinished -= StartStopMe;
+            gManager.shootEnabled -= ShootOver;
+            gManager.enemyArrived -= EnemyJoined;
+            gManager.enemyDisconnected -= EnemyLeaved;
         }
     }
 
@@ -1259,12 +1271,12 @@ public class MecanimController : MonoBehaviour, IAnimConnector
     }
    
     /// <summary>
-    /// The gun is swapped at once, but the animator shows weaponType -1 and CAN_SHOOT stays false
-    /// until ResetAnim runs 0.8 s later.
+    /// The gun is swapped at once, but the animator shows weaponType -1 and, for the local player,
+    /// CAN_SHOOT stays false until ResetAnim runs 0.8 s later.
     /// </summary>
     public void ChangeWeapon(GunClass gundef)//ovde pozove Weapon(), t atdeta pozove prefab da se zameni u ruci, i vrati type oruzja
     {
-        Constants.CAN_SHOOT = false;
+        if (!connector.isAI && connector.isMine) Constants.CAN_SHOOT = false; // the local player's flag, not a bot's
         connector.gunSelected = gundef;
         anim.SetInteger("weaponType",-1);
         anim.SetLayerWeight(1, 1);
@@ -1291,7 +1303,7 @@ public class MecanimController : MonoBehaviour, IAnimConnector
         // The animator type is set before the connector swaps the model, so the new model appears
         // with the matching pose.
         connector.ChangeWeapon(connector.gunSelected);
-        Constants.CAN_SHOOT = true;
+        if (!connector.isAI && connector.isMine) Constants.CAN_SHOOT = true;
     }
     private IEnumerator EndReloadAnimCoroutine()
     {
