@@ -326,9 +326,9 @@ public class CharConnector : MonoBehaviour
 
         if (!Constants.IS_SINGLE_PLAYER)
         {
-            // The local network player's id is taken from its string form and later compared in
-            // ChangeWeaponOnRoomLevel.
-            networkPlayerID = int.Parse(Network.player.ToString());
+            // The id of the network player who owns this fighter is taken from its string form and
+            // later compared in ChangeWeaponOnRoomLevel.
+            networkPlayerID = int.Parse(GetComponent<NetworkView>().owner.ToString());
         }
 
         cameraAudio = transform.FindChild("Main Camera").GetComponent<CameraAudio>();
@@ -782,7 +782,7 @@ public class CharConnector : MonoBehaviour
         if (!Constants.IS_SINGLE_PLAYER)
         {
             // Other clients pick this up in ChangeWeaponOnRoomLevel, which acts only when the sent
-            // id equals their own networkPlayerID.
+            // id equals the networkPlayerID of their copy of this fighter.
             GetComponent<NetworkView>().RPC("ChangeWeaponOnRoomLevel", RPCMode.Others, gunSelected.ID, gunSelected.GunLevel, networkPlayerID);
         }
     }
@@ -1419,7 +1419,7 @@ public class CharConnector : MonoBehaviour
             lightning = new List<Thunderbolt>();
 
             GameObject go = CheckHandOthers(gunSelected.NameStatic);
-            lightning.Add(go.GetComponent<WeaponPos>().vrh.GetComponent<Thunderbolt>());
+            lightning.Add(go.GetComponent<WeaponPos>().vrh.GetComponentInChildren<Thunderbolt>());
             lightning[0].gameObject.SetActive(false);
         }
 

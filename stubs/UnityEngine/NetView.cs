@@ -42,6 +42,7 @@ namespace UnityEngine
             set { id = value; }
         }
         public bool isMine => id.owner == Network.player;
+        public NetworkPlayer owner => viewID.owner;
 
         internal override void EngineCloned(Func<object, object> remap) { id = default; }
 
