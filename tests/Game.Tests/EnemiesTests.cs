@@ -22,6 +22,20 @@ public class EnemiesTests
         Host.Tap("DF2Canvas_Game/pnlTeam/btnRedTeam");
     }
 
+    // A chasing bot runs straight at the point it picked near its target, not at a new one each frame.
+    static void RunsStraight(CharConnector bot)
+    {
+        Vector3 from = bot.transform.position, step = Vector3.zero;
+        for (int i = 0; i < 20; i++)
+        {
+            Host.Step();
+            Vector3 now = bot.transform.position - from;
+            from = bot.transform.position;
+            if (i > 3) Assert.True(Vector3.Angle(step, now) < 1);
+            step = now;
+        }
+    }
+
     [Fact]
     public void BotSpawnsNamedAndArmedChasesAndShootsThePlayer()
     {
@@ -36,16 +50,7 @@ public class EnemiesTests
 
         Player.position = new Vector3(0, 1, 14);
         float far = Flat(Player.position, bot.transform.position);
-        // It runs straight at the point it picked near the player, not at a new one each frame.
-        Vector3 from = bot.transform.position, step = Vector3.zero;
-        for (int i = 0; i < 20; i++)
-        {
-            Host.Step();
-            Vector3 now = bot.transform.position - from;
-            from = bot.transform.position;
-            if (i > 3) Assert.True(Vector3.Angle(step, now) < 1);
-            step = now;
-        }
+        RunsStraight(bot);
         Host.Wait(1);
         Assert.True(Flat(Player.position, bot.transform.position) < far - 2);
         Assert.Equal(Player.position.y, bot.transform.position.y, 0.05f);
@@ -172,9 +177,9 @@ public class EnemiesTests
         finally { Boot.Modes(); }
     }
 
-    // Over the network a bot's thunder sword (El_Ice) casts once and then cools down for 3 s or more: one cast's two strikes in 2 s.
+    // Over the network a bot (AnimationController) chases straight too, and its thunder sword (El_Ice) casts once and then cools down for 3 s or more: one cast's two strikes in 2 s.
     [Fact]
-    public void BotsThunderSwordCastsOnceThenCoolsDown()
+    public void NetworkBotChasesStraightAndItsThunderSwordCastsOnceThenCoolsDown()
     {
         Constants.IS_SINGLE_PLAYER = false;
         try
@@ -182,6 +187,8 @@ public class EnemiesTests
             JoinRedTeamOnline(null);
             Host.Wait(4);
             CharConnector bot = Object.FindObjectsOfType<CharConnector>().First(c => c.isAI && c.AnimCtrl is AnimationController);
+            Player.position = bot.transform.position + bot.transform.forward * 30;
+            RunsStraight(bot);
             GunClass sword = Object.FindObjectOfType<GameManager>().GetActiveGuns().GetWeaponById(86);
             bot.ChangeWeapon(sword);
             HealthAndDamage me = Player.GetComponent<HealthAndDamage>();
