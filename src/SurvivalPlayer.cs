@@ -423,7 +423,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			{
 				lightning = new List<Thunderbolt>();
 				GameObject go = CheckHand(connector.gunSelected.NameStatic);
-				lightning.Add(go.GetComponent<WeaponPos>().vrh.GetComponent<Thunderbolt>());
+				lightning.Add(go.GetComponent<WeaponPos>().vrh.GetComponentInChildren<Thunderbolt>());
 				lightning[0].gameObject.SetActive(false);
 			}
 
