@@ -38,9 +38,10 @@ public class HealthTests
         int max = Gm.MaxHealth;
         HealthAndDamage bot = Bot;
         bot.gameObject.SetActive(false);
+        int health = Me.Health; // the bot, spawned beside the player, may already have stabbed him
         Hit(Me, bot.playerName, 30);
-        Assert.Equal(max - 30 + "/" + max, Label(Hud + "lblHealth"));
-        Assert.Equal(max - 30, Host.Find(Hud + "Health").GetComponent<Slider>().value);
+        Assert.Equal(health - 30 + "/" + max, Label(Hud + "lblHealth"));
+        Assert.Equal(health - 30, Host.Find(Hud + "Health").GetComponent<Slider>().value);
         Assert.Contains(Helpers.GetMainCameraGO().GetComponents<AudioSource>(), a => a.clip != null && a.clip.name.StartsWith("Bol "));
         Image left = Host.Find(Hud + "HitPanel/left").GetComponent<Image>();
         Host.Step();
