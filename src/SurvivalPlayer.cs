@@ -423,7 +423,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			{
 				lightning = new List<Thunderbolt>();
 				GameObject go = CheckHand(connector.gunSelected.NameStatic);
-				lightning.Add(go.GetComponent<WeaponPos>().vrh.GetComponent<Thunderbolt>());
+				lightning.Add(go.GetComponent<WeaponPos>().vrh.GetComponentInChildren<Thunderbolt>());
 				lightning[0].gameObject.SetActive(false);
 			}
 
@@ -1066,6 +1066,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 				destinationPoint = transform.position;
 				agent.SetDestination(destinationPoint);
 				anim.CrossFade (animNameOther[11]);	
+				StopCoroutine("ChangeSniperTarget"); // reached every frame while standing: one search runs, not one a frame
 				StartCoroutine("ChangeSniperTarget");				
 			}
 		}
@@ -1954,7 +1955,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 
 	void Chase()
 	{
-		ReturnToRunOthers();
+		// Update has already run ReturnToRunOthers this frame; a second run would see no movement.
 		if(inAnimation)
 		{
 			inAnimation = false;
@@ -2012,11 +2013,11 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 				}
 				break;
 			case 18:
-				// The thunder sword fires while canShootForTesla is true; the coroutine clears it
-				// after 0.25–1 s and sets it back after 3–8 s, so several casts can happen before
-				// the pause.
+				// The thunder sword fires while canShootForTesla is true; a cast clears it and the
+				// coroutine sets it back after 0.25–1 s plus 3–8 s.
 				if(canShootForTesla)
 				{
+					canShootForTesla = false;
 					connector.ShootThunderSwordBot();
 
 					float randTimer = Random.Range(3f, 8f);
@@ -2604,7 +2605,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 
 	private IEnumerator ShootControllerForTesla(float timer, float waitTimer)
 	{
-		// The first wait lets some shots through before firing is blocked for the longer timer.
+		// Firing stays blocked from the cast through both waits.
 		yield return new WaitForSeconds(waitTimer);
 		canShootForTesla = false;
 			yield return new WaitForSeconds(timer);
