@@ -80,10 +80,10 @@ public class CameraAudio : MonoBehaviour
 
 		// The lava source is optional. When there is no "Lava" object, effect volume changes skip
 		// it.
-		GameObject lavaHitSource = GameObject.Find("Lava");
-		if (lavaHitSource != null && lavaHitSource.GetComponent<AudioSource>() != null)
+		GameObject lava = GameObject.Find("Lava");
+		if (lava != null && lava.GetComponent<AudioSource>() != null)
 		{
-			LavaSFVillage = lavaHitSource.GetComponent<AudioSource>();
+			LavaSFVillage = lava.GetComponent<AudioSource>();
 		}
 
     }
@@ -196,9 +196,9 @@ public class CameraAudio : MonoBehaviour
 		}
 		else
 		{
-            AudioListener al = gameObject.GetComponent<AudioListener>();
+            AudioListener listener = gameObject.GetComponent<AudioListener>();
 
-            Destroy(al);
+            Destroy(listener);
         }
 
         // Step and 3D sounds are set up for AI cameras too.
@@ -403,9 +403,9 @@ public class CameraAudio : MonoBehaviour
 	{
 		if (SoundEffects != 0)
 		{
-			int helpIndex = UnityEngine.Random.Range(0, 3);
+			int hurtClipIndex = UnityEngine.Random.Range(0, 3);
 			string namePronadjen;
-			switch (helpIndex)
+			switch (hurtClipIndex)
 			{
 				case 0:
 					namePronadjen = "Bol 2";
@@ -456,10 +456,10 @@ public class CameraAudio : MonoBehaviour
     private void DefaultSound(DefaultSoundEffect dsEffect)
     {
 
-        string de = dsEffect.GetComponent<DefaultSoundEffect>().defaultSoundEffect.ToString();
+        string surfaceName = dsEffect.GetComponent<DefaultSoundEffect>().defaultSoundEffect.ToString();
         
 
-        switch(de)
+        switch(surfaceName)
         {
             case "metal":
                 audioSourceWalking.clip = walkingAudioMetal;
