@@ -9,7 +9,7 @@ public class ThirdPersonOrbitCam : MonoBehaviour
     public Transform player;
     public Texture2D crosshair;
     private GameManager gManager;
-    private CharConnector cC;
+    private CharConnector charConnector;
     private ControlY conY;
     private bool move;
     private float rotationX;
@@ -62,7 +62,7 @@ public class ThirdPersonOrbitCam : MonoBehaviour
     {
         cam = transform;
         gManager = FindObjectOfType(typeof(GameManager)) as GameManager;
-        cC = FindObjectOfType(typeof(CharConnector)) as CharConnector;
+        charConnector = FindObjectOfType(typeof(CharConnector)) as CharConnector;
         conY = FindObjectOfType(typeof(ControlY)) as ControlY;
 
         relCameraPos = transform.position -player.position;
@@ -155,7 +155,7 @@ public class ThirdPersonOrbitCam : MonoBehaviour
         }
 
         // Aiming is cancelled whenever the HUD is hidden or the first-person camera is active.
-        if (!gManager.pnlHud.gameObject.activeInHierarchy || (gManager.pnlHud.gameObject.activeInHierarchy && cC.cameraFPS.isActiveAndEnabled))
+        if (!gManager.pnlHud.gameObject.activeInHierarchy || (gManager.pnlHud.gameObject.activeInHierarchy && charConnector.cameraFPS.isActiveAndEnabled))
         {
             Constants.IS_AIMING = false;
 
