@@ -111,13 +111,13 @@ public class RadarUGUI : MonoBehaviour
             // SetAllTrackerPositions then skips it once the reference is known.
             if (allTrackers[j] != referencePoint)
             {
-                GameObject gameObj = Helpers.GetFromPool(pointPrefab, objectParent, ref pointPool);
-                gameObj.name = allTrackers[j].name;
+                GameObject point = Helpers.GetFromPool(pointPrefab, objectParent, ref pointPool);
+                point.name = allTrackers[j].name;
 
-                Image gameObjImage = gameObj.GetComponent<Image>();
+                Image pointImage = point.GetComponent<Image>();
                 if (Constants.DEATHMACH)
                 {
-                    gameObjImage.color = new Color32(1, 165, 222, 255);
+                    pointImage.color = new Color32(1, 165, 222, 255);
 
                 }
                 else
@@ -131,15 +131,15 @@ public class RadarUGUI : MonoBehaviour
 
                     if (targetTeam != myTeam)
                     {
-                        gameObjImage.color = new Color32(222, 1, 1, 255);
+                        pointImage.color = new Color32(222, 1, 1, 255);
                     }
                     else
                     {
-                        gameObjImage.color = new Color32(1, 222, 87, 255);
+                        pointImage.color = new Color32(1, 222, 87, 255);
                     }
                 }
 
-                pointConnectorDict.Add(allTrackers[j], gameObj);
+                pointConnectorDict.Add(allTrackers[j], point);
             }
 
 
@@ -152,7 +152,6 @@ public class RadarUGUI : MonoBehaviour
     /// </summary>
     private Vector2 GetNormalizedPosition(Transform otherTransform)
     {
-        Vector2 normPos = Vector2.zero;
         float xDiff = otherTransform.position.x - referencePoint.position.x;
 
         float zDiff = otherTransform.position.z - referencePoint.position.z;
@@ -161,9 +160,8 @@ public class RadarUGUI : MonoBehaviour
         Vector2 relative = new Vector2(
                                             xDiff / maxDistance,
                                             zDiff / maxDistance);
-        normPos = relative;
 
-        return normPos;
+        return relative;
     }
 
     private void SetAllTrackerPositions()
@@ -219,12 +217,12 @@ public class RadarUGUI : MonoBehaviour
 
         if (!exists)
         {
-            GameObject gameObj = Helpers.GetFromPool(pointPrefab, objectParent, ref pointPool);
+            GameObject point = Helpers.GetFromPool(pointPrefab, objectParent, ref pointPool);
 
-            Image gameObjImage = gameObj.GetComponent<Image>();
-            gameObjImage.color = Color.red;
+            Image pointImage = point.GetComponent<Image>();
+            pointImage.color = Color.red;
 
-            pointConnectorDictMonster.Add(radarHelper, gameObj);
+            pointConnectorDictMonster.Add(radarHelper, point);
 
         }
 
@@ -236,19 +234,19 @@ public class RadarUGUI : MonoBehaviour
     /// </summary>
     public void RemoveMonster(string viewID)
     {
-        RadarMonsterHelper temp = null;
+        RadarMonsterHelper foundMonster = null;
         foreach (KeyValuePair<RadarMonsterHelper, GameObject> kvp in pointConnectorDictMonster)
         {
             if (kvp.Key.viewID == viewID)
             {
-                temp = kvp.Key;
+                foundMonster = kvp.Key;
                 break;
             }
         }
-        if (temp != null)
+        if (foundMonster != null)
         {
-            pointConnectorDictMonster[temp].SetActive(false);
-            pointConnectorDictMonster.Remove(temp);
+            pointConnectorDictMonster[foundMonster].SetActive(false);
+            pointConnectorDictMonster.Remove(foundMonster);
         }
     }
 
