@@ -64,7 +64,7 @@ public class BGTweenQueue : MonoBehaviour {
 			}
 
 			// Queue complete - despatch event
-			OnQueueТweenFinished ();
+			OnQueueTweenFinished ();
 
 		} else {
 			// Play tween, when queue is finished - play again
@@ -93,7 +93,7 @@ public class BGTweenQueue : MonoBehaviour {
 				}
 
 				// Queue complete - despatch event
-				OnQueueТweenFinished ();
+				OnQueueTweenFinished ();
 
 				// Wait till end of frame to start queue again
 				yield return new WaitForEndOfFrame ();
@@ -151,7 +151,7 @@ public class BGTweenQueue : MonoBehaviour {
 
 	// Event despatch functions
 
-	void OnQueueТweenFinished () {
+	void OnQueueTweenFinished () {
 		// A null check is needed because invoking an event with no subscribers would throw.
 		if (onQueueFinished != null) {
 			onQueueFinished ();
