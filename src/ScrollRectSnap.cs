@@ -17,12 +17,12 @@ public class ScrollRectSnap : MonoBehaviour {
 
     private bool dragging = false;
     private int objectsDistance = 0;
-    private int minObjectsDistance;
+    private int nearestIndex;
     private int objectsLenght = 0;
     public bool objectsLoaded = false;
     public bool movedScroller = false;
     private ScrollRect scroller;
-    private IEnumerator inst;
+    private IEnumerator snapRoutine;
     private GameManager gman;
     public int currentSelectedIndex;
     private int focusIndex;
@@ -50,9 +50,9 @@ public class ScrollRectSnap : MonoBehaviour {
         if (objectsInScroller.Count <= 0)
             return;
 
-        // minObjectsDistance is still 0 here, because Update has not run yet, so the first snap
+        // nearestIndex is still 0 here, because Update has not run yet, so the first snap
         // aims at the first child.
-        inst = LerpToObject (-objectsInScroller [minObjectsDistance].GetComponent <RectTransform> ().anchoredPosition.x);
+        snapRoutine = LerpToObject (-objectsInScroller [nearestIndex].GetComponent <RectTransform> ().anchoredPosition.x);
 
         if (objectsInScroller.Count > 1) {
             // Spacing comes from the first two children and is truncated to int. For example, x =
@@ -102,7 +102,7 @@ public class ScrollRectSnap : MonoBehaviour {
             // On equal distances the last matching index is kept.
             for (int i = 0; i < objectsInScroller.Count; i++) {
                 if (minDistance == distance [i]) {
-                    minObjectsDistance = i;
+                    nearestIndex = i;
                 }
             }
 
@@ -110,25 +110,25 @@ public class ScrollRectSnap : MonoBehaviour {
             // neighbour they lack (type 2 = first, 3 = last).
             for (int i = 0; i < objectsInScroller.Count; i++) {
                 if(i > 0 && i < objectsInScroller.Count - 1) { // Middle
-                    if(i == minObjectsDistance) {
+                    if(i == nearestIndex) {
                         StartCoroutine(LerpScale(i, i - 1, i + 1, 1));
                         currentSelectedIndex = i;
                     }
-                    if(i != minObjectsDistance && i != (minObjectsDistance-1) && i != (minObjectsDistance+1)) {
+                    if(i != nearestIndex && i != (nearestIndex-1) && i != (nearestIndex+1)) {
                     }
                 } else if(i == 0) { // First
-                    if (i == minObjectsDistance) {
+                    if (i == nearestIndex) {
                         StartCoroutine(LerpScale(i, i + 1, 0, 2));
                         currentSelectedIndex = i;
                     }
-                    if (i != minObjectsDistance && i != 1) {
+                    if (i != nearestIndex && i != 1) {
                     }
                 } else if(i == objectsInScroller.Count - 1) { // Last
-                    if (i == minObjectsDistance) {
+                    if (i == nearestIndex) {
                         StartCoroutine(LerpScale(i, i - 1, 0, 3));
                         currentSelectedIndex = i;
                     }
-                    if (i != minObjectsDistance && i != (objectsInScroller.Count - 2)) {
+                    if (i != nearestIndex && i != (objectsInScroller.Count - 2)) {
                     }
                 }
             }
@@ -154,7 +154,7 @@ public class ScrollRectSnap : MonoBehaviour {
         movedScroller = true;
         // Stops the running snap and any delayed SnapMe from an earlier EndDrag, so the drag is
         // not pulled back.
-        StopCoroutine (inst);
+        StopCoroutine (snapRoutine);
         CancelInvoke ("SnapMe");
         scroller.decelerationRate = 0.12f;
     }
@@ -171,12 +171,12 @@ public class ScrollRectSnap : MonoBehaviour {
     }
 
     void SnapMe () {
-        StopCoroutine (inst);
+        StopCoroutine (snapRoutine);
         // A new iterator is built each time because a finished IEnumerator cannot be restarted.
         // StartCoroutine is only called on an active object.
-        inst = LerpToObject (-objectsInScroller[minObjectsDistance].GetComponent <RectTransform> ().anchoredPosition.x);
+        snapRoutine = LerpToObject (-objectsInScroller[nearestIndex].GetComponent <RectTransform> ().anchoredPosition.x);
         if (gameObject.activeInHierarchy) {
-            StartCoroutine (inst);
+            StartCoroutine (snapRoutine);
         }
 
     }

@@ -7,14 +7,14 @@ public class ScrollerGuns : MonoBehaviour
     public ScrollRectSnap cover;
     public Text labelGunName;
 
-    private GameManager sniperShoot;
+    private GameManager gManager;
     
     private List<GunClass> glist;
     private Transform scrollerPanel;
     // Use this for initialization
     void Start()
     {
-        sniperShoot = FindObjectOfType(typeof(GameManager)) as GameManager;
+        gManager = FindObjectOfType(typeof(GameManager)) as GameManager;
         scrollerPanel = transform;
 
         glist = GunDefinition.AllActivateGuns();
@@ -22,7 +22,7 @@ public class ScrollerGuns : MonoBehaviour
         if (glist.Count == 1)
         {
             GunClass g = glist[0];
-            sniperShoot.GunSelected = g;
+            gManager.GunSelected = g;
             labelGunName.text = g.BulletsNow + "/" + g.BulletsMax;
 
         }
@@ -86,7 +86,7 @@ public class ScrollerGuns : MonoBehaviour
     public void WeaponSelected(object sender, int weaponIndex)
     {
         var g = glist[weaponIndex];
-        sniperShoot.GunSelected = g;
+        gManager.GunSelected = g;
         this.cover.currentSelectedIndex = weaponIndex;
         // Centres the chosen card, as a snap does, so the cover's Update keeps this index.
         if (this.cover.objectsLoaded)
