@@ -9,16 +9,16 @@ public class TweenController : MonoBehaviour {
     // Use this for initialization
     void Start () {
         // Includes this object itself and only active children.
-        RectTransform[] objs = gameObject.GetComponentsInChildren<RectTransform>();
-        foreach(RectTransform obj in objs) {
-            if(obj.GetComponent<BGTween>()) {
-                tweenObjects.Add(obj.GetComponent<BGTween>());
+        RectTransform[] rects = gameObject.GetComponentsInChildren<RectTransform>();
+        foreach(RectTransform rect in rects) {
+            if(rect.GetComponent<BGTween>()) {
+                tweenObjects.Add(rect.GetComponent<BGTween>());
             }
         }
 
-        foreach(BGTween obj in tweenObjects) {
-            if(!queTypes.Contains(obj.QueType)) {
-                queTypes.Add(obj.QueType);
+        foreach(BGTween tween in tweenObjects) {
+            if(!queTypes.Contains(tween.QueType)) {
+                queTypes.Add(tween.QueType);
             }
         }
 
@@ -28,24 +28,24 @@ public class TweenController : MonoBehaviour {
     IEnumerator PlayTweens () {
         // Stages run by QueType number, lowest first, one per distinct type. For example, types
         // {1,2,5} play stages 1, 2 and 5.
-        foreach (int i in queTypes.OrderBy(t => t)) {
+        foreach (int queType in queTypes.OrderBy(t => t)) {
             float Delay = 0;
             float Duration = 0;
-            foreach(BGTween obj in tweenObjects.Where(a => a.QueType == i)) {
-                if(obj.GetComponent<BGTweenQueue>()) {
-                    obj.GetComponent<BGTweenQueue>().PlayQueue();
-                    if(Delay < obj.GetComponent<BGTweenQueue>().delay) {
-                        Delay = obj.GetComponent<BGTweenQueue>().delay;
+            foreach(BGTween tween in tweenObjects.Where(a => a.QueType == queType)) {
+                if(tween.GetComponent<BGTweenQueue>()) {
+                    tween.GetComponent<BGTweenQueue>().PlayQueue();
+                    if(Delay < tween.GetComponent<BGTweenQueue>().delay) {
+                        Delay = tween.GetComponent<BGTweenQueue>().delay;
                     }
                 } else {
-                    obj.Play();
-                    if(Delay < obj.timeDelay) {
-                        Delay = obj.timeDelay;
+                    tween.Play();
+                    if(Delay < tween.timeDelay) {
+                        Delay = tween.timeDelay;
                     }
                 }
                 // Duration is that of the last object in the stage, and the wait is the largest
                 // delay plus it.
-                Duration = obj.timeDuration;
+                Duration = tween.timeDuration;
             }
 
             yield return new WaitForSeconds(Delay + Duration);
