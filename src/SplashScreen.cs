@@ -52,10 +52,10 @@ public class SplashScreen : MonoBehaviour
 	/// </summary>
 	public void HighlightedWeapons(int level){
 
-		int temp = Helpers.DataCont.GetMeMapSizeForCurrentMap (level);
+		int mapSize = Helpers.DataCont.GetMeMapSizeForCurrentMap (level);
 		List<GunClass> recomendedGuns = new List<GunClass> ();
 
-		switch (temp) {
+		switch (mapSize) {
 		case 1:
 			for (int i = 0; i<weponsForSmallMap.Count; i++) {
 				for (int j = 0; j<Helpers.DataCont.allGunsAvailable.Count; j++) {
@@ -172,7 +172,6 @@ public class SplashScreen : MonoBehaviour
         // -1 means no load is started.
         if (level != -1)//ovo je tu zbog eksternog
         {
-            string scene = "scena" + level;
             Constants.LEVEL_NUMBER_FROM_SCENES = level;
              
             splash.texture = Resources.Load(Helpers.DataCont.GetMeBackgroundForMap(level), typeof(Texture)) as Texture;
