@@ -4,9 +4,9 @@ using UnityEngine.UI;
 
 public class InventoryDragCursor : MonoBehaviour {
     RawImage sprite;
-    Image me;
+    Image image;
     static Transform trans;
-    static Canvas cnvs;
+    static Canvas canvas;
 
     public static Object data;
 
@@ -18,18 +18,18 @@ public class InventoryDragCursor : MonoBehaviour {
 
     // Use this for initialization
     public void Start() {
-        me = GetComponent<Image>();
+        image = GetComponent<Image>();
         sprite = transform.GetChild(0).GetComponent<RawImage>();
-        cnvs = transform.root.GetComponent<Canvas>();
+        canvas = transform.root.GetComponent<Canvas>();
 
-        me.gameObject.SetActive(false);
+        image.gameObject.SetActive(false);
         trans = transform;
     }
 	
     // Update is called once per frame
     public void Update() {
 
-        if (sprite.gameObject.activeInHierarchy) SetPosition((Vector2)Input.mousePosition);
+        if (sprite.gameObject.activeInHierarchy) SetPosition(Input.mousePosition);
     }
 
     public static void Show(InventoryItem item, Vector2 Position){
@@ -40,11 +40,11 @@ public class InventoryDragCursor : MonoBehaviour {
             Debug.Log("item je null iz nekog razloga");
             return;
         }
-        InventoryDragCursor ins = new InventoryDragCursor();
-        if (ins.sprite == null) {
-            ins.sprite = trans.GetChild(0).GetComponent<RawImage>();
+        InventoryDragCursor cursor = new InventoryDragCursor();
+        if (cursor.sprite == null) {
+            cursor.sprite = trans.GetChild(0).GetComponent<RawImage>();
         }
-        ins.sprite.texture = item.GetTexture.texture ;
+        cursor.sprite.texture = item.GetTexture.texture ;
         trans.gameObject.SetActive(true);
     }
 

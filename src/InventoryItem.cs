@@ -152,8 +152,8 @@ public class InventoryItem : MonoBehaviour, IDragHandler, IDropHandler, IPointer
 
         if (activeGuns.glist.Count > 0)
         {
-            int rNum = UnityEngine.Random.Range(0, activeGuns.glist.Count);
-            GunClass gun = activeGuns.glist[rNum];
+            int randomIndex = UnityEngine.Random.Range(0, activeGuns.glist.Count);
+            GunClass gun = activeGuns.glist[randomIndex];
             gManager.GunSelected = gun;
             gManager.lblItemName.text = gun.BulletsNow + "/" + gun.BulletsMax;
 
@@ -448,9 +448,9 @@ public class InventoryItem : MonoBehaviour, IDragHandler, IDropHandler, IPointer
         }
     }
 
-    void SetLevelAndBoost(int wId)
+    void SetLevelAndBoost(int weaponId)
     {
-        if (wId != -1)
+        if (weaponId != -1)
         {
             if (activeGuns == null)
             {
@@ -459,7 +459,7 @@ public class InventoryItem : MonoBehaviour, IDragHandler, IDropHandler, IPointer
 
             activeGuns.glist = GunDefinition.AllActivateGuns();
 
-            GunClass item = activeGuns.glist.FirstOrDefault(i => i.ID == wId);
+            GunClass item = activeGuns.glist.FirstOrDefault(i => i.ID == weaponId);
             if (item != null)
             {
                 if (imgBoost != null)
