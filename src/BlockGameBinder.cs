@@ -16,7 +16,7 @@ public class BlockGameBinder : MonoBehaviour {
 	/// <summary>
 	/// Cached so repeated clicks do not search the scene again.
 	/// </summary>
-	DfManager dman;
+	DfManager dfManager;
 
 	/// <summary>
 	/// Calls me like a function and store some information
@@ -24,15 +24,15 @@ public class BlockGameBinder : MonoBehaviour {
 	/// </summary>
 	public void CallMe() {
 		// Find my my call object if it hasn't been stated
-		if (dman == null) {
+		if (dfManager == null) {
 			// Looked up again if Start has not run yet or the manager was destroyed; if no manager
 			// exists the call below throws.
-			dman = FindObjectOfType<DfManager>();
+			dfManager = FindObjectOfType<DfManager>();
 		} 
 
 		// Bind the block game with this script
-		BlockGame g = new BlockGame( 0, gameName, gameDescription, image, visible, iTunesStore, androidBundleStore);
-		dman.GameClickHandler (g, this);
+		BlockGame blockGame = new BlockGame( 0, gameName, gameDescription, image, visible, iTunesStore, androidBundleStore);
+		dfManager.GameClickHandler (blockGame, this);
 	}
 
 	public void OpenURL() {
@@ -43,7 +43,7 @@ public class BlockGameBinder : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Grab the d-fens manager
-		dman = FindObjectOfType<DfManager>();
+		dfManager = FindObjectOfType<DfManager>();
 		// Set up the on click event
 		Button myButton = GetComponent<Button> ();
 		// Clearing first keeps listeners from stacking, so a click calls CallMe only once.

@@ -11,14 +11,14 @@ public class CoinsControl : MonoBehaviour {
 	void Awake()
 	{
 		//find the shop
-		Shop s = FindObjectOfType (typeof(Shop)) as Shop;
+		Shop shop = FindObjectOfType (typeof(Shop)) as Shop;
 		//find the text script
 		coinsLabel = transform.GetComponent<Text> ();
 		//looking for shop
-		if (s != null) 
+		if (shop != null) 
 		{
 			//put coins from the shop into this script
-			coinsLabel.text = s.Coins.ToString ();
+			coinsLabel.text = shop.Coins.ToString ();
 		} 
 		else 
 		{
@@ -27,10 +27,10 @@ public class CoinsControl : MonoBehaviour {
 			//if its not null find shop also
 			if (gm != null) 
 			{
-				// Assumes pnlShop holds a Shop; if not, s is null and reading Coins throws.
-				s = gm.pnlShop.GetComponent<Shop> ();
+				// Assumes pnlShop holds a Shop; if not, shop is null and reading Coins throws.
+				shop = gm.pnlShop.GetComponent<Shop> ();
 				//put coins into this script
-				coinsLabel.text = s.Coins.ToString ();
+				coinsLabel.text = shop.Coins.ToString ();
 			}
 		}
 	}

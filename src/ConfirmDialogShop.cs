@@ -21,14 +21,14 @@ public class ConfirmDialogShop : MonoBehaviour {
 			if (gun != null) 
 			{
 				// check to see if gun is upgradable
-				GunClass gunIsMyGun = GunDefinition.FindMyByID (gun.gunID);
+				GunClass myGun = GunDefinition.FindMyByID (gun.gunID);
 				// A level above 0 means the gun is owned, so the text offers the next level, e.g.
 				// level 2 shows "level 3".
-				if (gunIsMyGun != null && gunIsMyGun.GunLevel != 0) 
+				if (myGun != null && myGun.GunLevel != 0) 
 				{
 					label.text = string.Format ("Are you sure you want to update {0} to level {1}?", 
-						gunIsMyGun.Name, 
-						gunIsMyGun.GunLevel + 1); 
+						myGun.Name, 
+						myGun.GunLevel + 1); 
 				}else
 					label.text = "Are you sure? " + gun.GunName;
 				//closes the gun select palnel

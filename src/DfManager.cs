@@ -305,10 +305,10 @@ public class DfManager : MonoBehaviour
     /// Opens the promoted game in this build's store; without a store link the binder's own URL is
     /// opened.
     /// </summary>
-    public void GameClickHandler(BlockGame g, BlockGameBinder blockGameBinder)
+    public void GameClickHandler(BlockGame game, BlockGameBinder blockGameBinder)
     {
         DataContainer.RatingPlatform platform = Helpers.DataCont.ratingPlatform;
-        string link = platform == DataContainer.RatingPlatform.AppleStore ? g.iTunesStoreLink : g.AndroidBundleStore;
+        string link = platform == DataContainer.RatingPlatform.AppleStore ? game.iTunesStoreLink : game.AndroidBundleStore;
         if (string.IsNullOrEmpty(link))
         {
             blockGameBinder.OpenURL();

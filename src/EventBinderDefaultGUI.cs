@@ -7,7 +7,7 @@ public class EventBinderDefaultGUI : MonoBehaviour
 	public Component comp;
 	public string mName;
 	private System.Type mType = typeof(DfManager);
-	private Button me;
+	private Button button;
 	// Use this for initialization
 	void Awake ()
     {
@@ -22,9 +22,9 @@ public class EventBinderDefaultGUI : MonoBehaviour
 				// Looks up a public instance method by its exact name and invokes it with no
 				// arguments. GetMethod returns null if the name is absent, and the click then
 				// throws.
-				MethodInfo m = mType.GetMethod(mName); 
-				me = gameObject.GetComponent<Button>();
-				me.onClick.AddListener(() => { m.Invoke(comp, null); });
+				MethodInfo method = mType.GetMethod(mName); 
+				button = gameObject.GetComponent<Button>();
+				button.onClick.AddListener(() => { method.Invoke(comp, null); });
 			}
 			else
 			{

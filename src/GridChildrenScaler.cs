@@ -17,7 +17,7 @@ public class GridChildrenScaler : MonoBehaviour
     public int spacingPixels;
 
     public bool isGrid;
-    ScrollRect scrlRect;
+    ScrollRect scrollRect;
     int previeousChildCount;
 
     public int elementsPerGroupModifier;
@@ -33,10 +33,10 @@ public class GridChildrenScaler : MonoBehaviour
     {
         // The ScrollRect is held off until ReenableScrollRect, so it does not scroll while the
         // content is still being resized.
-        scrlRect = transform.parent.GetComponent<ScrollRect>();
-        if (scrlRect != null)
+        scrollRect = transform.parent.GetComponent<ScrollRect>();
+        if (scrollRect != null)
         {
-            scrlRect.enabled = false;
+            scrollRect.enabled = false;
         }
         else
         {
@@ -185,7 +185,7 @@ public class GridChildrenScaler : MonoBehaviour
         // object again does not disable scrolling a second time.
         if (!isRectReenabled)
         {
-            scrlRect.enabled = false;
+            scrollRect.enabled = false;
             Invoke("ReenableScrollRect", 1.5f);
         }
 
@@ -342,7 +342,7 @@ public class GridChildrenScaler : MonoBehaviour
         if (!isRectReenabled)
         {
             isRectReenabled = true;
-            scrlRect.enabled = true;
+            scrollRect.enabled = true;
         }
 	}
 }

@@ -20,8 +20,8 @@ public class MenuOptions : MonoBehaviour
             if (showChat == 1)
             {
                 btnChatShowHide.transform.FindChild("Label").GetComponent<Text>().text = "ON";
-                ServerControl m = FindObjectOfType(typeof(ServerControl)) as ServerControl;
-                m.ShowChat();
+                ServerControl serverControl = FindObjectOfType(typeof(ServerControl)) as ServerControl;
+                serverControl.ShowChat();
                 con.SetActive(true);
                 btnSend.gameObject.SetActive(true);
                 tbChat.gameObject.SetActive(true);
