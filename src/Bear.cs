@@ -359,7 +359,7 @@ public class Bear : MonoBehaviour, IAnimConnector
 
     private void LookAt()
     {
-        Quaternion lookRotation = Quaternion.LookRotation((target as Transform).transform.position - transform.position);
+        Quaternion lookRotation = Quaternion.LookRotation(target.transform.position - transform.position);
         lookRotation.x = 0;
         lookRotation.z = 0;
         // Slerp factor deltaTime*8: at 60 fps the bear turns about 13% of the remaining angle each
@@ -437,7 +437,7 @@ public class Bear : MonoBehaviour, IAnimConnector
     {
         if (target != null)
         {
-            HealthAndDamage targetHealth = (target as Transform).GetComponent<HealthAndDamage>();
+            HealthAndDamage targetHealth = target.GetComponent<HealthAndDamage>();
 			if (!targetHealth.destroyed)
 			{	
 				if (distanceToTarget <= attackRangeFromStand) {

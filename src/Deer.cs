@@ -309,7 +309,7 @@ public class Deer : MonoBehaviour, IAnimConnector
     private void LookAt(bool targetIsClose)
     {
         // The deer faces the threat when it is close, otherwise the flee point.
-        Vector3 lookAtTarget = targetIsClose ? (target as Transform).transform.position : imaginaryTarget;
+        Vector3 lookAtTarget = targetIsClose ? target.transform.position : imaginaryTarget;
         Quaternion lookRotation = Quaternion.LookRotation(lookAtTarget - transform.position);
         lookRotation.x = 0;
         lookRotation.z = 0;
@@ -375,7 +375,7 @@ public class Deer : MonoBehaviour, IAnimConnector
     {
         if (target != null)
         {
-            HealthAndDamage targetHealth = (target as Transform).GetComponent<HealthAndDamage>();
+            HealthAndDamage targetHealth = target.GetComponent<HealthAndDamage>();
             if (!targetHealth.destroyed)
             {
                 if (distanceToTarget <= attackRangeFromStand)
@@ -440,12 +440,12 @@ public class Deer : MonoBehaviour, IAnimConnector
                         return;
                     }
 
-                    bool runFromTargetAnim = distanceToTarget < attackRangeFromRun ? true : false;
+                    bool targetIsClose = distanceToTarget < attackRangeFromRun;
 
-                    Chase(runFromTargetAnim);
-                    LookAt(runFromTargetAnim);
+                    Chase(targetIsClose);
+                    LookAt(targetIsClose);
 
-                    if (!runFromTargetAnim || onwater)
+                    if (!targetIsClose || onwater)
                     {
                         return;
                     }
