@@ -328,23 +328,23 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
                 // and all 10 are active, j is reset to -1 and the loop exits, so no grenade is
                 // fired that shot. Example: grenades 0 and 1 are in flight, so j stops at 2.
                 int j = -1;
-                bool letsFind = false;
+                bool searchDone = false;
 
                 do
                 {
                     j++;
                     if (!rocket[j].activeInHierarchy)
                     {
-                        letsFind = true;
+                        searchDone = true;
                     }
 
-                    if (j == 9 && !letsFind)
+                    if (j == 9 && !searchDone)
                     {
-                        letsFind = true;
+                        searchDone = true;
                         j = -1;
                     }
 
-                } while (!letsFind);
+                } while (!searchDone);
 
                 // j is -1 only when every pooled grenade was still active.
                 if (j >= 0)
@@ -478,7 +478,7 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
 
         string idPar = this.transform.GetComponent<NetworkView>().viewID.ToString();
 
-        GameObject go;
+        GameObject bomb;
 
         GameObject eggPocket = connector.CheckHand(connector.gunSelected.NameStatic);
         if (eggPocket != null && connector.gunSelected.NameStatic == "Egg")
@@ -488,18 +488,18 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
             eggPocket.transform.FindChild(connector.gunSelected.NameStatic).GetComponent<MeshRenderer>().material = gManager.RandomEggMaterial(this.EggRandomSkinIndex);
         }
 
-        go = this.allBombs.GetBomb(this.allBombs.GetThrowableID(connector.gunSelected.ID), connector.bulletSpawn.transform.position, shootDirection, targetPoint, idPar, this.EggRandomSkinIndex);
+        bomb = this.allBombs.GetBomb(this.allBombs.GetThrowableID(connector.gunSelected.ID), connector.bulletSpawn.transform.position, shootDirection, targetPoint, idPar, this.EggRandomSkinIndex);
         if (eggPocket != null && connector.gunSelected.NameStatic == "Egg")
         {
             eggPocket.transform.FindChild(connector.gunSelected.NameStatic).GetComponent<MeshRenderer>().material = gManager.RandomEggMaterial(this.EggRandomSkinIndex);
         }
         
         // setup for local eggs (on every player)
-        if (go != null)
+        if (bomb != null)
         {
-            WeaponBehaviour currentBehaviour = go.GetComponent<WeaponBehaviour>();
+            WeaponBehaviour currentBehaviour = bomb.GetComponent<WeaponBehaviour>();
 
-            this.allBombs.SetupAndShootLocal(go, (int)currentBehaviour.weaponType, this.EggRandomSkinIndex, connector);
+            this.allBombs.SetupAndShootLocal(bomb, currentBehaviour.weaponType, this.EggRandomSkinIndex, connector);
             
             if (!currentBehaviour.force)
             {
@@ -1025,8 +1025,8 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
         // not to a child.
         int hitLayerMask = (1 << 2);
         hitLayerMask = ~hitLayerMask;
-        Vector3 endpoint = Player.position - transform.position;
-        if (Physics.Raycast(transform.position, endpoint, out hit, 100, hitLayerMask))
+        Vector3 directionToPlayer = Player.position - transform.position;
+        if (Physics.Raycast(transform.position, directionToPlayer, out hit, 100, hitLayerMask))
         {
             if (hit.transform == Player)
             {
@@ -1116,20 +1116,20 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
         // every 0.2 s while chasing.
         while (isEnemyInWay)
         {
-            GameObject go;
+            GameObject enemyInFront;
             if (Constants.DEATHMACH)
             {
-                go = gManager.GetMeEnemyInFront(connector.cameraFPS.gameObject);
+                enemyInFront = gManager.GetMeEnemyInFront(connector.cameraFPS.gameObject);
             }
             else
             {
-                go = gManager.GetMeEnemyInFrontTeam(connector.cameraFPS.gameObject, hDamage.myTeam);
+                enemyInFront = gManager.GetMeEnemyInFrontTeam(connector.cameraFPS.gameObject, hDamage.myTeam);
             }
             // Player is switched only to an enemy closer than the current one, and never to the
             // guarded target.
-            if (go != null && Vector3.Distance(transform.position, go.transform.position) < distancePlayer && GuardingTarget != go.transform)
+            if (enemyInFront != null && Vector3.Distance(transform.position, enemyInFront.transform.position) < distancePlayer && GuardingTarget != enemyInFront.transform)
             {
-                Player = go.transform;
+                Player = enemyInFront.transform;
             }
 
             yield return new WaitForSeconds(0.2f);
@@ -1296,18 +1296,17 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
                 charMotor = GetComponent<CharacterMotorCS>();
             }
 
-            bool foot = charMotor.GetisMovingForAnimationController();
-            float knifegun = 0;
+            bool isMoving = charMotor.GetisMovingForAnimationController();
 
             anim.SetFloat("Direction", h, 0.25f, Time.deltaTime);
-            connector.cameraAudio.WalkOrStop(foot);
+            connector.cameraAudio.WalkOrStop(isMoving);
         }
 
     }
 
     private void ReturnToRunOthers()
     {
-        bool foot = false;
+        bool isMoving = false;
         float deltaPos = Vector3.Distance(oldPos, transform.position);
 
         anim.SetFloat("deltaPos", deltaPos);
@@ -1316,14 +1315,14 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
         // and, for a local chasing guard, picks a new destination.
         if (deltaPos > 0.001f)
         {
-            foot = true;
+            isMoving = true;
         }
         oldPos = transform.position;
         // The avatar's local offset is forced back to (0, -0.75, 0) every frame.
         connector.avatar.transform.localPosition = defaultPosition;
-        anim.SetBool("move", foot);
+        anim.SetBool("move", isMoving);
 
-        if (!foot && state == State.Chase && connector.isMine)
+        if (!isMoving && state == State.Chase && connector.isMine)
         {
 
             if (distancePlayer < attackFromMeleeDistance)
@@ -1361,7 +1360,7 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
         {
             anim.SetFloat("Direction", h, 0.25f, Time.deltaTime);
 
-            connector.cameraAudio.WalkOrStop(foot);
+            connector.cameraAudio.WalkOrStop(isMoving);
         }
     }
 
@@ -1444,16 +1443,16 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
 		// radius is 5 for rocket_BMFG and Frag_Grenade, 4 for Grenade_AMO, and 2 for any other
 		// projectile name.
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag ("Enemy");
-		foreach (GameObject go in enemies)
+		foreach (GameObject enemy in enemies)
 			{
-				if (Vector3.Distance (go.transform.position, goHitPoz.transform.position) <= explosionDistance && go != this.gameObject){
+				if (Vector3.Distance (enemy.transform.position, goHitPoz.transform.position) <= explosionDistance && enemy != this.gameObject){
 
                     if (Constants.IS_SINGLE_PLAYER)
                     {
-                        go.transform.SendMessage("GetDamaged", connector.gunSelected.Damage, SendMessageOptions.DontRequireReceiver); 
+                        enemy.transform.SendMessage("GetDamaged", connector.gunSelected.Damage, SendMessageOptions.DontRequireReceiver); 
                     }
                     else {
-                        HealthAndDamage scriptHD = go.transform.GetComponent<HealthAndDamage>();
+                        HealthAndDamage scriptHD = enemy.transform.GetComponent<HealthAndDamage>();
                         if(!Constants.DEATHMACH){
                             if(scriptHD.myTeam != hDamage.myTeam){
 
@@ -1464,13 +1463,13 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
                                         this.connector.MyGuardCharConnector.ExecuteDeffend(scriptHD.networkViewID);
 
                                         scriptHD.myAttacker = Helpers.GetShooter().name;
-                                        scriptHD.JustHited(connector.gunSelected.Damage, gManager.GetHited(goHitPoz.transform, go.transform), Helpers.NetViewID);
+                                        scriptHD.JustHited(connector.gunSelected.Damage, gManager.GetHited(goHitPoz.transform, enemy.transform), Helpers.NetViewID);
                                     }
                                 }
                                 else
                                 {
                                     scriptHD.myAttacker = Helpers.GetShooter().name;
-                                    scriptHD.JustHited(connector.gunSelected.Damage, gManager.GetHited(goHitPoz.transform, go.transform), Helpers.NetViewID);
+                                    scriptHD.JustHited(connector.gunSelected.Damage, gManager.GetHited(goHitPoz.transform, enemy.transform), Helpers.NetViewID);
                                 }
                             }
                         }
@@ -1483,13 +1482,13 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
                                     this.connector.MyGuardCharConnector.ExecuteDeffend(scriptHD.networkViewID);
 
                                     scriptHD.myAttacker = Helpers.GetShooter().name;
-                                    scriptHD.JustHited(connector.gunSelected.Damage, gManager.GetHited(goHitPoz.transform, go.transform), Helpers.NetViewID);
+                                    scriptHD.JustHited(connector.gunSelected.Damage, gManager.GetHited(goHitPoz.transform, enemy.transform), Helpers.NetViewID);
                                 }
                             }
                             else
                             {
                                 scriptHD.myAttacker = Helpers.GetShooter().name;
-                                scriptHD.JustHited(connector.gunSelected.Damage, gManager.GetHited(goHitPoz.transform, go.transform), Helpers.NetViewID);
+                                scriptHD.JustHited(connector.gunSelected.Damage, gManager.GetHited(goHitPoz.transform, enemy.transform), Helpers.NetViewID);
                             }
 
                         }
@@ -1681,8 +1680,8 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
     {
         int hitLayerMask = (1 << 2);
         hitLayerMask = ~hitLayerMask;
-        Vector3 endpoint = Player.position - transform.position;
-        if (Physics.Raycast(transform.position, endpoint, out hit, attackToDealDmg, hitLayerMask))
+        Vector3 directionToPlayer = Player.position - transform.position;
+        if (Physics.Raycast(transform.position, directionToPlayer, out hit, attackToDealDmg, hitLayerMask))
         {
             if (hit.transform.tag == "Player" && hit.transform.gameObject != this.gameObject)
             {
@@ -2066,10 +2065,10 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
             // while AIShootOnEnemy is still aiming. The loop runs until stopped by name.
             if (!gManager.inShop && !gManager.paused && agent != null && !inRotation)
             {
-                GameObject go = gManager.GetMeEnemyforSniper(connector.cameraFPS.gameObject);
-                if (go != null)
+                GameObject enemy = gManager.GetMeEnemyforSniper(connector.cameraFPS.gameObject);
+                if (enemy != null)
                 {
-                    Player = go.transform;
+                    Player = enemy.transform;
                     inRotation = true;
                     StartCoroutine(AIShootOnEnemy());
                 }
@@ -2085,7 +2084,6 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
             if (Player != null)
             {
                 LookAt();
-                float Angle = Vector3.Angle(Player.position - transform.position, transform.forward);
                 // The sniper fires only when the target is within 10 degrees of its forward
                 // direction. It rotates a bit more each frame through LookAt until then.
                 if (Vector3.Angle(Player.position - transform.position, transform.forward) < 10)
@@ -2264,11 +2262,11 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
 	private void CreateVRCamera(){
         Camera camToCopy = this.gManager.pnlHud.transform.parent.FindChild("UI Camera").GetComponent<Camera>();
 
-        GameObject go = (GameObject)Instantiate(camToCopy.gameObject);
-        go.transform.parent = camToCopy.transform.parent;
-        go.transform.position = camToCopy.gameObject.transform.position;
+        GameObject uiCameraVR = (GameObject)Instantiate(camToCopy.gameObject);
+        uiCameraVR.transform.parent = camToCopy.transform.parent;
+        uiCameraVR.transform.position = camToCopy.gameObject.transform.position;
 
-		Camera newCam = go.GetComponent<Camera>();
+		Camera newCam = uiCameraVR.GetComponent<Camera>();
 
 		newCam.CopyFrom(camToCopy);
 		// The original camera is set to the left half of the screen and the copy to the right
@@ -2280,14 +2278,14 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
 	}
 
 	IEnumerator NewVRCam(){
-		GameObject go = this.gManager.pnlHud.transform.parent.gameObject;
+		GameObject goUIPanel = this.gManager.pnlHud.transform.parent.gameObject;
 		
-		if (go.activeInHierarchy) {
+		if (goUIPanel.activeInHierarchy) {
 			CreateVRCamera ();   
 		} else {
 			// Waits frame by frame until the HUD's parent is active, because the camera is looked
 			// up under it.
-			while(!go.activeInHierarchy){
+			while(!goUIPanel.activeInHierarchy){
 				yield return new WaitForEndOfFrame();
 			}
 			CreateVRCamera ();
