@@ -336,22 +336,22 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			// Scans the ten pooled grenades for the first inactive one; if all ten are in flight,
 			// index ends at -1 and nothing is launched this shot.
 			int index = -1;
-			bool notFounded = false;
+			bool searchDone = false;
 			do{
 				index++;
 				if(!rocket[index].activeInHierarchy)
 				{
-					notFounded = true;
+					searchDone = true;
 				}
 				// Reaching the last slot with no free grenade exits with index -1, so the pool
 				// never grows past ten.
-				if(index == 9 && !notFounded)
+				if(index == 9 && !searchDone)
 				{
-					notFounded = true;
+					searchDone = true;
 					index = -1;
 					break;
 				}
-			}while(!notFounded);
+			}while(!searchDone);
 			
 			if(index >= 0)
 			{
@@ -406,10 +406,10 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 				
 				if(enemies.Count > 0)
 				{
-					for(int nuI = 0; nuI < enemies.Count; ++nuI)
+					for(int i = 0; i < enemies.Count; ++i)
 					{
-						GameObject enemy = enemies[nuI];
-						tesla[nuI].SetEnemy(enemy, connector.gunSelected, true);
+						GameObject enemy = enemies[i];
+						tesla[i].SetEnemy(enemy, connector.gunSelected, true);
 						connector.WeaponAudio.StartShooting();
 					}
 				}
@@ -422,8 +422,8 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			if(lightning == null)
 			{
 				lightning = new List<Thunderbolt>();
-				GameObject go = CheckHand(connector.gunSelected.NameStatic);
-				lightning.Add(go.GetComponent<WeaponPos>().vrh.GetComponentInChildren<Thunderbolt>());
+				GameObject lightningGo = CheckHand(connector.gunSelected.NameStatic);
+				lightning.Add(lightningGo.GetComponent<WeaponPos>().vrh.GetComponentInChildren<Thunderbolt>());
 				lightning[0].gameObject.SetActive(false);
 			}
 
@@ -444,10 +444,10 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 				
 				if(enemies.Count > 0)
 				{
-					for(int nuI = 0; nuI < enemies.Count; ++nuI)
+					for(int i = 0; i < enemies.Count; ++i)
 					{
-						GameObject enemy = enemies[nuI];
-						lightning[nuI].SetEnemy(enemy, connector.gunSelected, true);
+						GameObject enemy = enemies[i];
+						lightning[i].SetEnemy(enemy, connector.gunSelected, true);
 						connector.WeaponAudio.StartShooting();
 					}
 				}
@@ -476,16 +476,16 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 		string bombName = "-1";
 		
 		Vector3 rayPosition = Vector3.zero;
-		Vector3 goRay = Vector3.zero;
+		Vector3 shootDirection = Vector3.zero;
 		
 		if(gameObject == Helpers.GetShooter())
 		{
-			GameObject mCamera2;
+			GameObject mainCamera;
 			Ray ray;
 			if(!Constants.TPS_CAMERA)
 			{
-				mCamera2 = Helpers.GetMainCameraGO();
-				ray = mCamera2.GetComponent<Camera>().ScreenPointToRay(new Vector2(Screen.width/2, Screen.height/2));
+				mainCamera = Helpers.GetMainCameraGO();
+				ray = mainCamera.GetComponent<Camera>().ScreenPointToRay(new Vector2(Screen.width/2, Screen.height/2));
 			}
 			else
 			{
@@ -508,12 +508,12 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 				}
 			}
 			
-			goRay = Helpers.GetMainCameraGO().transform.eulerAngles;
+			shootDirection = Helpers.GetMainCameraGO().transform.eulerAngles;
 		}
 		else{
 			Helpers.GetMainCameraGO().GetComponent<Camera>().ScreenPointToRay(gManager.GetSpotByAccuracy());
 			rayPosition = player.position;
-			goRay = transform.eulerAngles;
+			shootDirection = transform.eulerAngles;
 		}
 		
 		// The egg material is assigned before and after the bomb is taken from the pool, and a new
@@ -529,7 +529,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			}
 		}
 		
-		GameObject go = allBombs.GetBomb(allBombs.GetThrowableID(connector.gunSelected.ID), connector.bulletSpawn.transform.position, goRay, rayPosition, bombName,EggRandomSkinIndex);
+		GameObject bomb = allBombs.GetBomb(allBombs.GetThrowableID(connector.gunSelected.ID), connector.bulletSpawn.transform.position, shootDirection, rayPosition, bombName,EggRandomSkinIndex);
 		
 		// Only type 20 spends ammo here and refreshes the bullet display; other throwables are
 		// counted elsewhere.
@@ -547,11 +547,11 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			}
 		}
 		
-		if(go != null)
+		if(bomb != null)
 		{
-			WeaponBehaviour wB = go.GetComponent<WeaponBehaviour>();
+			WeaponBehaviour wB = bomb.GetComponent<WeaponBehaviour>();
 			
-			allBombs.SetupAndShootLocal(go, (int)wB.weaponType, EggRandomSkinIndex, connector);
+			allBombs.SetupAndShootLocal(bomb, wB.weaponType, EggRandomSkinIndex, connector);
 			
 			if(!wB.force)
 			{
@@ -940,11 +940,11 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 		int layerMask = 4;
 		layerMask = ~layerMask;
 		
-		Vector3 directionTemp;
+		Vector3 directionToPlayer;
 		// Needs Player set; callers check Player for null before this.
-		directionTemp = Player.position - transform.position;
+		directionToPlayer = Player.position - transform.position;
 		
-		if (Physics.Raycast(transform.position, directionTemp, out hit, 100, layerMask))
+		if (Physics.Raycast(transform.position, directionToPlayer, out hit, 100, layerMask))
 		{		
 			if (hit.transform == Player)
 			{
@@ -1078,9 +1078,9 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 		// check again and re-read the shooter as target.
 		while(isEnemyInWay)
 		{
-			GameObject go = Helpers.GetShooter();
+			GameObject shooter = Helpers.GetShooter();
 			
-			Player = go.transform;
+			Player = shooter.transform;
 			
 			yield return new WaitForSeconds(0.2f);
 			isEnemyInWay = false;
@@ -1098,10 +1098,10 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 				// attacker when it is not in Shoot.
 				if(state != State.Shoot)
 				{
-					Transform search = gManager.GetPlayerFromNetViewID(attackerNetViewID);
-					if(search != null && search != Player)
+					Transform attacker = gManager.GetPlayerFromNetViewID(attackerNetViewID);
+					if(attacker != null && attacker != Player)
 					{
-						Player = search;
+						Player = attacker;
 						destinationPoint = Player.position;
 						agent.SetDestination(destinationPoint);
 					}
@@ -1110,18 +1110,18 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			}
 			else
 			{
-				Transform search = gManager.GetPlayerFromNetViewID(attackerNetViewID);
+				Transform attacker = gManager.GetPlayerFromNetViewID(attackerNetViewID);
 				
-				if(search != null && search != Player)
+				if(attacker != null && attacker != Player)
 				{
 					if(state == State.Shoot)
 					{
-						Player = search;
+						Player = attacker;
 					}
 					else
 					{
 						ChangeWeapon(connector.weapons[1]);
-						Player = search;
+						Player = attacker;
 						destinationPoint = Player.position;
 						agent.SetDestination(destinationPoint);
 						state = State.Chase;
@@ -2057,10 +2057,10 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 		int layerMask = 4;
 		layerMask = ~layerMask;
 		
-		Vector3 dirTemp;
-		dirTemp = Player.position - transform.position;
+		Vector3 directionToPlayer;
+		directionToPlayer = Player.position - transform.position;
 		
-		if (Physics.Raycast(transform.position, dirTemp, out hit, attackToDealDmg, layerMask))
+		if (Physics.Raycast(transform.position, directionToPlayer, out hit, attackToDealDmg, layerMask))
 		{		
 			if (hit.transform.tag == "Player" && hit.transform.gameObject != gameObject)
 			{
@@ -2087,7 +2087,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 		else
 		{
 			
-			Transform oTransform = gManager.GetEnemyForMeExclude(transform, connector.MyGuardCharConnector, hDamage.myTeam);
+			gManager.GetEnemyForMeExclude(transform, connector.MyGuardCharConnector, hDamage.myTeam);
 		}
 	}
 	
@@ -2333,10 +2333,10 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			// aim is still running.
 			if(!gManager.inShop && !gManager.paused && agent != null && !inRotation)
 			{
-				GameObject go = gManager.GetMeEnemyforSniper(connector.cameraFPS.gameObject);
-				if(go != null)
+				GameObject enemy = gManager.GetMeEnemyforSniper(connector.cameraFPS.gameObject);
+				if(enemy != null)
 				{
-					Player = go.transform;
+					Player = enemy.transform;
 					inRotation = true;
 					StartCoroutine(AIShootOnEnemy());
 				}
@@ -2352,7 +2352,6 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			if(Player != null){
 				LookAt();
 				
-				float angle = Vector3.Angle(Player.position - transform.position, transform.forward);
 				// The shot is tried only once the bot faces within 10 degrees of the target.
 				if(Vector3.Angle(Player.position - transform.position, transform.forward) < 10)
 				{
