@@ -328,7 +328,7 @@ public class Bear : MonoBehaviour, IAnimConnector
                     float tempMinDistance = tempEnemiesDistance.Min();
                     // FindIndex returns the first index that holds the minimum, so on equal
                     // distances the earlier entry wins.
-                    int tempIndex = tempEnemiesDistance.FindIndex(i => i == tempMinDistance);
+                    int tempIndex = tempEnemiesDistance.FindIndex(distance => distance == tempMinDistance);
 
 
                     if (tempPlayerList[tempIndex] != transform)

@@ -278,7 +278,7 @@ public class Deer : MonoBehaviour, IAnimConnector
                     if (tempEnemiesDistance.Count != 0)
                     {
                         float tempMinDistance = tempEnemiesDistance.Min();
-                        int tempIndex = tempEnemiesDistance.FindIndex(s => s == tempMinDistance);
+                        int tempIndex = tempEnemiesDistance.FindIndex(distance => distance == tempMinDistance);
                        
 
                         if (tempPlayerList[tempIndex] != transform)

@@ -446,8 +446,8 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
                 ray = goCamera.GetComponent<Camera>().ScreenPointToRay(new Vector2(Screen.width / 2, Screen.height / 2));
             }
             else {
-                Camera tempCam = Helpers.GetMainCameraGO().transform.Find("Camera_TPS").GetComponent<Camera>();
-                ray = tempCam.ScreenPointToRay(gManager.GetSpotByAccuracy());
+                Camera tpsCamera = Helpers.GetMainCameraGO().transform.Find("Camera_TPS").GetComponent<Camera>();
+                ray = tpsCamera.ScreenPointToRay(gManager.GetSpotByAccuracy());
             }
         }
         else
