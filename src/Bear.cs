@@ -328,7 +328,7 @@ public class Bear : MonoBehaviour, IAnimConnector
                     float tempMinDistance = tempEnemiesDistance.Min();
                     // FindIndex returns the first index that holds the minimum, so on equal
                     // distances the earlier entry wins.
-                    int tempIndex = tempEnemiesDistance.FindIndex(i => i == tempMinDistance);
+                    int tempIndex = tempEnemiesDistance.FindIndex(distance => distance == tempMinDistance);
 
 
                     if (tempPlayerList[tempIndex] != transform)
@@ -359,7 +359,7 @@ public class Bear : MonoBehaviour, IAnimConnector
 
     private void LookAt()
     {
-        Quaternion lookRotation = Quaternion.LookRotation((target as Transform).transform.position - transform.position);
+        Quaternion lookRotation = Quaternion.LookRotation(target.transform.position - transform.position);
         lookRotation.x = 0;
         lookRotation.z = 0;
         // Slerp factor deltaTime*8: at 60 fps the bear turns about 13% of the remaining angle each
@@ -437,7 +437,7 @@ public class Bear : MonoBehaviour, IAnimConnector
     {
         if (target != null)
         {
-            HealthAndDamage targetHealth = (target as Transform).GetComponent<HealthAndDamage>();
+            HealthAndDamage targetHealth = target.GetComponent<HealthAndDamage>();
 			if (!targetHealth.destroyed)
 			{	
 				if (distanceToTarget <= attackRangeFromStand) {
