@@ -58,9 +58,7 @@ public class Gun : MonoBehaviour
             // The label shows days, hours, minutes and seconds; 90061 seconds reads as
             // "1d:01h:01m:01s".
             var ts = TimeSpan.FromSeconds(boostTimer);
-            string str = string.Format("{0:D1}d:{1:D2}h:{2:D2}m:{3:D2}s", ts.Days, ts.Hours, ts.Minutes, ts.Seconds);
-
-            lblTimer.text = str;
+            lblTimer.text = string.Format("{0:D1}d:{1:D2}h:{2:D2}m:{3:D2}s", ts.Days, ts.Hours, ts.Minutes, ts.Seconds);
         }
     }
 
@@ -96,7 +94,7 @@ public class Gun : MonoBehaviour
             }
             if (managerRef.GetType() == typeof(DfManager))
             {
-                DfManager tempref = (DfManager)managerRef;
+                DfManager dfManager = (DfManager)managerRef;
             }
         }
         else
@@ -198,13 +196,13 @@ public class Gun : MonoBehaviour
             gunExperienceMax = gameObject.transform.FindChild ("slXPBarMax").GetComponent<Slider> ();
         }
 		
-        Vector3 temp = GetStepForGun(myGunClass);
-        gunExperience.minValue = temp.x;
-        gunExperience.maxValue = temp.y;
+        Vector3 step = GetStepForGun(myGunClass);
+        gunExperience.minValue = step.x;
+        gunExperience.maxValue = step.y;
 		
         gunExperience.value = myGunClass.Experience;
 
-        if (gunExperience.value > temp.z)
+        if (gunExperience.value > step.z)
         {
             gunExperienceMax.gameObject.SetActive(true);
         }
@@ -213,7 +211,7 @@ public class Gun : MonoBehaviour
             gunExperienceMax.gameObject.SetActive(false);
         }
 
-        gunExpLabel.text = "XP: " + Mathf.RoundToInt(myGunClass.Experience) + " / " + Mathf.RoundToInt(temp.z);
+        gunExpLabel.text = "XP: " + Mathf.RoundToInt(myGunClass.Experience) + " / " + Mathf.RoundToInt(step.z);
 
         // Saves gun data on first run so the key exists before any later read.
         if (!PlayerPrefs.HasKey("GunData"))
@@ -278,8 +276,8 @@ public class Gun : MonoBehaviour
 			managerRef.GetType ().GetMethod ("RefreshQuickBarSlots").Invoke (managerRef, null);
 		}
 		
-		// Guns of Type 4 hold one round; all others are refilled to a full clip.
-		if (myGunClass.Type!=4)
+		// Sniper rifles hold one round; all others are refilled to a full clip.
+		if (myGunClass.Type!=(int)GunType.SNIPER_RIFTE)
 		{
 			myGunClass.BulletsNow = myGunClass.BulletsInClip;
 		} 
@@ -323,13 +321,13 @@ public class Gun : MonoBehaviour
                 gunExperienceMax = gameObject.transform.FindChild("slXPBarMax").GetComponent<Slider>();
             }
 
-            Vector3 temp = GetStepForGun(myGunClass);
-            gunExperience.minValue = temp.x;
-            gunExperience.maxValue = temp.y;
+            Vector3 step = GetStepForGun(myGunClass);
+            gunExperience.minValue = step.x;
+            gunExperience.maxValue = step.y;
 
             gunExperience.value = myGunClass.Experience;
 
-            if (gunExperience.value > temp.z)
+            if (gunExperience.value > step.z)
             {
                 gunExperienceMax.gameObject.SetActive(true);
             }
@@ -338,7 +336,7 @@ public class Gun : MonoBehaviour
                 gunExperienceMax.gameObject.SetActive(false);
             }
 
-            gunExpLabel.text = "XP: " + Mathf.RoundToInt(myGunClass.Experience) + " / " + Mathf.RoundToInt(temp.z);
+            gunExpLabel.text = "XP: " + Mathf.RoundToInt(myGunClass.Experience) + " / " + Mathf.RoundToInt(step.z);
         }
 
         sldUpgrades.minValue = 0;
@@ -502,11 +500,11 @@ public class Gun : MonoBehaviour
 
     void ActivateGun()
     {
-        GunClass gc = GunDefinition.FindMyByID(gunID);
-        if (gc == null)
+        GunClass gun = GunDefinition.FindMyByID(gunID);
+        if (gun == null)
             throw new InvalidCastException();
 
-        onActivatedGun(gc);
+        onActivatedGun(gun);
     }
 
     public void FillDataFromGunClass(GunClass gunClass)
@@ -552,16 +550,16 @@ public class Gun : MonoBehaviour
 
     private void SetColorsForButton(Button btn)
     {
-            Text tmp = btn.transform.GetChild(0).GetComponent<Text>();
+            Text label = btn.transform.GetChild(0).GetComponent<Text>();
             
-            if (tmp != null)
+            if (label != null)
             {
-                tmp.color = DataCont.btnLblColor;
+                label.color = DataCont.btnLblColor;
                 // Forces full opacity so a transparent configured colour still shows a readable
                 // button label.
-                if (tmp.color.a < 1)
+                if (label.color.a < 1)
                 {
-                    tmp.color = new Color(DataCont.btnLblColor.r, DataCont.btnLblColor.g, DataCont.btnLblColor.b, 1);
+                    label.color = new Color(DataCont.btnLblColor.r, DataCont.btnLblColor.g, DataCont.btnLblColor.b, 1);
                 }
             }
     }
@@ -572,7 +570,7 @@ public class Gun : MonoBehaviour
         {
             DataCont.SetAchivments();
         }
-        int helpValue = 0;
+        int bandIndex = 0;
         // Weapon experience steps are read from stepLists index 6; SetAchivments above fills the
         // lists when they are empty.
         List<int> currentStepList = DataCont.stepLists[6];
@@ -587,7 +585,7 @@ public class Gun : MonoBehaviour
                     // out early.
                     if (gun.Experience >= currentStepList[i] && gun.Experience <= currentStepList[i + 1])
                     {
-                        helpValue = i;
+                        bandIndex = i;
                         break;
                     }
                     else if (gun.Experience == currentStepList[currentStepList.Count - 1] && gun.GunLevel < (gun.gunLevels.Count - 1))
@@ -614,9 +612,9 @@ public class Gun : MonoBehaviour
         if (DataCont.useChest)
         {
             // With the chest on, an upgrade needs both a free level and an experience band index
-            // higher than the current level. Level 1 with helpValue 2 can upgrade; helpValue 1
+            // higher than the current level. Level 1 with bandIndex 2 can upgrade; bandIndex 1
             // cannot.
-            if (gun.GunLevel < (gun.gunLevels.Count - 1) && helpValue > gun.GunLevel)
+            if (gun.GunLevel < (gun.gunLevels.Count - 1) && bandIndex > gun.GunLevel)
             {
                 return true;
             }
@@ -634,8 +632,8 @@ public class Gun : MonoBehaviour
 
     Vector3 GetStepForGun(GunClass gun)
     {
-        int i = 0;
-        int helpValue = gun.GunLevel;
+        int bandIndex = 0;
+        int gunLevel = gun.GunLevel;
         List<int> currentStepList = DataCont.stepLists[6];
         // Sorts the shared step list in place, so every later reader of stepLists[6] sees it in
         // ascending order.
@@ -646,39 +644,39 @@ public class Gun : MonoBehaviour
             {
                 if ((gun.Experience >= currentStepList[index]) && (gun.Experience < currentStepList[index + 1]))
                 {
-                    i = index;
+                    bandIndex = index;
                 }
             }
         }
 
-        if ((i + 1) < currentStepList.Count && (helpValue + 1) < currentStepList.Count)
+        if ((bandIndex + 1) < currentStepList.Count && (gunLevel + 1) < currentStepList.Count)
         {
             // Returns (band start, band end, experience needed for the next level). With steps
             // {0,100,250,500}, level 1 and 120 XP this gives (100, 250, 250).
-            return new Vector3((float)currentStepList[i], (float)currentStepList[i + 1], (float)currentStepList[helpValue + 1]);
+            return new Vector3(currentStepList[bandIndex], currentStepList[bandIndex + 1], currentStepList[gunLevel + 1]);
         }
 
         // Fallback when no next step exists for the band or the level: the bar collapses to a
         // single point and the target is the current level's own step.
-        return new Vector3((float)currentStepList[i], (float)currentStepList[i], (float)currentStepList[helpValue]);
+        return new Vector3(currentStepList[bandIndex], currentStepList[bandIndex], currentStepList[gunLevel]);
     }
 
     int GetLevelForGun(GunClass gun)
     {
         DataCont.SetAchivments();
 
-        int i = 0;
+        int level = 0;
         List<int> currentStepList = DataCont.stepLists[6];
         currentStepList.Sort();
         for (int index = 0; index < currentStepList.Count; index++)
         {
             if ((index + 1) < currentStepList.Count && (gun.Experience >= currentStepList[index]) && (gun.Experience < currentStepList[index + 1]))
             {
-                i = index;
+                level = index;
             }
         }
 
-        return i;
+        return level;
     }
 
     public void AddExpirience(int xpValue)
@@ -709,12 +707,12 @@ public class Gun : MonoBehaviour
         {
             gunExperienceMax = gameObject.transform.FindChild("slXPBarMax").GetComponent<Slider>();
         }
-        Vector3 temp = GetStepForGun(myGunClass);
-        gunExperience.minValue = temp.x;
-        gunExperience.maxValue = temp.y;
+        Vector3 step = GetStepForGun(myGunClass);
+        gunExperience.minValue = step.x;
+        gunExperience.maxValue = step.y;
         gunExperience.value = myGunClass.Experience;
 
-        if (gunExperience.value > temp.z)
+        if (gunExperience.value > step.z)
         {
             gunExperienceMax.gameObject.SetActive(true);
         }
@@ -723,7 +721,7 @@ public class Gun : MonoBehaviour
             gunExperienceMax.gameObject.SetActive(false);
         }
 
-        gunExpLabel.text = "XP: " + Mathf.RoundToInt(myGunClass.Experience) + " / " + Mathf.RoundToInt(temp.z);
+        gunExpLabel.text = "XP: " + Mathf.RoundToInt(myGunClass.Experience) + " / " + Mathf.RoundToInt(step.z);
         if (CheckIfCanUpgradeGun(myGunClass))
         {
             btnBuy.gameObject.SetActive(true);
@@ -812,13 +810,13 @@ public class Gun : MonoBehaviour
 
         if (managerRef.GetType() == typeof(DfManager))
         {
-            DfManager tempref = (DfManager)managerRef;
+            DfManager dfManager = (DfManager)managerRef;
 
-            Shop sh = tempref.GetShop();
+            Shop shop = dfManager.GetShop();
 
             // Unsubscribes before AwakeCall subscribes again, so one gun does not get several
             // activation handlers.
-            sh.WeaponActivated-=onActivatedGun;
+            shop.WeaponActivated-=onActivatedGun;
             Debug.LogError("***Skidam sa eventa " + gunName + " id: " + gunID);
         }
         AwakeCall(myClass);
