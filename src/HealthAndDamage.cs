@@ -195,10 +195,10 @@ public class HealthAndDamage : MonoBehaviour {
     }
 
     [RPC]
-    void GiveMeMyHealthForJoin(NetworkPlayer netPlayer, int tmpHealth, int hMax) {
+    void GiveMeMyHealthForJoin(NetworkPlayer netPlayer, int health, int healthMax) {
         if (Network.player == netPlayer) {
-            maxHealth = hMax;
-            Health = tmpHealth;
+            maxHealth = healthMax;
+            Health = health;
         }
     }
 
@@ -274,11 +274,11 @@ public class HealthAndDamage : MonoBehaviour {
                 gameObject.name = playerName;
             } else {
                 EnemyGenerator eg = FindObjectOfType<EnemyGenerator>();
-                int rnd = Random.Range(0, eg.enemyNames.Count);
-                string enemyN = eg.enemyNames[rnd];
-                eg.enemyNames.Remove(eg.enemyNames[rnd]);
-                playerName = enemyN;
-                gameObject.name = enemyN;
+                int nameIndex = Random.Range(0, eg.enemyNames.Count);
+                string enemyName = eg.enemyNames[nameIndex];
+                eg.enemyNames.Remove(eg.enemyNames[nameIndex]);
+                playerName = enemyName;
+                gameObject.name = enemyName;
             }
         }
     }
@@ -683,7 +683,6 @@ public class HealthAndDamage : MonoBehaviour {
         }
 
         for (int i = 0; i < allTrophies.Count; i++) {
-            RemainingTimer remT = allTrophies[i].GetComponent<RaidLoot>().rm;
             allTrophies[i].GetComponent<RaidLoot>().ParentDied(false, string.Empty);
         }
     }
@@ -711,15 +710,15 @@ public class HealthAndDamage : MonoBehaviour {
 
                     Supplement supl = go.GetComponent<Supplement>();
                     if (Network.isServer) {
-                        SupplementHelper sh = new SupplementHelper();
-                        sh.id = supl.id;
-                        sh.isActive = true;
-                        sh.x = ranPos.x;
-                        sh.y = 0.5f;
-                        sh.z = ranPos.z;
-                        sh.name = suplement.Name;
-                        sh.timer = Constants.SUPPLEMENT_DEACTIVATION_TIME;
-                        gManager.allSupplementsDroppedEver.Add(sh);
+                        SupplementHelper dropRecord = new SupplementHelper();
+                        dropRecord.id = supl.id;
+                        dropRecord.isActive = true;
+                        dropRecord.x = ranPos.x;
+                        dropRecord.y = 0.5f;
+                        dropRecord.z = ranPos.z;
+                        dropRecord.name = suplement.Name;
+                        dropRecord.timer = Constants.SUPPLEMENT_DEACTIVATION_TIME;
+                        gManager.allSupplementsDroppedEver.Add(dropRecord);
                     }
 
                     supl.timer = Constants.SUPPLEMENT_DEACTIVATION_TIME;
@@ -742,29 +741,27 @@ public class HealthAndDamage : MonoBehaviour {
         GameObject go = gManager.GetAvailableSupplement(suplement.Name);
         isSpawned = true;
         Invoke("TurnOffSpawnedSupplement", .1f);
-        Transform ranPlayer = null;
-
-        ranPlayer = gManager.GetPlayerFromNetViewID(id);
+        Transform deadPlayer = gManager.GetPlayerFromNetViewID(id);
         
 
         go.transform.parent = null;
 
-        go.transform.position = new Vector3(xPos, ranPlayer.transform.position.y + .5f, zPos);
-        go.transform.rotation = ranPlayer.transform.rotation;
+        go.transform.position = new Vector3(xPos, deadPlayer.transform.position.y + .5f, zPos);
+        go.transform.rotation = deadPlayer.transform.rotation;
         go.SetActive(true);
 
         Supplement supl = go.GetComponent<Supplement>();
 
         if (Network.isServer) {
-            SupplementHelper sh = new SupplementHelper();
-            sh.id = supl.id;
-            sh.isActive = true;
-            sh.x = xPos;
-            sh.y = 0.5f;
-            sh.z = zPos;
-            sh.name = suplement.Name;
-            sh.timer = Constants.SUPPLEMENT_DEACTIVATION_TIME;
-            gManager.allSupplementsDroppedEver.Add(sh);
+            SupplementHelper dropRecord = new SupplementHelper();
+            dropRecord.id = supl.id;
+            dropRecord.isActive = true;
+            dropRecord.x = xPos;
+            dropRecord.y = 0.5f;
+            dropRecord.z = zPos;
+            dropRecord.name = suplement.Name;
+            dropRecord.timer = Constants.SUPPLEMENT_DEACTIVATION_TIME;
+            gManager.allSupplementsDroppedEver.Add(dropRecord);
         }
 
         supl.timer = Constants.SUPPLEMENT_DEACTIVATION_TIME;
@@ -772,13 +769,13 @@ public class HealthAndDamage : MonoBehaviour {
     }
 
     private IEnumerator TurnOffActiveSupplement(string suplName, string name) {
-        var cs = gManager.collSuplementsList.FirstOrDefault(g => g.Name == suplName);
-        Transform goParent = GameObject.Find(cs.Name + "Pool").transform;
+        var supplementKind = gManager.collSuplementsList.FirstOrDefault(g => g.Name == suplName);
+        Transform poolParent = GameObject.Find(supplementKind.Name + "Pool").transform;
         
         GameObject suplGO = GameObject.Find(name);
        
         yield return new WaitForSeconds(Constants.SUPPLEMENT_DEACTIVATION_TIME);
-        suplGO.transform.parent = goParent;
+        suplGO.transform.parent = poolParent;
         suplGO.SetActive(false);
     }
 

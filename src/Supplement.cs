@@ -16,7 +16,7 @@ public class Supplement : MonoBehaviour {
 
 	public float timer = 0;
 
-	private SupplementHelper sh;
+	private SupplementHelper dropRecord;
 
 	public int baseID = 0;
 	
@@ -36,7 +36,7 @@ public class Supplement : MonoBehaviour {
 		
 		// id must be set before Start runs so the host can find the matching helper and write this
 		// item's remaining time into it.
-		sh = gManager.allSupplementsDroppedEver.FirstOrDefault(s => s.id == id);
+		dropRecord = gManager.allSupplementsDroppedEver.FirstOrDefault(s => s.id == id);
 	}
 	
 	// Update is called once per frame
@@ -48,12 +48,12 @@ public class Supplement : MonoBehaviour {
 			timer -= Time.deltaTime;
 
 			if (Network.isServer) {
-				sh.timer = timer;
+				dropRecord.timer = timer;
 			}
 		} else {
 			timer = 0f;
 			if (Network.isServer) {
-				sh.timer = timer;
+				dropRecord.timer = timer;
 			}
 		}
 	}
