@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Thunderbolt : MonoBehaviour {
 	private GunClass weapon;
-    float timeTrial1 = 0.3f;
+    float tickInterval = 0.3f;
     float timeActive = 5;
     private float damageTimer;
     private float delayTime;
@@ -30,13 +30,13 @@ public class Thunderbolt : MonoBehaviour {
         }
 	}
 
-    public void SetEnemy(GameObject enems, GunClass gun, bool isLocal) {
+    public void SetEnemy(GameObject enemyObject, GunClass gun, bool isLocal) {
         weapon = gun;
         // isLocal decides whether this instance applies damage.
         isDoneLocaly = isLocal;
         this.gameObject.SetActive(true);
-        healthMultiplayer = enems.GetComponent<HealthAndDamage>();
-        enemy = enems;
+        healthMultiplayer = enemyObject.GetComponent<HealthAndDamage>();
+        enemy = enemyObject;
         StartMe();
     }
 
@@ -62,8 +62,7 @@ public class Thunderbolt : MonoBehaviour {
             // collapses onto this object.
             if(Vector3.Distance(transform.position, enemy.transform.position) < 10) {
                 degradeHealth = true;
-                Transform ene = enemy.transform;
-                target.position = ene.position;
+                target.position = enemy.transform.position;
             } else {
                 degradeHealth = false;
                 target.position = this.transform.position;
@@ -113,7 +112,7 @@ public class Thunderbolt : MonoBehaviour {
             }
             // Advances even when no damage was dealt, so the tick cadence keeps running out of
             // range.
-            delayTime = Time.time + timeTrial1;
+            delayTime = Time.time + tickInterval;
             return true;
         } else {
             return false;
@@ -124,7 +123,7 @@ public class Thunderbolt : MonoBehaviour {
     /// gives -90, then 270, which is right (2).
     /// </summary>
     int GetHited(Transform myCamera, Transform hitedMan) {
-        int wher = 4;
+        int direction = 4;
         float angle = 0;
 
         angle = myCamera.eulerAngles.y - hitedMan.eulerAngles.y;
@@ -133,23 +132,23 @@ public class Thunderbolt : MonoBehaviour {
         }
 
         if(angle >= 22.5f && angle < 67.5f) { //front-left
-            wher = 5;
+            direction = 5;
         } else if(angle >= 67.5f && angle < 112.5f) { //left
-            wher = 6;
+            direction = 6;
         } else if(angle >= 112.5f && angle < 157.5f) { //back-left
-            wher = 7;
+            direction = 7;
         } else if(angle >= 157.5 && angle < 202.5f) { //back
-            wher = 0;
+            direction = 0;
         } else if(angle >= 202.5f && angle < 247.5f) { //back-right
-            wher = 1;
+            direction = 1;
         } else if(angle >= 247.5f && angle < 292.5f) { //right
-            wher = 2;
+            direction = 2;
         } else if(angle >= 292.5f && angle < 337.5f) { //front-right
-            wher = 3;
+            direction = 3;
         } else if((angle >= 337.5f && angle < 359.9f) || (angle >= 0f && angle < 22.5f)) { //front
-            wher = 4;
+            direction = 4;
         }
 
-        return wher;
+        return direction;
     }
 }
