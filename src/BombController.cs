@@ -37,13 +37,13 @@ public class BombController : MonoBehaviour
 		if (other.tag=="Player")
 		{
 			//Vraca health od playera
-			HealthAndDamage rc = other.GetComponent<HealthAndDamage>(); // provera kod dodavanja u listu
+			HealthAndDamage playerHealth = other.GetComponent<HealthAndDamage>(); // provera kod dodavanja u listu
 			//ispitujem da li je player nije u mom teamu
-			if (rc!=null&&rc.myTeam!=ownerTeam)
+			if (playerHealth!=null&&playerHealth.myTeam!=ownerTeam)
 			{
 				//dodajem u listu svih prijatelja van mog tima
-				allEnemiesInRadius.Add(rc);
-				Debug.LogError("Dodajem u bomb listu: "+rc.playerName);
+				allEnemiesInRadius.Add(playerHealth);
+				Debug.LogError("Dodajem u bomb listu: "+playerHealth.playerName);
 				//ukoliko bomba ne moze da se detonira na taster i eksplozija jos nije pocela, pocinje invokacija funkcije Detonate();
 				if (!canDetonate&&!inExplosion)
 				{
@@ -67,13 +67,13 @@ public class BombController : MonoBehaviour
 		if (other.tag=="Player")
 		{
 			//vracam klasu health and damage svakog igraca koji je izasao iz radijusa bombe
-			HealthAndDamage rc = other.GetComponent<HealthAndDamage>();
+			HealthAndDamage playerHealth = other.GetComponent<HealthAndDamage>();
 			//ispitujwm da li je klasa null i da li je team istog igraca polja
-			if (rc!=null&&rc.myTeam!=ownerTeam)
+			if (playerHealth!=null&&playerHealth.myTeam!=ownerTeam)
 			{
 				//brisem iz liste igraca u bomb radijusu
-				allEnemiesInRadius.Remove(rc);
-				Debug.LogError ("Brisem iz bomb liste: "+rc.playerName);
+				allEnemiesInRadius.Remove(playerHealth);
+				Debug.LogError ("Brisem iz bomb liste: "+playerHealth.playerName);
 			}
 		}
 	}

@@ -23,21 +23,21 @@ public class RaidLoot : MonoBehaviour
     /// <summary>
     /// Records whether the loot is carried and by whom (the carrier's view id).
     /// </summary>
-    public void UpdateEverywhere(bool flag, string id)
+    public void UpdateEverywhere(bool carried, string carrierViewID)
     {
-        pickedUp = flag;
-        carrierID = id;
-        Collider c = GetComponent<Collider>();
-        if (c != null)
+        pickedUp = carried;
+        carrierID = carrierViewID;
+        Collider pickupCollider = GetComponent<Collider>();
+        if (pickupCollider != null)
         {
-            c.enabled = !flag;
+            pickupCollider.enabled = !carried;
         }
     }
 
     /// <summary>
     /// The carrier died or left: the loot drops where it is, its countdown stops and frees its label.
     /// </summary>
-    public void ParentDied(bool flag, string text)
+    public void ParentDied(bool carried, string carrierViewID)
     {
         transform.parent = null;
         if (rm != null)
@@ -46,7 +46,7 @@ public class RaidLoot : MonoBehaviour
             rm.gameObject.SetActive(false);
             rm = null;
         }
-        UpdateEverywhere(flag, text);
+        UpdateEverywhere(carried, carrierViewID);
     }
 
     void OnTriggerEnter(Collider other)
