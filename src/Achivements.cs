@@ -85,11 +85,11 @@ public class Achivements
         return all.Values.SelectMany(d => d.Values).FirstOrDefault(a => a.name == text);
     }
 
-    public bool CheckIfHasUnique(AchievementType type, int id, int i)
+    public bool CheckIfHasUnique(AchievementType type, int id, int uniqueId)
     {
         Dictionary<int, Achievement> byId;
         Achievement a;
-        return all.TryGetValue(type, out byId) && byId.TryGetValue(id, out a) && a.uniques.Contains(i);
+        return all.TryGetValue(type, out byId) && byId.TryGetValue(id, out a) && a.uniques.Contains(uniqueId);
     }
 
     public int GetTotalAchivementPoints()

@@ -16,7 +16,7 @@ public class DamageGUIFollow : MonoBehaviour
     
     private float widthPercentageFactor;
     private float heightPercentageFactor;
-    private HealthAndDamage HDTarget;
+    private HealthAndDamage targetHealth;
     private RectTransform myRect;
 
     void OnEnable()
@@ -42,10 +42,10 @@ public class DamageGUIFollow : MonoBehaviour
         // 40% of the canvas height. Example: on a 1080-high canvas it rises 432 units.
         widthPercentageFactor = mCanvas.sizeDelta.x * 0.1f;
         heightPercentageFactor = mCanvas.sizeDelta.y * 0.4f;
-        HDTarget = followTransform.GetComponent<HealthAndDamage>();
+        targetHealth = followTransform.GetComponent<HealthAndDamage>();
 
         float timer = 0.0f;
-        float time = 2.0f;
+        float duration = 2.0f;
 
         float xOffset = Random.Range(-widthPercentageFactor, widthPercentageFactor);
         // The size is chosen once per run, between 5% and 20% of the canvas height.
@@ -54,13 +54,13 @@ public class DamageGUIFollow : MonoBehaviour
         Vector3 lastFramePosition = followTransform.position;
         bool targetDied = false;
 
-        while (timer < time)
+        while (timer < duration)
         {
-            if(HDTarget != null)
+            if(targetHealth != null)
             {
                 // After the target is marked destroyed, or is gone, the last recorded world
                 // position is used, so the number keeps rising from where the target was.
-                if(HDTarget.destroyed)
+                if(targetHealth.destroyed)
                 {
                     targetDied = true;
                 }
@@ -71,28 +71,28 @@ public class DamageGUIFollow : MonoBehaviour
             }
             else
             {
-                HDTarget = followTransform.GetComponent<HealthAndDamage>();
+                targetHealth = followTransform.GetComponent<HealthAndDamage>();
             }
 
-            Vector2 ViewportPosition;
+            Vector2 screenPosition;
             if(!targetDied)
             {
                 lastFramePosition = followTransform.position;
                 // Screen-space pixels are used directly as the anchored position, so this relies
                 // on the canvas and anchors lining up with screen pixels. The depth value is
                 // dropped.
-                ViewportPosition = renderingCamera.WorldToScreenPoint(followTransform.position);
+                screenPosition = renderingCamera.WorldToScreenPoint(followTransform.position);
             }
             else
             {
-                ViewportPosition = renderingCamera.WorldToScreenPoint(lastFramePosition);
+                screenPosition = renderingCamera.WorldToScreenPoint(lastFramePosition);
             }
 
 
             myRect.sizeDelta = new Vector2(randomSize, randomSize);
-            // Interpolates on timer / time, which goes from 0 to 1 over two seconds, so the rise
+            // Interpolates on timer / duration, which goes from 0 to 1 over two seconds, so the rise
             // finishes as the loop ends.
-            myRect.anchoredPosition = Vector2.Lerp(new Vector2(ViewportPosition.x + xOffset, ViewportPosition.y), new Vector2(ViewportPosition.x + xOffset, ViewportPosition.y + heightPercentageFactor), timer / time );
+            myRect.anchoredPosition = Vector2.Lerp(new Vector2(screenPosition.x + xOffset, screenPosition.y), new Vector2(screenPosition.x + xOffset, screenPosition.y + heightPercentageFactor), timer / duration );
             timer += Time.deltaTime;
 
             yield return new WaitForEndOfFrame();

@@ -46,7 +46,7 @@ public class EnemyHp : MonoBehaviour
 			health = value;
 			if(progressBar != null)
             {
-				progressBar.value = (float)health;
+				progressBar.value = health;
 			}
 			if(health <= 0 && !enemyAI.destroyed)
 			{

@@ -28,9 +28,9 @@ public class ShowHit : MonoBehaviour
             Debug.LogError("GameManager is null");
         }
     }
-    public void onShowHit(int sideName)
+    public void onShowHit(int hitSide)
     {
-        if (sideName == side)
+        if (hitSide == side)
         {
             // The tween is only played when its object is active in the hierarchy, since an
             // inactive object cannot animate.
