@@ -8,8 +8,8 @@ public class Thunderbolt : MonoBehaviour {
 	private GunClass weapon;
     float tickInterval = 0.3f;
     float timeActive = 5;
-    private float damageTimer;
-    private float delayTime;
+    private float currentTime;
+    private float nextTickTime;
     private bool onlyOnce;
     private bool skillInProgress;
     private bool degradeHealth;
@@ -73,12 +73,12 @@ public class Thunderbolt : MonoBehaviour {
             }
             target.position = this.transform.position;
         }
-        damageTimer = Time.time;
+        currentTime = Time.time;
 
 
         if(skillInProgress && SkillTimeTrial()) {
             // onlyOnce toggles on each tick, so the object deactivates itself on every second
-            // tick. delayTime starts at 0, so the first tick fires at once and the second comes
+            // tick. nextTickTime starts at 0, so the first tick fires at once and the second comes
             // 0.3 s later.
             if(onlyOnce) {
                 onlyOnce = false;
@@ -90,7 +90,7 @@ public class Thunderbolt : MonoBehaviour {
     }
 
     bool SkillTimeTrial() {
-        if(damageTimer > delayTime) {
+        if(currentTime > nextTickTime) {
             // Damage is applied only when the enemy is in range and this instance is local.
             if(degradeHealth && isDoneLocaly) {
                 HealthAndDamage healthScript = transform.root.GetComponent<HealthAndDamage>();
@@ -112,7 +112,7 @@ public class Thunderbolt : MonoBehaviour {
             }
             // Advances even when no damage was dealt, so the tick cadence keeps running out of
             // range.
-            delayTime = Time.time + tickInterval;
+            nextTickTime = Time.time + tickInterval;
             return true;
         } else {
             return false;
