@@ -39,146 +39,146 @@ public class Characters : ScriptableObject
     void InitializeCharacters()
     {
         //na slici character selecta igra je redosled isto
-        CharacterData dd = new CharacterData();
-        dd.ID = 0;
-        dd.IsAnimator = true;
-        dd.Name = "Dogga";
-        dd.Description = "No Description";
-        dd.PrefabPath = "Dogga";
-        dd.AudioClipsPath = "Dogga";
-        dd.Strength = 30;
-        dd.ArmorRating = 3;
-        dd.Dexterity = 15;
-        dd.Vitality = 25;
-        dd.Astral = 20;
+        CharacterData character = new CharacterData();
+        character.ID = 0;
+        character.IsAnimator = true;
+        character.Name = "Dogga";
+        character.Description = "No Description";
+        character.PrefabPath = "Dogga";
+        character.AudioClipsPath = "Dogga";
+        character.Strength = 30;
+        character.ArmorRating = 3;
+        character.Dexterity = 15;
+        character.Vitality = 25;
+        character.Astral = 20;
         // This character runs Load before its weapons are assigned. The others run it after. Load
         // does not touch the weapons, so the order has no effect on the result.
-        dd.Load();
+        character.Load();
         // Gun IDs with no match in allGuns are skipped without any error, so a character can end
         // up with fewer than five weapons.
-        int[] list = new int[] { 1, 2, 4, 6, 8 };
+        int[] doggaWeaponIds = new int[] { 1, 2, 4, 6, 8 };
         List<GunClass>defaultWeapons = new List<GunClass>();
-        foreach (int item in list)
+        foreach (int gunId in doggaWeaponIds)
         {
-            var one = Helpers.DataCont.allGuns.FirstOrDefault(g => g.ID == item);
-            if (one != null)
+            var gun = Helpers.DataCont.allGuns.FirstOrDefault(g => g.ID == gunId);
+            if (gun != null)
             {
-              defaultWeapons.Add(one);
+              defaultWeapons.Add(gun);
             }
         }
-        dd.AddWeaponsToWeaponList(defaultWeapons);
-        allCharacters.Add(dd);
+        character.AddWeaponsToWeaponList(defaultWeapons);
+        allCharacters.Add(character);
 
-        dd = new CharacterData();
-        dd.ID = 1;
-        dd.IsAnimator = true;
-        dd.Name = "Smuggler";
-        dd.Description = "No Description";
-        dd.PrefabPath = "Smuggler";
-        dd.AudioClipsPath = "Smuggler";
-        dd.Strength = 32;
-        dd.ArmorRating = 4;
-        dd.Dexterity = 11;
-        dd.Vitality = 30;
-        dd.Astral = 23;
-        int[] list2 = new int[] { 1, 2,5,9,29 };
+        character = new CharacterData();
+        character.ID = 1;
+        character.IsAnimator = true;
+        character.Name = "Smuggler";
+        character.Description = "No Description";
+        character.PrefabPath = "Smuggler";
+        character.AudioClipsPath = "Smuggler";
+        character.Strength = 32;
+        character.ArmorRating = 4;
+        character.Dexterity = 11;
+        character.Vitality = 30;
+        character.Astral = 23;
+        int[] smugglerWeaponIds = new int[] { 1, 2,5,9,29 };
         defaultWeapons = new List<GunClass>();
-        foreach (int item in list2)
+        foreach (int gunId in smugglerWeaponIds)
         {
-            var one = Helpers.DataCont.allGuns.FirstOrDefault(g => g.ID == item);
-            if (one != null)
+            var gun = Helpers.DataCont.allGuns.FirstOrDefault(g => g.ID == gunId);
+            if (gun != null)
             {
-                defaultWeapons.Add(one);
+                defaultWeapons.Add(gun);
             }
         }
-        dd.AddWeaponsToWeaponList(defaultWeapons);
-        dd.Load();
-        allCharacters.Add(dd);
+        character.AddWeaponsToWeaponList(defaultWeapons);
+        character.Load();
+        allCharacters.Add(character);
 
-        dd = new CharacterData();
-        dd.ID = 2;
-        dd.IsAnimator = true;
-        dd.Name = "Soldier";
-        dd.Description = "No Description";
-        dd.PrefabPath = "Soldier";
-        dd.AudioClipsPath = "Soldier";
-        dd.Strength = 35;
-        dd.ArmorRating = 6;
-        dd.Dexterity = 9;
-        dd.Vitality = 7;
-        dd.Astral = 6;
+        character = new CharacterData();
+        character.ID = 2;
+        character.IsAnimator = true;
+        character.Name = "Soldier";
+        character.Description = "No Description";
+        character.PrefabPath = "Soldier";
+        character.AudioClipsPath = "Soldier";
+        character.Strength = 35;
+        character.ArmorRating = 6;
+        character.Dexterity = 9;
+        character.Vitality = 7;
+        character.Astral = 6;
 
-        int[] list3 = new int[] { 13, 12, 15,8,19 };
+        int[] soldierWeaponIds = new int[] { 13, 12, 15,8,19 };
         defaultWeapons = new List<GunClass>();
-        foreach (int item in list3)
+        foreach (int gunId in soldierWeaponIds)
         {
-            var one = Helpers.DataCont.allGuns.FirstOrDefault(g => g.ID == item);
-            if (one != null)
+            var gun = Helpers.DataCont.allGuns.FirstOrDefault(g => g.ID == gunId);
+            if (gun != null)
             {
-                defaultWeapons.Add(one);
+                defaultWeapons.Add(gun);
             }
         }
-        dd.AddWeaponsToWeaponList(defaultWeapons);
-        dd.Load();
-        allCharacters.Add(dd);
+        character.AddWeaponsToWeaponList(defaultWeapons);
+        character.Load();
+        allCharacters.Add(character);
 
         //Character Policeman
-        dd = new CharacterData();
-        dd.ID = 3;
-        dd.IsAnimator = true;
-        dd.Name = "Policeman";
-        dd.Description = "No Description";
-        dd.PrefabPath = "Policeman";
-        dd.AudioClipsPath = "Policeman";
-        dd.Strength = 32;
-        dd.ArmorRating = 4;
-        dd.Dexterity = 11;
-        dd.Vitality = 30;
-        dd.Astral = 23;
-        int[] list4 = new int[] { 1, 2, 5, 9, 29 };
+        character = new CharacterData();
+        character.ID = 3;
+        character.IsAnimator = true;
+        character.Name = "Policeman";
+        character.Description = "No Description";
+        character.PrefabPath = "Policeman";
+        character.AudioClipsPath = "Policeman";
+        character.Strength = 32;
+        character.ArmorRating = 4;
+        character.Dexterity = 11;
+        character.Vitality = 30;
+        character.Astral = 23;
+        int[] policemanWeaponIds = new int[] { 1, 2, 5, 9, 29 };
         defaultWeapons = new List<GunClass>();
-        foreach (int item in list4)
+        foreach (int gunId in policemanWeaponIds)
         {
-            var one = Helpers.DataCont.allGuns.FirstOrDefault(g => g.ID == item);
-            if (one != null)
+            var gun = Helpers.DataCont.allGuns.FirstOrDefault(g => g.ID == gunId);
+            if (gun != null)
             {
-                defaultWeapons.Add(one);
+                defaultWeapons.Add(gun);
             }
         }
-        dd.AddWeaponsToWeaponList(defaultWeapons);
-        dd.Load();
-        allCharacters.Add(dd);
+        character.AddWeaponsToWeaponList(defaultWeapons);
+        character.Load();
+        allCharacters.Add(character);
 
         //IZMEDJU OVIH PRAVI PLAYER
-        dd = new CharacterData();
+        character = new CharacterData();
         // Rebuilds the Dogga stats and weapon set under ID 4.
-        dd.ID = 4;
-        dd.IsAnimator = false;
-        dd.Name = "Player";
-        dd.Description = "No Description";
-        dd.PrefabPath = "Player";
-        dd.AudioClipsPath = "Player";
-        dd.Strength = 30;
-        dd.ArmorRating = 3;
-        dd.Dexterity = 15;
-        dd.Vitality = 25;
-        dd.Astral = 20;
-        int[] list5 = new int[] { 1, 2, 4, 6, 8 };
+        character.ID = 4;
+        character.IsAnimator = false;
+        character.Name = "Player";
+        character.Description = "No Description";
+        character.PrefabPath = "Player";
+        character.AudioClipsPath = "Player";
+        character.Strength = 30;
+        character.ArmorRating = 3;
+        character.Dexterity = 15;
+        character.Vitality = 25;
+        character.Astral = 20;
+        int[] playerWeaponIds = new int[] { 1, 2, 4, 6, 8 };
         defaultWeapons = new List<GunClass>();
-        foreach (int item in list5)
+        foreach (int gunId in playerWeaponIds)
         {
-            var one = Helpers.DataCont.allGuns.FirstOrDefault(g => g.ID == item);
-            if (one != null)
+            var gun = Helpers.DataCont.allGuns.FirstOrDefault(g => g.ID == gunId);
+            if (gun != null)
             {
-                defaultWeapons.Add(one);
+                defaultWeapons.Add(gun);
             }
         }
-        dd.AddWeaponsToWeaponList(defaultWeapons);
-        dd.Load();
-        allCharacters.Add(dd);
+        character.AddWeaponsToWeaponList(defaultWeapons);
+        character.Load();
+        allCharacters.Add(character);
 
         //GUARD
-        dd = new CharacterData()
+        character = new CharacterData()
         {
             ID = 6,
             IsAnimator = true,
@@ -194,19 +194,19 @@ public class Characters : ScriptableObject
         };
         // Guard is given ID 6, so no character uses ID 5. Lookups go by ID, not by position in the
         // list.
-        int[] list6 = new int[] { 1, 2,5,9,29 };
+        int[] guardWeaponIds = new int[] { 1, 2,5,9,29 };
         defaultWeapons = new List<GunClass>();
-        foreach (int item in list6)
+        foreach (int gunId in guardWeaponIds)
         {
-            var one = Helpers.DataCont.allGuns.FirstOrDefault(g => g.ID == item);
-            if (one != null)
+            var gun = Helpers.DataCont.allGuns.FirstOrDefault(g => g.ID == gunId);
+            if (gun != null)
             {
-                defaultWeapons.Add(one);
+                defaultWeapons.Add(gun);
             }
         }
-        dd.AddWeaponsToWeaponList(defaultWeapons);
-        dd.Load();
-        allCharacters.Add(dd);
+        character.AddWeaponsToWeaponList(defaultWeapons);
+        character.Load();
+        allCharacters.Add(character);
 
         SetAvailableCharacters();
     }
@@ -219,121 +219,121 @@ public class Characters : ScriptableObject
     /// </summary>
     void InitializeMonsters()
     {
-        CharacterData dd = new CharacterData();
+        CharacterData monster = new CharacterData();
         // Monster IDs start at 1 and overlap character IDs. They are only looked up in the monster
         // lists.
-        dd.ID = 1;
-        dd.IsAnimator = true;
-        dd.Name = "Trex";
-        dd.Description = "Tyrannosaurus, also known as T-Rex, was one the largest carnivorous (meat-eating) dinosaurs. Its height measures up to 40 ft (12.3 m) and its weight up to 11.2 tons. With a 4 ft crushing jaw, scientists believe T-Rex could eat up to 500 pounds of meat in one bite. It live throughout the western North America.";
-        dd.PrefabPath = "Trex";
-        dd.AudioClipsPath = "Dino";
-        dd.Strength = 30;
-        dd.ArmorRating = 3;
-        dd.Dexterity = 15;
-        dd.Vitality = 25;
-        dd.Astral = 20;
-        dd.isCharacter = false;
-        dd.hasTrophyOffsets = true;
-        dd.cameraSize = 19.2f;
+        monster.ID = 1;
+        monster.IsAnimator = true;
+        monster.Name = "Trex";
+        monster.Description = "Tyrannosaurus, also known as T-Rex, was one the largest carnivorous (meat-eating) dinosaurs. Its height measures up to 40 ft (12.3 m) and its weight up to 11.2 tons. With a 4 ft crushing jaw, scientists believe T-Rex could eat up to 500 pounds of meat in one bite. It live throughout the western North America.";
+        monster.PrefabPath = "Trex";
+        monster.AudioClipsPath = "Dino";
+        monster.Strength = 30;
+        monster.ArmorRating = 3;
+        monster.Dexterity = 15;
+        monster.Vitality = 25;
+        monster.Astral = 20;
+        monster.isCharacter = false;
+        monster.hasTrophyOffsets = true;
+        monster.cameraSize = 19.2f;
         // The three numbers are separated by semicolons and read with the camera size for the
         // trophy view.
-        dd.offsetPosition = "-0.289;-38.6;235.1";
-        allMonsters.Add(dd);
+        monster.offsetPosition = "-0.289;-38.6;235.1";
+        allMonsters.Add(monster);
 
-        dd = new CharacterData();
-        dd.ID = 2;
-        dd.IsAnimator = true;
-        dd.Name = "Raptor";
-        dd.Description = "Velociraptor was small and fast with an enlarged sickle-shaped claw on each foot, used to tackle prey. A recent discovery confirmed that this species had feathers, but just for display and added speed, not for flying. Velociraptor fossils have been found in Mongolia and northern China.";
-        dd.PrefabPath = "Raptor";
-        dd.AudioClipsPath = "Dino";
-        dd.Strength = 32;
-        dd.ArmorRating = 4;
-        dd.Dexterity = 11;
-        dd.Vitality = 30;
-        dd.Astral = 23;
-        dd.isCharacter = false;        
-        dd.hasTrophyOffsets = true;
-        dd.cameraSize = 6.6f;
-        dd.offsetPosition = "-0.289;-24.3;220.1";
-        allMonsters.Add(dd);
+        monster = new CharacterData();
+        monster.ID = 2;
+        monster.IsAnimator = true;
+        monster.Name = "Raptor";
+        monster.Description = "Velociraptor was small and fast with an enlarged sickle-shaped claw on each foot, used to tackle prey. A recent discovery confirmed that this species had feathers, but just for display and added speed, not for flying. Velociraptor fossils have been found in Mongolia and northern China.";
+        monster.PrefabPath = "Raptor";
+        monster.AudioClipsPath = "Dino";
+        monster.Strength = 32;
+        monster.ArmorRating = 4;
+        monster.Dexterity = 11;
+        monster.Vitality = 30;
+        monster.Astral = 23;
+        monster.isCharacter = false;        
+        monster.hasTrophyOffsets = true;
+        monster.cameraSize = 6.6f;
+        monster.offsetPosition = "-0.289;-24.3;220.1";
+        allMonsters.Add(monster);
 
-        dd = new CharacterData();
-        dd.ID = 3;
-        dd.IsAnimator = true;
-        dd.Name = "Triceratops";
-        dd.Description = "Triceratops was a herbivore (plant-eating) dinosaur, lived in giant herds and was among the last dinosaurs to become extinct. Its 3 horns protected it from predators like T-Rex, which lived during the same time period and its strong jaw muscles helped it to chew tough plants.";
-        dd.PrefabPath = "Triceratops";
-        dd.AudioClipsPath = "Dino";
-        dd.Strength = 35;
-        dd.ArmorRating = 6;
-        dd.Dexterity = 9;
-        dd.Vitality = 7;
-        dd.Astral = 6;
-        dd.isCharacter = false;        
-        dd.hasTrophyOffsets = true;
-        dd.cameraSize = 12.4f;
-        dd.offsetPosition = "-0.289;-29.3;225.54";
-        allMonsters.Add(dd);
+        monster = new CharacterData();
+        monster.ID = 3;
+        monster.IsAnimator = true;
+        monster.Name = "Triceratops";
+        monster.Description = "Triceratops was a herbivore (plant-eating) dinosaur, lived in giant herds and was among the last dinosaurs to become extinct. Its 3 horns protected it from predators like T-Rex, which lived during the same time period and its strong jaw muscles helped it to chew tough plants.";
+        monster.PrefabPath = "Triceratops";
+        monster.AudioClipsPath = "Dino";
+        monster.Strength = 35;
+        monster.ArmorRating = 6;
+        monster.Dexterity = 9;
+        monster.Vitality = 7;
+        monster.Astral = 6;
+        monster.isCharacter = false;        
+        monster.hasTrophyOffsets = true;
+        monster.cameraSize = 12.4f;
+        monster.offsetPosition = "-0.289;-29.3;225.54";
+        allMonsters.Add(monster);
 
-        dd = new CharacterData();
-        dd.ID = 4;
+        monster = new CharacterData();
+        monster.ID = 4;
         // The property is set to false here, and the field a few lines below sets it back to true.
         // The last assignment wins.
-        dd.IsAnimator = false;
-        dd.Name = "Deer";
-        dd.Description = "Deer (singular and plural) are the ruminant mammals forming the family Cervidae. The two main groups are the Cervinae, including the muntjac, the fallow deer and the chital, and the Capreolinae, including the elk, reindeer (caribou), the Western roe deer, and the Eurasian elk (moose).";
-        dd.PrefabPath = "Deer";
-        dd.AudioClipsPath = "Deer";
-        dd.Strength = 10;
-        dd.ArmorRating = 2;
-        dd.Dexterity = 5;
-        dd.Vitality = 3;
-        dd.Astral = 2;
-        dd.isCharacter = false;
-        dd.isAnimator = true;
-        dd.hasTrophyOffsets = true;
-        dd.cameraSize = 6.8f;
-        dd.offsetPosition = "-0.289;-26.1;225.54";
-        allMonsters.Add(dd);
+        monster.IsAnimator = false;
+        monster.Name = "Deer";
+        monster.Description = "Deer (singular and plural) are the ruminant mammals forming the family Cervidae. The two main groups are the Cervinae, including the muntjac, the fallow deer and the chital, and the Capreolinae, including the elk, reindeer (caribou), the Western roe deer, and the Eurasian elk (moose).";
+        monster.PrefabPath = "Deer";
+        monster.AudioClipsPath = "Deer";
+        monster.Strength = 10;
+        monster.ArmorRating = 2;
+        monster.Dexterity = 5;
+        monster.Vitality = 3;
+        monster.Astral = 2;
+        monster.isCharacter = false;
+        monster.isAnimator = true;
+        monster.hasTrophyOffsets = true;
+        monster.cameraSize = 6.8f;
+        monster.offsetPosition = "-0.289;-26.1;225.54";
+        allMonsters.Add(monster);
 
-        dd = new CharacterData();
-        dd.ID = 5;
-        dd.IsAnimator = false;
-        dd.Name = "Guard";
-        dd.Description = "Guards for players";
-        dd.PrefabPath = "Guard";
-        dd.AudioClipsPath = "Guard";
-        dd.Strength = 32;
-        dd.ArmorRating = 4;
-        dd.Dexterity = 11;
-        dd.Vitality = 30;
-        dd.Astral = 23;
-        dd.isCharacter = false;
-        dd.isAnimator = true;
-        dd.hasTrophyOffsets = true;
-        dd.cameraSize = 6.6f;
-        dd.offsetPosition = "-0.289;-24.3;220.1";
-        allMonsters.Add(dd);
+        monster = new CharacterData();
+        monster.ID = 5;
+        monster.IsAnimator = false;
+        monster.Name = "Guard";
+        monster.Description = "Guards for players";
+        monster.PrefabPath = "Guard";
+        monster.AudioClipsPath = "Guard";
+        monster.Strength = 32;
+        monster.ArmorRating = 4;
+        monster.Dexterity = 11;
+        monster.Vitality = 30;
+        monster.Astral = 23;
+        monster.isCharacter = false;
+        monster.isAnimator = true;
+        monster.hasTrophyOffsets = true;
+        monster.cameraSize = 6.6f;
+        monster.offsetPosition = "-0.289;-24.3;220.1";
+        allMonsters.Add(monster);
 
-        dd = new CharacterData();
-        dd.ID = 6;
-        dd.IsAnimator = false;
-        dd.Name = "Bear";
-        dd.Description = "Bear description";
-        dd.PrefabPath = "Bear";
-        dd.AudioClipsPath = "Bear";
-        dd.Strength = 15;
-        dd.ArmorRating = 5;
-        dd.Dexterity = 5;
-        dd.Vitality = 10;
-        dd.Astral = 2;
-        dd.isCharacter = false;
-        dd.hasTrophyOffsets = true;
-        dd.cameraSize = 10.0f;
-        dd.offsetPosition = "-0.289;-29.4;225.54";
-        allMonsters.Add(dd);
+        monster = new CharacterData();
+        monster.ID = 6;
+        monster.IsAnimator = false;
+        monster.Name = "Bear";
+        monster.Description = "Bear description";
+        monster.PrefabPath = "Bear";
+        monster.AudioClipsPath = "Bear";
+        monster.Strength = 15;
+        monster.ArmorRating = 5;
+        monster.Dexterity = 5;
+        monster.Vitality = 10;
+        monster.Astral = 2;
+        monster.isCharacter = false;
+        monster.hasTrophyOffsets = true;
+        monster.cameraSize = 10.0f;
+        monster.offsetPosition = "-0.289;-29.4;225.54";
+        allMonsters.Add(monster);
 
         SetAvailableMonsters();
     }
