@@ -25,10 +25,10 @@ public class PlayerDatabase : MonoBehaviour
         PlayerList.Clear();
     }
 
-    public void TellServerIJoined(GameManager gameManager, string playerName, int tEAM_PLAYER, int charId, int id, bool isCharacter, string rank)
+    public void TellServerIJoined(GameManager gameManager, string playerName, int team, int charId, int id, bool isCharacter, string rank)
     {
         gManager = gameManager;
-        View.RPC("JoinOnServer", RPCMode.Server, Network.player, playerName, tEAM_PLAYER, charId, id, isCharacter, rank);
+        View.RPC("JoinOnServer", RPCMode.Server, Network.player, playerName, team, charId, id, isCharacter, rank);
     }
 
     [RPC]
@@ -129,7 +129,7 @@ public class PlayerDatabase : MonoBehaviour
     /// HealthAndDamage looked itself up before this); in team games the bots are balanced
     /// between the teams again.
     /// </summary>
-    public void AIPlayer(GameManager gManager, GameObject prefab, string playerName, int myTeam, int skinNo, bool flag, int id, bool isCharacter, bool isMonster, string text)
+    public void AIPlayer(GameManager gManager, GameObject prefab, string playerName, int myTeam, int skinNo, bool isAI, int id, bool isCharacter, bool isMonster, string rank)
     {
         this.gManager = gManager;
         PlayerDataClass pd = new PlayerDataClass();
@@ -138,11 +138,11 @@ public class PlayerDatabase : MonoBehaviour
         pd.playerName = playerName;
         pd.playerTeam = myTeam;
         pd.skinID = skinNo;
-        pd.isAI = flag;
+        pd.isAI = isAI;
         pd.idCharacter = id;
         pd.isCharacter = isCharacter;
         pd.isMonster = isMonster;
-        pd.playerRank = text;
+        pd.playerRank = rank;
         PlayerList.Add(pd);
         prefab.GetComponent<HealthAndDamage>().networkViewID = pd.networkViewID;
         View.RPC("Arrived", RPCMode.All, pd.networkViewID);
@@ -153,11 +153,11 @@ public class PlayerDatabase : MonoBehaviour
     }
 
     /// <summary>
-    /// player is the network player's number, stop the team it moves to.
+    /// player is the network player's number, team the team it moves to.
     /// </summary>
-    public void ChangeTeam(int player, int stop)
+    public void ChangeTeam(int player, int team)
     {
-        View.RPC("TeamOnServer", RPCMode.Server, player, stop);
+        View.RPC("TeamOnServer", RPCMode.Server, player, team);
     }
 
     [RPC]
@@ -197,9 +197,9 @@ public class PlayerDatabase : MonoBehaviour
         PlayerList.RemoveAll(p => !p.isAI && p.networkPlayer == player);
     }
 
-    public List<string> GetAllDiscPlayers(NetworkPlayer discoPlayer)
+    public List<string> GetAllDiscPlayers(NetworkPlayer disconnectedPlayer)
     {
-        return PlayerList.Where(p => !p.isAI && p.networkPlayer == discoPlayer).Select(p => p.networkViewID).ToList();
+        return PlayerList.Where(p => !p.isAI && p.networkPlayer == disconnectedPlayer).Select(p => p.networkViewID).ToList();
     }
 
     public PlayerDataClass FindCharacter(string viewID)
