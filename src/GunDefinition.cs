@@ -95,9 +95,9 @@ public static class GunDefinition
     /// <summary>
     /// The first gun of the given type (e.g. 10 melee, 1 pistol) in the table, as a fresh copy.
     /// </summary>
-    public static GunClass FindByNameInitial(int value)
+    public static GunClass FindByNameInitial(int gunType)
     {
-        return Copy(GameGuns().FirstOrDefault(g => g.Type == value) ?? Data()?.allGuns.FirstOrDefault(g => g.Type == value));
+        return Copy(GameGuns().FirstOrDefault(g => g.Type == gunType) ?? Data()?.allGuns.FirstOrDefault(g => g.Type == gunType));
     }
 
     /// <summary>
@@ -173,17 +173,17 @@ public static class GunDefinition
     /// A picked-up supplement: adds that many clips to the gun's reserve, here and in the
     /// active-gun list when that holds its own copy.
     /// </summary>
-    public static void AddKlip(int id, int random, ActiveGuns ag)
+    public static void AddKlip(int id, int clips, ActiveGuns activeGuns)
     {
         GunClass gun = FindMyByID(id);
         if (gun == null)
         {
             return;
         }
-        gun.BulletsMax += random * gun.BulletsInClip;
-        if (ag != null && ag.glist != null)
+        gun.BulletsMax += clips * gun.BulletsInClip;
+        if (activeGuns != null && activeGuns.glist != null)
         {
-            foreach (GunClass other in ag.glist.Where(g => g.ID == id && g != gun))
+            foreach (GunClass other in activeGuns.glist.Where(g => g.ID == id && g != gun))
             {
                 other.BulletsMax = gun.BulletsMax;
             }
