@@ -41,9 +41,9 @@ public partial class DataContainer : ScriptableObject
 		
 		// sceneNumber is 1-based: scene 1 reads MapsForGame[0]; numbers out of range give an empty
 		// string.
-		int num = sceneNumber - 1;
-		if (num < allMapsForGame.MapsForGame.Count && num >= 0) {
-			result = allMapsForGame.MapsForGame [num].TexturePath;
+		int mapIndex = sceneNumber - 1;
+		if (mapIndex < allMapsForGame.MapsForGame.Count && mapIndex >= 0) {
+			result = allMapsForGame.MapsForGame [mapIndex].TexturePath;
 		}
 		
 		return result;
@@ -54,9 +54,9 @@ public partial class DataContainer : ScriptableObject
 		int result = 0;
 		
 		// Out-of-range scene numbers return a size of 0.
-		int num = sceneNumber - 1;
-		if (num < allMapsForGame.MapsForGame.Count && num >= 0) {
-			result = (int)allMapsForGame.MapsForGame [num].Size;
+		int mapIndex = sceneNumber - 1;
+		if (mapIndex < allMapsForGame.MapsForGame.Count && mapIndex >= 0) {
+			result = (int)allMapsForGame.MapsForGame [mapIndex].Size;
 		}
 		
 		return result;
@@ -67,9 +67,9 @@ public partial class DataContainer : ScriptableObject
 	{
 		string result = string.Empty;
 		
-		int num = sceneNumber - 1;
-		if (num < allMapsForGame.MapsForGame.Count && num >= 0) {
-			result = allMapsForGame.MapsForGame [num].Environment.ToString();
+		int mapIndex = sceneNumber - 1;
+		if (mapIndex < allMapsForGame.MapsForGame.Count && mapIndex >= 0) {
+			result = allMapsForGame.MapsForGame [mapIndex].Environment.ToString();
 		}
 		
 		return result;
@@ -93,18 +93,18 @@ public partial class DataContainer : ScriptableObject
 	
 	void DestroyAllChildren ()
 	{
-		Transform TableGotG = GameObject.Find ("TablesG").transform;
-		Transform TableGot = GameObject.Find ("Tables").transform;
-		int childsG = TableGotG.childCount;
-		int childs = TableGot.childCount;
+		Transform tablesG = GameObject.Find ("TablesG").transform;
+		Transform tables = GameObject.Find ("Tables").transform;
+		int childCountG = tablesG.childCount;
+		int childCount = tables.childCount;
 		// GetChild(0) is taken every time because each DestroyImmediate removes the first child at
 		// once; the count is read before the loop.
-		for (int i = 0; i < childsG; i++) {
-			UnityEngine.Object.DestroyImmediate (TableGotG.GetChild (0).gameObject, true);
+		for (int i = 0; i < childCountG; i++) {
+			UnityEngine.Object.DestroyImmediate (tablesG.GetChild (0).gameObject, true);
 		}
 
-		for (int i = 0; i < childs; i++) {
-			UnityEngine.Object.DestroyImmediate (TableGot.GetChild (0).gameObject, true);
+		for (int i = 0; i < childCount; i++) {
+			UnityEngine.Object.DestroyImmediate (tables.GetChild (0).gameObject, true);
 		}
 	}
 	
@@ -113,9 +113,9 @@ public partial class DataContainer : ScriptableObject
 		busy = true;
 		
 		if (allMapsForGame != null) {
-			Transform TableGotG = GameObject.Find ("TablesG").transform;
-			Transform TableGot = GameObject.Find ("Tables").transform;
-			GameObject p = (GameObject)Resources.Load ("UGUIPrefabs/SwipePrefabUGUI");
+			Transform tablesG = GameObject.Find ("TablesG").transform;
+			Transform tables = GameObject.Find ("Tables").transform;
+			GameObject mapEntryPrefab = (GameObject)Resources.Load ("UGUIPrefabs/SwipePrefabUGUI");
 			int count = allMapsForGame.MapsForGame.Count;
 			
 			List<Texture> mapTextures = new List<Texture> ();
@@ -131,40 +131,40 @@ public partial class DataContainer : ScriptableObject
 			// Every map gets two identical entries, one under "TablesG" and one under "Tables";
 			// locked maps show the buy panel bound to DfManager's "BuyMap" with a price of 30.
 			for (int i = 0; i < count; i++) {
-				GameObject obj = Instantiate (p);
-				obj.transform.parent = TableGotG.transform;
-				obj.name = allMapsForGame.MapsForGame [i].Name;
-				obj.transform.FindChild ("MapName").GetComponent<Text> ().text = mapNames [i];
-				obj.transform.GetChild(1).GetComponent<RawImage> ().texture = mapTextures [i];
+				GameObject entryInTablesG = Instantiate (mapEntryPrefab);
+				entryInTablesG.transform.parent = tablesG.transform;
+				entryInTablesG.name = allMapsForGame.MapsForGame [i].Name;
+				entryInTablesG.transform.FindChild ("MapName").GetComponent<Text> ().text = mapNames [i];
+				entryInTablesG.transform.GetChild(1).GetComponent<RawImage> ().texture = mapTextures [i];
 				
-				obj.transform.localScale = Vector3.one;
+				entryInTablesG.transform.localScale = Vector3.one;
 
 				if(allMapsForGame.MapsForGame[i].Unlocked == false){
-					GameObject pnl = obj.transform.FindChild ("pnlLocked").gameObject;
+					GameObject lockedPanel = entryInTablesG.transform.FindChild ("pnlLocked").gameObject;
 					// Only the "TablesG" copy has its locked panel's z position reset to 0.
-					pnl.transform.position = new Vector3(pnl.transform.position.x,pnl.transform.position.y,0);
-					pnl.SetActive(true);
+					lockedPanel.transform.position = new Vector3(lockedPanel.transform.position.x,lockedPanel.transform.position.y,0);
+					lockedPanel.SetActive(true);
 					DfManager dfman = FindObjectOfType<DfManager>();
-					pnl.transform.FindChild("bntLocked").GetComponent<EventBinderDefaultGUI>().comp = dfman;
-					pnl.transform.FindChild("bntLocked").GetComponent<EventBinderDefaultGUI>().mName = "BuyMap";
-					pnl.transform.FindChild("lblPrice").GetComponent<Text>().text = 30.ToString();
+					lockedPanel.transform.FindChild("bntLocked").GetComponent<EventBinderDefaultGUI>().comp = dfman;
+					lockedPanel.transform.FindChild("bntLocked").GetComponent<EventBinderDefaultGUI>().mName = "BuyMap";
+					lockedPanel.transform.FindChild("lblPrice").GetComponent<Text>().text = 30.ToString();
 				}
 
-				GameObject obj2 = Instantiate (p);
-				obj2.transform.parent = TableGot.transform;
-				obj2.name = allMapsForGame.MapsForGame [i].Name;
-				obj2.transform.FindChild ("MapName").GetComponent<Text> ().text = mapNames [i];; 
-				obj2.transform.GetChild(1).GetComponent<RawImage> ().texture = mapTextures [i];
+				GameObject entryInTables = Instantiate (mapEntryPrefab);
+				entryInTables.transform.parent = tables.transform;
+				entryInTables.name = allMapsForGame.MapsForGame [i].Name;
+				entryInTables.transform.FindChild ("MapName").GetComponent<Text> ().text = mapNames [i];; 
+				entryInTables.transform.GetChild(1).GetComponent<RawImage> ().texture = mapTextures [i];
 				
-				obj2.transform.localScale = Vector3.one;
+				entryInTables.transform.localScale = Vector3.one;
 
 				if(allMapsForGame.MapsForGame[i].Unlocked == false){
-					GameObject pnl = obj2.transform.FindChild ("pnlLocked").gameObject;
-					pnl.SetActive(true);
+					GameObject lockedPanel = entryInTables.transform.FindChild ("pnlLocked").gameObject;
+					lockedPanel.SetActive(true);
 					DfManager dfman = FindObjectOfType<DfManager>();
-					pnl.transform.FindChild("bntLocked").GetComponent<EventBinderDefaultGUI>().comp = dfman;
-					pnl.transform.FindChild("bntLocked").GetComponent<EventBinderDefaultGUI>().mName = "BuyMap";
-					pnl.transform.FindChild("lblPrice").GetComponent<Text>().text = 30.ToString();
+					lockedPanel.transform.FindChild("bntLocked").GetComponent<EventBinderDefaultGUI>().comp = dfman;
+					lockedPanel.transform.FindChild("bntLocked").GetComponent<EventBinderDefaultGUI>().mName = "BuyMap";
+					lockedPanel.transform.FindChild("lblPrice").GetComponent<Text>().text = 30.ToString();
 				}
 			}
 		}
@@ -200,15 +200,15 @@ public partial class DataContainer : ScriptableObject
 	public void SetGunsToScroller ()
 	{
 		busy = true;
-		Transform toDestroyGuns = GameObject.Find ("ScrollerGuns").transform;
-		int countDestroyGuns = toDestroyGuns.childCount;
-		for (int i = 0; i < countDestroyGuns; i++) {
-			UnityEngine.Object.DestroyImmediate (toDestroyGuns.GetChild (0).gameObject);
+		Transform scrollerGuns = GameObject.Find ("ScrollerGuns").transform;
+		int scrollerChildCount = scrollerGuns.childCount;
+		for (int i = 0; i < scrollerChildCount; i++) {
+			UnityEngine.Object.DestroyImmediate (scrollerGuns.GetChild (0).gameObject);
 		}
 		
 		
 		if (allGuns.Count () > 0) {
-			GameObject p = (GameObject)Resources.Load ("UGUIPrefabs/ModelGun");
+			GameObject modelGunPrefab = (GameObject)Resources.Load ("UGUIPrefabs/ModelGun");
 			int count = Mathf.Min (allGuns.Count, allMapsForGame.MapsForGame.Count);
 			
 			List<Texture> mapTextures = new List<Texture> ();
@@ -225,11 +225,11 @@ public partial class DataContainer : ScriptableObject
 			// Labels and textures come from the map lists indexed by gun position, so no more
 			// entries are made than there are game maps.
 			for (int i = 0; i < count; i++) {
-				GameObject obj = Instantiate (p);
-				obj.transform.parent = toDestroyGuns;
-				obj.name = "Map" + i;
-				obj.transform.GetChild (0).GetComponent<Text> ().text = mapNames [i];
-				obj.transform.GetChild (1).GetComponent<RawImage> ().texture = mapTextures [i];
+				GameObject model = Instantiate (modelGunPrefab);
+				model.transform.parent = scrollerGuns;
+				model.name = "Map" + i;
+				model.transform.GetChild (0).GetComponent<Text> ().text = mapNames [i];
+				model.transform.GetChild (1).GetComponent<RawImage> ().texture = mapTextures [i];
 			}
 			
 		}
@@ -268,14 +268,14 @@ public partial class DataContainer : ScriptableObject
 	public void AddNewGun ()
 	{
 		// The new gun's ID is the current count of allGuns, and it starts with two levels added.
-		GunClass newOne = new GunClass (allGuns.Count, "name", "name", 11, true, 0, 3,
+		GunClass newGun = new GunClass (allGuns.Count, "name", "name", 11, true, 0, 3,
 		                                30, 30, 30, 30, 0.1f, 20, 0, "opis", 
 		                                "Weapons/AK47", "Guns/AK47", "Achivements/AK47", "Achivements/AK47Locked", "Audio/muzika/AK47", false, 20);
-		newOne.AddGunLevel (1, 7, 24, 25, 40);
-		newOne.AddGunLevel (2, 7, 19, 30, 40);
-		newOne.Description = "ovo je opis ovog oruzja";
+		newGun.AddGunLevel (1, 7, 24, 25, 40);
+		newGun.AddGunLevel (2, 7, 19, 30, 40);
+		newGun.Description = "ovo je opis ovog oruzja";
 		
-		allGuns.Add (newOne);
+		allGuns.Add (newGun);
 	}
 	
 	public void SetStartMultiplayer ()
@@ -355,15 +355,15 @@ public partial class DataContainer : ScriptableObject
 	/// Returns the index in allMapsEver of each game map, in the order of the game map list.
 	/// </summary>
 	public List<int> ReturnPosOfMapsFromInfo() {
-		var gunsListPositoins = new List<int> ();
+		var mapPositions = new List<int> ();
 		for(int i = 0; i < allMapsForGame.mapsForGame.Count; i++) {
 			var map = allMapsForGame.mapsForGame.FirstOrDefault(g=>g.Name == allMapsForGame.mapsForGame[i].Name);
 			if(map != null) {
-				gunsListPositoins.Add(allMapsEver.IndexOf(map));
+				mapPositions.Add(allMapsEver.IndexOf(map));
 			}
 		}
 
-		return gunsListPositoins;
+		return mapPositions;
 	}
 
 	public void SetGunsFromInfo(List<GunClass> gunsInfo) {
@@ -377,9 +377,9 @@ public partial class DataContainer : ScriptableObject
 		// allGuns see the object passed in, not the old one.
 		foreach (var gun in gunsInfo) {
 			var gunToSet = allGuns.FirstOrDefault(g=>g.Name == gun.Name);
-			int posiionGun = allGuns.IndexOf(gunToSet);
+			int gunPosition = allGuns.IndexOf(gunToSet);
 			if(gunToSet != null) {
-				allGuns[posiionGun] = gun;
+				allGuns[gunPosition] = gun;
 				allGunsAvailable.Add(gun);
 
 				gunToSet.Unlocked = gun.Unlocked;
@@ -408,34 +408,34 @@ public partial class DataContainer : ScriptableObject
 	//PLAYER PREFS
 	public void SaveGunDataToPlayerPrefs() {
 		string toWrite;
-		var concepts = new Dictionary<string, object> ();
+		var gunData = new Dictionary<string, object> ();
 		
-		Dictionary<string, object> concept = new Dictionary<string, object> ();;
-		int ConceptsWritten = 0;
+		Dictionary<string, object> savedGuns = new Dictionary<string, object> ();;
+		int gunsWritten = 0;
 		// Every gun in GunDefinition.allMyGuns is written under its position as the key ("0", "1",
 		// ...); the loaders read these keys back in any order and match guns by the stored ID, not
 		// by the key.
 		foreach (GunClass gun in GunDefinition.allMyGuns) {
-			Dictionary<string, object> attb = new Dictionary<string, object> ();
-			attb ["ID"] = gun.ID;
-			attb ["Name"] = gun.Name;
-			attb ["NameStatic"] = gun.NameStatic;
-			attb ["Unlocked"] = gun.Unlocked;
-			attb ["isAvailableInThisGame"] = gun.isAvailableInThisGame;	
-			attb ["GunLevel"] = gun.GunLevel;
-			attb ["Experience"] = gun.Experience;	
-			attb ["BoostActive"] = gun.BoostActive;
-			attb ["boostEndTime"] = gun.boostEndTime;
+			Dictionary<string, object> attr = new Dictionary<string, object> ();
+			attr ["ID"] = gun.ID;
+			attr ["Name"] = gun.Name;
+			attr ["NameStatic"] = gun.NameStatic;
+			attr ["Unlocked"] = gun.Unlocked;
+			attr ["isAvailableInThisGame"] = gun.isAvailableInThisGame;	
+			attr ["GunLevel"] = gun.GunLevel;
+			attr ["Experience"] = gun.Experience;	
+			attr ["BoostActive"] = gun.BoostActive;
+			attr ["boostEndTime"] = gun.boostEndTime;
 				
-			concept.Add (ConceptsWritten.ToString (), attb);
-			ConceptsWritten++;
+			savedGuns.Add (gunsWritten.ToString (), attr);
+			gunsWritten++;
 		}
 		// When there are no guns the "guns" key is left out entirely, and the loaders then skip
 		// restoring anything.
-		if (concept.Count > 0)
-			concepts.Add ("guns", concept);
+		if (savedGuns.Count > 0)
+			gunData.Add ("guns", savedGuns);
 
-		toWrite = Json.Serialize (concepts);
+		toWrite = Json.Serialize (gunData);
 		PlayerPrefs.SetString ("GunData", toWrite);
 		// Setting "CheckedGunIds" marks the saved data as already matched to current IDs, so the
 		// loaders do not run CompareGunIdWithDataContainer on it again.
@@ -449,22 +449,22 @@ public partial class DataContainer : ScriptableObject
 			if(!PlayerPrefs.HasKey("CheckedGunIds")) {
 				CompareGunIdWithDataContainer();
 			}
-			string result = PlayerPrefs.GetString ("GunData", "");
+			string gunJson = PlayerPrefs.GetString ("GunData", "");
 			// Json.Deserialize must return a dictionary here; a stored string that is not a JSON
 			// object fails the cast and stops the load.
-			Dictionary<string, object> concepts =(Dictionary<String,object>) Json.Deserialize(result);
+			Dictionary<string, object> gunData =(Dictionary<String,object>) Json.Deserialize(gunJson);
 			
-			if (concepts.ContainsKey ("guns")) {
-				Dictionary<string, object> conceptsList = (Dictionary<string, object>)concepts["guns"];
+			if (gunData.ContainsKey ("guns")) {
+				Dictionary<string, object> savedGuns = (Dictionary<string, object>)gunData["guns"];
 				List<GunClass> playersGuns = new List<GunClass>();
-				int ConceptsRead = 0;
-				foreach (var key in conceptsList.Keys.ToList ()) {
-					Dictionary<string, object> attr = (Dictionary<string, object>)conceptsList [key];
+				int gunsRead = 0;
+				foreach (var key in savedGuns.Keys.ToList ()) {
+					Dictionary<string, object> attr = (Dictionary<string, object>)savedGuns [key];
 					int id = 0;
 					int exp = 0;
 					int level = 0;
 					string endTime = string.Empty;
-					bool unlocked2 = false;
+					bool unlocked = false;
 					bool available = false;
 					bool boostActive = false;
 					// Each missing key keeps its default (ID 0, level 0, flags false), so an entry
@@ -472,7 +472,7 @@ public partial class DataContainer : ScriptableObject
 					if (attr.ContainsKey ("ID"))
 						id = int.Parse(attr ["ID"].ToString ());
 					if (attr.ContainsKey ("Unlocked"))
-						unlocked2 = bool.Parse(attr ["Unlocked"].ToString ());
+						unlocked = bool.Parse(attr ["Unlocked"].ToString ());
 					if (attr.ContainsKey ("isAvailableInThisGame"))
 						available = bool.Parse(attr ["isAvailableInThisGame"].ToString ());
 					if (attr.ContainsKey ("GunLevel"))
@@ -487,7 +487,7 @@ public partial class DataContainer : ScriptableObject
 					GunClass statGun = GetGunDataForIDPlayerPrefs(id);
 					// Static gun data comes from the ID lookup; only the progress fields saved in
 					// PlayerPrefs are layered on top.
-					GunClass oneGun = new GunClass(statGun){Unlocked = unlocked2, isAvailableInThisGame = available, 
+					GunClass oneGun = new GunClass(statGun){Unlocked = unlocked, isAvailableInThisGame = available, 
 					GunLevel = level, Experience = exp, BoostActive = boostActive, boostEndTime = endTime}; 
 					// Server values are merged only once a PlayerID exists; level and experience
 					// keep the higher of the two, e.g. local level 2 and server level 3 gives 3,
@@ -512,7 +512,7 @@ public partial class DataContainer : ScriptableObject
 					if(!playersGuns.Contains(oneGun)) {
 						playersGuns.Add(oneGun);
 					}
-					ConceptsRead++;
+					gunsRead++;
 				}
 				// When the counts differ, guns available in this game but not saved are added, and
 				// saved guns no longer available are dropped, so the result matches
@@ -537,10 +537,10 @@ public partial class DataContainer : ScriptableObject
 				}
 				// This writes back the same dictionary that was read, so the merged server values
 				// are not saved here.
-				string toWrite = Json.Serialize (concepts);
+				string toWrite = Json.Serialize (gunData);
 				PlayerPrefs.SetString ("GunData", toWrite);
 			}
-			result = string.Empty;
+			gunJson = string.Empty;
 		}
 	}
 
@@ -553,26 +553,26 @@ public partial class DataContainer : ScriptableObject
 			if(!PlayerPrefs.HasKey("CheckedGunIds")) {
 				CompareGunIdWithDataContainer();
 			}
-			string result = PlayerPrefs.GetString ("GunData", "");
-			Dictionary<string, object> concepts =(Dictionary<String,object>) Json.Deserialize(result);
+			string gunJson = PlayerPrefs.GetString ("GunData", "");
+			Dictionary<string, object> gunData =(Dictionary<String,object>) Json.Deserialize(gunJson);
 			
-			if (concepts.ContainsKey ("guns")) {
-				Dictionary<string, object> conceptsList = (Dictionary<string, object>)concepts["guns"];
+			if (gunData.ContainsKey ("guns")) {
+				Dictionary<string, object> savedGuns = (Dictionary<string, object>)gunData["guns"];
 				List<GunClass> playersGuns = new List<GunClass>();
-				int ConceptsRead = 0;
-				foreach (var key in conceptsList.Keys.ToList ()) {
-					Dictionary<string, object> attr = (Dictionary<string, object>)conceptsList [key];
+				int gunsRead = 0;
+				foreach (var key in savedGuns.Keys.ToList ()) {
+					Dictionary<string, object> attr = (Dictionary<string, object>)savedGuns [key];
 					int id = 0;
 					int exp = 0;
 					int level = 0;
 					string endTime = string.Empty;
-					bool unlocked2 = false;
+					bool unlocked = false;
 					bool available = false;
 					bool boostActive = false;
 					if (attr.ContainsKey ("ID"))
 						id = int.Parse(attr ["ID"].ToString ());
 					if (attr.ContainsKey ("Unlocked"))
-						unlocked2 = bool.Parse(attr ["Unlocked"].ToString ());
+						unlocked = bool.Parse(attr ["Unlocked"].ToString ());
 					if (attr.ContainsKey ("isAvailableInThisGame"))
 						available = bool.Parse(attr ["isAvailableInThisGame"].ToString ());
 					if (attr.ContainsKey ("GunLevel"))
@@ -585,13 +585,13 @@ public partial class DataContainer : ScriptableObject
 						endTime = attr["boostEndTime"].ToString();
 					}
 					GunClass statGun = GetGunDataForIDPlayerPrefs(id);
-					GunClass oneGun = new GunClass(statGun){Unlocked = unlocked2, isAvailableInThisGame = available, 
+					GunClass oneGun = new GunClass(statGun){Unlocked = unlocked, isAvailableInThisGame = available, 
 					GunLevel = level, Experience = exp, BoostActive = boostActive, boostEndTime = endTime}; 
 					oneGun.SetGunLevel(oneGun.GunLevel);
 					if(!playersGuns.Contains(oneGun)) {
 						playersGuns.Add(oneGun);
 					}
-					ConceptsRead++;
+					gunsRead++;
 				}
 				if (Helpers.DataCont.allGunsAvailable.Count != playersGuns.Count) {
 					foreach (var itemGun in Helpers.DataCont.allGunsAvailable) {
@@ -609,10 +609,10 @@ public partial class DataContainer : ScriptableObject
 				if(playersGuns.Count > 0) {
 					GunDefinition.SetGunsFromPrefs(playersGuns);
 				}
-				string toWrite = Json.Serialize (concepts);
+				string toWrite = Json.Serialize (gunData);
 				PlayerPrefs.SetString ("GunData", toWrite);
 			}
-			result = string.Empty;
+			gunJson = string.Empty;
 		}
 	}
 
@@ -622,20 +622,20 @@ public partial class DataContainer : ScriptableObject
 	/// </summary>
 	List<GunClass> GetGunsListFromPlayerPreffs() {
 		var playersGuns = new List<GunClass>();
-		string result = PlayerPrefs.GetString ("GunData", "");
-		Dictionary<string, object> concepts =(Dictionary<String,object>) Json.Deserialize(result);
-		if (concepts.ContainsKey ("guns")) {
-			Dictionary<string, object> conceptsList = (Dictionary<string, object>)concepts["guns"];
-			int ConceptsRead = 0;
-			foreach (var key in conceptsList.Keys.ToList ()) {
-				Dictionary<string, object> attr = (Dictionary<string, object>)conceptsList [key];
+		string gunJson = PlayerPrefs.GetString ("GunData", "");
+		Dictionary<string, object> gunData =(Dictionary<String,object>) Json.Deserialize(gunJson);
+		if (gunData.ContainsKey ("guns")) {
+			Dictionary<string, object> savedGuns = (Dictionary<string, object>)gunData["guns"];
+			int gunsRead = 0;
+			foreach (var key in savedGuns.Keys.ToList ()) {
+				Dictionary<string, object> attr = (Dictionary<string, object>)savedGuns [key];
 				int id = 0;
 				string name = string.Empty;
 				string nameStatic = string.Empty;
 				int exp = 0;
 				int level = 0;
 				string endTime = string.Empty;
-				bool unlocked2 = false;
+				bool unlocked = false;
 				bool available = false;
 				bool boostActive = false;
 				if (attr.ContainsKey ("ID"))
@@ -645,7 +645,7 @@ public partial class DataContainer : ScriptableObject
 				if (attr.ContainsKey ("NameStatic"))
 					nameStatic = attr ["NameStatic"].ToString ();
 				if (attr.ContainsKey ("Unlocked"))
-					unlocked2 = bool.Parse(attr ["Unlocked"].ToString ());
+					unlocked = bool.Parse(attr ["Unlocked"].ToString ());
 				if (attr.ContainsKey ("isAvailableInThisGame"))
 					available = bool.Parse(attr ["isAvailableInThisGame"].ToString ());
 				if (attr.ContainsKey ("GunLevel"))
@@ -658,13 +658,13 @@ public partial class DataContainer : ScriptableObject
 					endTime = attr["boostEndTime"].ToString();
 				}
 				
-				GunClass oneGun = new GunClass(){ID = id,Name = name,NameStatic = nameStatic, Unlocked = unlocked2, isAvailableInThisGame = available, 
+				GunClass oneGun = new GunClass(){ID = id,Name = name,NameStatic = nameStatic, Unlocked = unlocked, isAvailableInThisGame = available, 
 					GunLevel = level, Experience = exp, BoostActive = boostActive, boostEndTime = endTime}; 
 				oneGun.SetGunLevel(oneGun.GunLevel);
 				if(!playersGuns.Contains(oneGun)) {
 					playersGuns.Add(oneGun);
 				}
-				ConceptsRead++;
+				gunsRead++;
 			}
 			return playersGuns;
 		}
