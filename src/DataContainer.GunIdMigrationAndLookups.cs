@@ -750,7 +750,7 @@ public partial class DataContainer : ScriptableObject
         // three guns gives the keys "0", "1" and "2".
         Dictionary<string, object> gunDict = new Dictionary<string, object>();
         Dictionary<string, object> gunsStorageDict = new Dictionary<string, object>();
-        int ct = 0;
+        int position = 0;
         foreach (var gunFromDevice in gunsFromDevice)
         {
             Dictionary<string, object> gunsSettingsDict = new Dictionary<string, object> ();          
@@ -765,8 +765,8 @@ public partial class DataContainer : ScriptableObject
             gunsSettingsDict["boostEndTime"] = gunFromDevice.boostEndTime;
 
 
-            gunsStorageDict.Add(ct.ToString (), gunsSettingsDict);        
-            ct++;
+            gunsStorageDict.Add(position.ToString (), gunsSettingsDict);        
+            position++;
         }
 
         // With no guns the "guns" key is left out, so "GunData" becomes "{}".
@@ -791,7 +791,7 @@ public partial class DataContainer : ScriptableObject
 
             Dictionary<string, object> mapDict = new Dictionary<string, object>();
             Dictionary<string, object> mapsStorageDict = new Dictionary<string, object>();
-            int cont = 0;
+            int position = 0;
 
             foreach (var map in allMapsForGame.mapsForGame)
             {
@@ -810,8 +810,8 @@ public partial class DataContainer : ScriptableObject
                 }
 
 
-                mapsStorageDict.Add(cont.ToString (), mapsSettingsDict);
-                cont++;
+                mapsStorageDict.Add(position.ToString (), mapsSettingsDict);
+                position++;
             }
 
             if (mapsStorageDict.Count > 0)
@@ -852,11 +852,11 @@ public partial class DataContainer : ScriptableObject
 
                 List<Map> mapListCompleted = new List<Map>();
 
-                foreach (var key1 in maps.Keys)
+                foreach (var mapKey in maps.Keys)
                 {
 
 
-                    Dictionary<string, object> mapsDict = (Dictionary<string, object>)maps[key1];
+                    Dictionary<string, object> mapsDict = (Dictionary<string, object>)maps[mapKey];
 
 
                     foreach (var key2 in mapsDict.Keys)
@@ -1049,7 +1049,7 @@ public partial class DataContainer : ScriptableObject
     {
 
         GunClass result = null;
-        List<GunClass> gunsFor = new List<GunClass>();
+        List<GunClass> lockedGuns = new List<GunClass>();
 
 
         //get list of lefted guns to unlock !
@@ -1057,19 +1057,19 @@ public partial class DataContainer : ScriptableObject
         {
             if (!allGunsAvailable[i].Unlocked)
             {
-                gunsFor.Add(allGunsAvailable[i]);
+                lockedGuns.Add(allGunsAvailable[i]);
             }
         }
-        if (gunsFor.Count == 0)
+        if (lockedGuns.Count == 0)
         {
             return null;
         }
 
-        int count= gunsFor.Count;
+        int count= lockedGuns.Count;
         // The int overload of Random.Range excludes the upper bound, so rand runs from 0 to count
         // - 1. With 4 locked guns it is 0, 1, 2 or 3.
         int rand = UnityEngine.Random.Range(0, count);
-        result = gunsFor[rand];
+        result = lockedGuns[rand];
 
 
         return result;
@@ -1113,24 +1113,24 @@ public partial class DataContainer : ScriptableObject
     public GunClass GetGunForBooster ()
     {
         GunClass result = null;
-        List<GunClass> gunsFor = new List<GunClass>();
+        List<GunClass> boosterCandidates = new List<GunClass>();
 
 
         for (int i = 0 ; i < allGunsAvailable.Count; i++)
         {
             if (allGunsAvailable[i].Unlocked && !allGunsAvailable[i].BoostActive)
             {
-                gunsFor.Add(allGunsAvailable[i]);
+                boosterCandidates.Add(allGunsAvailable[i]);
             }
         }
-        if (gunsFor.Count == 0)
+        if (boosterCandidates.Count == 0)
         {
             return null;
         }
 
-        int count= gunsFor.Count;
+        int count= boosterCandidates.Count;
         int rand = UnityEngine.Random.Range(0, count);
-        result = gunsFor[rand];
+        result = boosterCandidates[rand];
 
 
         return result;
@@ -1200,12 +1200,12 @@ public partial class DataContainer : ScriptableObject
     /// </summary>
     public string[] GetAllSKUs ()
     {
-        List<string> all = new List<string> ();
+        List<string> skus = new List<string> ();
         for (int i = 0 ; i < inApps.Count; i++)
         {
             if (inApps[i].Active)
             {
-                all.Add(inApps[i].Sku_item);
+                skus.Add(inApps[i].Sku_item);
             }
         }
 
@@ -1213,11 +1213,11 @@ public partial class DataContainer : ScriptableObject
         {
             if (inApp.Active)
             {         
-                all.Add(inApp.Sku_item);
+                skus.Add(inApp.Sku_item);
             }
         }
 
-        return all.ToArray();
+        return skus.ToArray();
     }
 
     /// <summary>
