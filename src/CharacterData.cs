@@ -296,8 +296,7 @@ public class CharacterData
     /// </summary>
     public void PlayerIncreaseStrength()
     {
-        int Gp = CheckGP();
-        if (Gp > 0)
+        if (CheckGP() > 0)
         {
             GP--;
             Strength++;
@@ -308,8 +307,7 @@ public class CharacterData
 
     public void PlayerIncreaseDexterity()
     {
-        int Gp = CheckGP();
-        if (Gp > 0)
+        if (CheckGP() > 0)
         {
             GP--;
             Dexterity++;
@@ -318,8 +316,7 @@ public class CharacterData
 
     public void PlayerIncreaseVitality()
     {
-        int Gp = CheckGP();
-        if (Gp > 0)
+        if (CheckGP() > 0)
         {
             GP--;
             Vitality++;
@@ -329,8 +326,7 @@ public class CharacterData
 
     public void PlayerIncreaseAstral()
     {
-        int Gp = CheckGP();
-        if (Gp > 0)
+        if (CheckGP() > 0)
         {
             GP--;
             Astral++;
@@ -402,7 +398,6 @@ public class CharacterData
         else
         {
             //zameni sa vec oznacenim
-            Collectable oldweapon = new Collectable();
             weaponInRightHand.ID = wep.ID;
             weaponInRightHand.TypeOfItem = ItemType.weapon;
         }
