@@ -52,42 +52,42 @@ public static class Helpers {
         shooter = avatar;
     }
 
-    public static void SetBomb(string name, int i){
+    public static void SetBomb(string name, int count){
 
-        if(i == 0)
-            i = -1;
+        if(count == 0)
+            count = -1;
         switch (name) {
             case "Flashbang":
-                PlayerPrefs.SetInt("Flashbang", i);
+                PlayerPrefs.SetInt("Flashbang", count);
                 break;
             case "SmokeGrenade":
-                PlayerPrefs.SetInt("SmokeGrenade", i);
+                PlayerPrefs.SetInt("SmokeGrenade", count);
                 break;
             case "Frag_Grenade":
-                PlayerPrefs.SetInt("FragGrenade", i);
+                PlayerPrefs.SetInt("FragGrenade", count);
                 break;
 
         }
     }
 
-    public static void SetFlashbang(int i){
-        if(i == 0)
-            i = -1;
-        PlayerPrefs.SetInt("Flashbang", i);
+    public static void SetFlashbang(int count){
+        if(count == 0)
+            count = -1;
+        PlayerPrefs.SetInt("Flashbang", count);
     }
 
-    public static void SetSmokeGrenade(int i){
+    public static void SetSmokeGrenade(int count){
 
-        if(i == 0)
-            i = -1;
-        PlayerPrefs.SetInt("SmokeGrenade", i);
+        if(count == 0)
+            count = -1;
+        PlayerPrefs.SetInt("SmokeGrenade", count);
     }
 
-    public static void SetFragGrenade(int i){
+    public static void SetFragGrenade(int count){
 
-        if(i == 0)
-            i = -1;
-        PlayerPrefs.SetInt("FragGrenade", i);
+        if(count == 0)
+            count = -1;
+        PlayerPrefs.SetInt("FragGrenade", count);
     }
 
 
@@ -124,9 +124,9 @@ public static class Helpers {
     }
 
     static GameObject mainCameraGO;
-    public static void SetMainCameraGO(GameObject kamera){
+    public static void SetMainCameraGO(GameObject cameraGO){
 
-        mainCameraGO = kamera;
+        mainCameraGO = cameraGO;
     }
 
 
@@ -220,19 +220,19 @@ public static class Helpers {
 
     public static void DeserializeBinaryDataFromPrefs<T>(ref T mObj, string fromPlayerPrefs)
     {
-        string val = string.Empty;
+        string _serializedItem = string.Empty;
 
         if (PlayerPrefs.HasKey(fromPlayerPrefs))
         {
-            val = PlayerPrefs.GetString(fromPlayerPrefs);
+            _serializedItem = PlayerPrefs.GetString(fromPlayerPrefs);
         }
 
-        if (val == string.Empty)
+        if (_serializedItem == string.Empty)
         {
             return;
         }
 
-        MemoryStream ms = new MemoryStream(Convert.FromBase64String(val));
+        MemoryStream ms = new MemoryStream(Convert.FromBase64String(_serializedItem));
         BinaryFormatter bf = new BinaryFormatter();
         mObj = (T)bf.Deserialize(ms);
     }
@@ -249,9 +249,7 @@ public static class Helpers {
 
     public static T DeserializeBinaryDataFromString<T>(string serializedObject)
     {
-        string val = serializedObject;
-
-        MemoryStream ms = new MemoryStream(Convert.FromBase64String(val));
+        MemoryStream ms = new MemoryStream(Convert.FromBase64String(serializedObject));
         BinaryFormatter bf = new BinaryFormatter();
 
         return (T)bf.Deserialize(ms);
@@ -427,12 +425,12 @@ public static class Helpers {
                 result.Add(comparisonList[e]);
             }
         }
-        MethodInfo[] fMI = new MethodInfo[result.Count];
+        MethodInfo[] differentMethods = new MethodInfo[result.Count];
         for (int h = 0; h < result.Count; h++) {
-            fMI[h] = result[h];
+            differentMethods[h] = result[h];
         }
 
-        return fMI;
+        return differentMethods;
     }
     #endregion
 }
