@@ -117,27 +117,27 @@ public class CharConnector : MonoBehaviour
         if (!initialized)
         {
             GameObject go = GameObject.Find("ServerCore");
-            PlayerDatabase pData = go.GetComponent<PlayerDatabase>();
+            PlayerDatabase playerDatabase = go.GetComponent<PlayerDatabase>();
             hDamage = transform.GetComponent<HealthAndDamage>();
-            hDamage.dataScript = pData;
+            hDamage.dataScript = playerDatabase;
 
             FindNamePlateIndicatorReferences();
 
             // With a single entry the server data is not in yet, so the setup waits for
             // onServerDataReceived and runs again in DataReceved.
-            if (pData.PlayerList.Count > 1)
+            if (playerDatabase.PlayerList.Count > 1)
             {
-                PlayerDataClass pData1 = pData.FindCharacter(GetComponent<NetworkView>().viewID.ToString());
-                if (pData1 != null)
+                PlayerDataClass playerData = playerDatabase.FindCharacter(GetComponent<NetworkView>().viewID.ToString());
+                if (playerData != null)
                 {
-                    gameObject.name = pData1.playerName;
-                    myRank = pData1.playerRank;
-                    hDamage.playerName = pData1.playerName;
+                    gameObject.name = playerData.playerName;
+                    myRank = playerData.playerRank;
+                    hDamage.playerName = playerData.playerName;
                     hDamage.SetNamePlateName();
 
-                    if (!pData1.isAI)
+                    if (!playerData.isAI)
                     {
-                        SetPlayerRank(pData1.playerRank);
+                        SetPlayerRank(playerData.playerRank);
                     }
                     else
                     {
@@ -146,11 +146,11 @@ public class CharConnector : MonoBehaviour
 
                     gManager = FindObjectOfType<GameManager>();
                     Characters chars = (Characters)Resources.Load("charactersData", typeof(Characters));
-                    var chData = pData1.isCharacter ? chars.GetCharDataById(pData1.idCharacter) : chars.GetMonsterForID(pData1.idCharacter);
+                    var chData = playerData.isCharacter ? chars.GetCharDataById(playerData.idCharacter) : chars.GetMonsterForID(playerData.idCharacter);
 
                     // A fighter already marked destroyed on the server stays hidden and waits for
                     // enemyArrived, and is not built.
-                    if (!pData1.isDestroyed)
+                    if (!playerData.isDestroyed)
                     {
                         // Always builds as AI here. Initialize then takes the AI branch, which
                         // turns off cameras and motor and picks the AI weapon set.
@@ -212,34 +212,34 @@ public class CharConnector : MonoBehaviour
         Debug.LogError("data received");
 
         GameObject go = GameObject.Find("ServerCore");
-        PlayerDatabase pData = go.GetComponent<PlayerDatabase>();
+        PlayerDatabase playerDatabase = go.GetComponent<PlayerDatabase>();
         hDamage = transform.GetComponent<HealthAndDamage>();
-        hDamage.dataScript = pData;
-        PlayerDataClass pData2 = pData.FindCharacter(GetComponent<NetworkView>().viewID.ToString());
+        hDamage.dataScript = playerDatabase;
+        PlayerDataClass playerData = playerDatabase.FindCharacter(GetComponent<NetworkView>().viewID.ToString());
 
-        if (pData2 != null)
+        if (playerData != null)
         {
-            myRank = pData2.playerRank;
-            gameObject.name = pData2.playerName;
-            hDamage.playerName = pData2.playerName;
+            myRank = playerData.playerRank;
+            gameObject.name = playerData.playerName;
+            hDamage.playerName = playerData.playerName;
             hDamage.SetNamePlateName();
             
             gManager = FindObjectOfType<GameManager>();
             Characters chars = (Characters)Resources.Load("charactersData", typeof(Characters));
 
-            if (!pData2.isAI)
+            if (!playerData.isAI)
             {
-                SetPlayerRank(pData2.playerRank);
+                SetPlayerRank(playerData.playerRank);
             }
             else
             {
                 SetRandomAIRank();
             }
 
-            var chData = pData2.isCharacter ? chars.GetCharDataById(pData2.idCharacter) : chars.GetMonsterForID(pData2.idCharacter);
+            var chData = playerData.isCharacter ? chars.GetCharDataById(playerData.idCharacter) : chars.GetMonsterForID(playerData.idCharacter);
 
 
-            if (!pData2.isDestroyed)
+            if (!playerData.isDestroyed)
             {
                 AwakeFromAbove(gManager, chData, true);
             }
@@ -305,15 +305,15 @@ public class CharConnector : MonoBehaviour
         if (hDamage == null && !Constants.IS_SINGLE_PLAYER)
         {
             GameObject go = GameObject.Find("ServerCore");
-            PlayerDatabase pData = go.GetComponent<PlayerDatabase>();
+            PlayerDatabase playerDatabase = go.GetComponent<PlayerDatabase>();
 
-            PlayerDataClass pData1 = pData.GetSkinForSpecifiedPlayer(GetComponent<NetworkView>().viewID.ToString());
+            PlayerDataClass playerData = playerDatabase.GetSkinForSpecifiedPlayer(GetComponent<NetworkView>().viewID.ToString());
             hDamage = transform.GetComponent<HealthAndDamage>();
-            hDamage.dataScript = pData;
+            hDamage.dataScript = playerDatabase;
 
-            if (pData1 != null)
+            if (playerData != null)
             {
-                gameObject.name = pData1.playerName;
+                gameObject.name = playerData.playerName;
             }
         }
         else
@@ -598,43 +598,43 @@ public class CharConnector : MonoBehaviour
                 break;
         }
 
-        GameObject[] gos = GameObject.FindGameObjectsWithTag("Enemy");
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 
-        foreach (GameObject go in gos)
+        foreach (GameObject enemy in enemies)
         {
             // Hits every Enemy-tagged object within range of the blast, except this fighter. The
             // range is 2 by default and 4 or 5 for the named projectiles.
-            if ((Vector3.Distance(go.transform.position, goHitPoz.transform.position) <= range)
-                && (go != gameObject))
+            if ((Vector3.Distance(enemy.transform.position, goHitPoz.transform.position) <= range)
+                && (enemy != gameObject))
             {
                 if (Constants.IS_SINGLE_PLAYER)
                 {
-                    go.transform.SendMessage("GetDamaged", gunSelected.Damage, SendMessageOptions.RequireReceiver);
+                    enemy.transform.SendMessage("GetDamaged", gunSelected.Damage, SendMessageOptions.RequireReceiver);
                 }
                 else
                 {
-                    HealthAndDamage hDamagetmp = go.transform.GetComponent<HealthAndDamage>();
+                    HealthAndDamage targetHealth = enemy.transform.GetComponent<HealthAndDamage>();
                     // Outside deathmatch, only members of other teams take explosion damage. In
                     // deathmatch every fighter in range is hit.
                     if (!Constants.DEATHMACH)
                     {
-                        if ((hDamagetmp.myTeam != hDamage.myTeam))
+                        if ((targetHealth.myTeam != hDamage.myTeam))
                         {
                             // When a guard is set, the guard itself is never damaged, and it is
                             // told to defend against each target that is hit.
                             if (MyGuardCharConnector)
                             {
-                                if (hDamagetmp.connector != MyGuardCharConnector)
+                                if (targetHealth.connector != MyGuardCharConnector)
                                 {
-                                    MyGuardCharConnector.ExecuteDeffend(hDamagetmp.networkViewID);
-                                    hDamagetmp.myAttacker = Helpers.GetShooter().name;
-                                    hDamagetmp.JustHited(gunSelected.Damage, gManager.GetHited(goHitPoz.transform, go.transform), Helpers.NetViewID);
+                                    MyGuardCharConnector.ExecuteDeffend(targetHealth.networkViewID);
+                                    targetHealth.myAttacker = Helpers.GetShooter().name;
+                                    targetHealth.JustHited(gunSelected.Damage, gManager.GetHited(goHitPoz.transform, enemy.transform), Helpers.NetViewID);
                                 }
                             }
                             else
                             {
-                                hDamagetmp.myAttacker = Helpers.GetShooter().name;
-                                hDamagetmp.JustHited(gunSelected.Damage, gManager.GetHited(goHitPoz.transform, go.transform), Helpers.NetViewID);
+                                targetHealth.myAttacker = Helpers.GetShooter().name;
+                                targetHealth.JustHited(gunSelected.Damage, gManager.GetHited(goHitPoz.transform, enemy.transform), Helpers.NetViewID);
                             }
                         }
                     }
@@ -642,17 +642,17 @@ public class CharConnector : MonoBehaviour
                     {
                         if (MyGuardCharConnector)
                         {
-                            if (hDamagetmp.connector != MyGuardCharConnector)
+                            if (targetHealth.connector != MyGuardCharConnector)
                             {
-                                MyGuardCharConnector.ExecuteDeffend(hDamagetmp.networkViewID);
-                                hDamagetmp.myAttacker = Helpers.GetShooter().name;
-                                hDamagetmp.JustHited(gunSelected.Damage, gManager.GetHited(goHitPoz.transform, go.transform), Helpers.NetViewID);
+                                MyGuardCharConnector.ExecuteDeffend(targetHealth.networkViewID);
+                                targetHealth.myAttacker = Helpers.GetShooter().name;
+                                targetHealth.JustHited(gunSelected.Damage, gManager.GetHited(goHitPoz.transform, enemy.transform), Helpers.NetViewID);
                             }
                         }
                         else
                         {
-                            hDamagetmp.myAttacker = Helpers.GetShooter().name;
-                            hDamagetmp.JustHited(gunSelected.Damage, gManager.GetHited(goHitPoz.transform, go.transform), Helpers.NetViewID);
+                            targetHealth.myAttacker = Helpers.GetShooter().name;
+                            targetHealth.JustHited(gunSelected.Damage, gManager.GetHited(goHitPoz.transform, enemy.transform), Helpers.NetViewID);
                         }
                     }
 
@@ -664,12 +664,12 @@ public class CharConnector : MonoBehaviour
         }
     }
 
-    public void Move(float hTmp, float vTmp)
+    public void Move(float horizontal, float vertical)
     {
         if (character.IsAnimator)
         {
             MethodInfo moveInfo = AnimCtrl.GetType().GetMethod("Move");
-            moveInfo.Invoke(AnimCtrl, new object[2] { hTmp, vTmp });
+            moveInfo.Invoke(AnimCtrl, new object[2] { horizontal, vertical });
         }
     }
 
@@ -693,29 +693,29 @@ public class CharConnector : MonoBehaviour
     {
         GameObject requestedWeapon = null;
 
-        GameObject tempGo;
+        GameObject weaponMount;
 
         // Players hold weapons under the first-person mount and AI fighters under the avatar
         // mount. ChangeWeaponLocal parents new weapons by the same rule, so the lookup and the
         // parenting have to stay in step.
         if (!isAI)
         {
-            tempGo = this.weaponPosFPS;
+            weaponMount = this.weaponPosFPS;
         }
         else
         {
-            tempGo = this.weaponPos;
+            weaponMount = this.weaponPos;
         }
 
 
         // Turns on the child named searchedWeapon and turns off every other active child, so at
         // most the matching weapons stay visible. Returns null when no child matches, and the
         // caller then instantiates the prefab.
-        for (int i = 0; i < tempGo.transform.childCount; i++)
+        for (int i = 0; i < weaponMount.transform.childCount; i++)
         {
-            if (tempGo.transform.GetChild(i).name == searchedWeapon)
+            if (weaponMount.transform.GetChild(i).name == searchedWeapon)
             {
-                requestedWeapon = tempGo.transform.GetChild(i).gameObject;
+                requestedWeapon = weaponMount.transform.GetChild(i).gameObject;
                 // A bat is shown only while BulletsNow is above zero. Every other weapon type is
                 // always shown when it matches.
                 if (gunSelected.Type != (int)GunType.Blunt_Bat)
@@ -734,9 +734,9 @@ public class CharConnector : MonoBehaviour
             }
             else
             {
-                if (tempGo.transform.GetChild(i).gameObject.activeInHierarchy)
+                if (weaponMount.transform.GetChild(i).gameObject.activeInHierarchy)
                 {
-                    tempGo.transform.GetChild(i).gameObject.SetActive(false);
+                    weaponMount.transform.GetChild(i).gameObject.SetActive(false);
                 }
             }
         }
@@ -827,7 +827,7 @@ public class CharConnector : MonoBehaviour
             if (!isAI)
             {
                 var loadedPrefab = Resources.Load<GameObject>(gunPrefabPath);
-                weaponInHand = (GameObject)Instantiate(loadedPrefab, weaponPosFPS.transform.position, weaponPosFPS.transform.rotation);
+                weaponInHand = Instantiate(loadedPrefab, weaponPosFPS.transform.position, weaponPosFPS.transform.rotation);
                 // Unity appends "(Clone)" to instantiated objects, which is 7 characters, so
                 // "Rifle(Clone)" becomes "Rifle" and CheckHand can find the weapon by NameStatic
                 // next time instead of loading it again.
@@ -836,7 +836,7 @@ public class CharConnector : MonoBehaviour
             }
             else
             {
-                weaponInHand = (GameObject)Instantiate((GameObject)Resources.Load(gunPrefabPath, typeof(GameObject)), weaponPos.transform.position, weaponPos.transform.rotation);
+                weaponInHand = Instantiate((GameObject)Resources.Load(gunPrefabPath, typeof(GameObject)), weaponPos.transform.position, weaponPos.transform.rotation);
                 // Same "(Clone)" trim as the player branch, so the AI weapon is reused by name
                 // later.
                 weaponInHand.name = weaponInHand.name.Remove(weaponInHand.name.Length - 7, 7);
@@ -867,8 +867,8 @@ public class CharConnector : MonoBehaviour
             // whichever weapon is in hand.
             if (sparcleEffect == null)
             {
-                GameObject loadSpar = (GameObject)Resources.Load("Weapons/sparcleEffect", typeof(GameObject));
-                sparcleEffect = (GameObject)Instantiate(loadSpar, Vector3.zero, Quaternion.identity);
+                GameObject sparcleEffectPrefab = (GameObject)Resources.Load("Weapons/sparcleEffect", typeof(GameObject));
+                sparcleEffect = Instantiate(sparcleEffectPrefab, Vector3.zero, Quaternion.identity);
                 sparcleEffect.name = "sparcleEffect";
             }
 
@@ -914,7 +914,7 @@ public class CharConnector : MonoBehaviour
         {
             string gunPrefabPath = gunSelected.PathToPrefab;
 
-            weaponInHand = (GameObject)Instantiate((GameObject)Resources.Load(gunPrefabPath, typeof(GameObject)), weaponPos.transform.position, weaponPos.transform.rotation);
+            weaponInHand = Instantiate((GameObject)Resources.Load(gunPrefabPath, typeof(GameObject)), weaponPos.transform.position, weaponPos.transform.rotation);
             // Strips the 7-character "(Clone)" suffix so CheckHandOthers matches this child by
             // name on later weapon changes.
             weaponInHand.name = weaponInHand.name.Remove(weaponInHand.name.Length - 7, 7);
@@ -925,8 +925,8 @@ public class CharConnector : MonoBehaviour
             animWeapon = weaponInHand.GetComponent<WeaponPos>().animationObj;
             if (sparcleEffect == null)
             {
-                GameObject loadSpar = (GameObject)Resources.Load("Weapons/sparcleEffect", typeof(GameObject));
-                sparcleEffect = (GameObject)Instantiate(loadSpar, Vector3.zero, Quaternion.identity);
+                GameObject sparcleEffectPrefab = (GameObject)Resources.Load("Weapons/sparcleEffect", typeof(GameObject));
+                sparcleEffect = Instantiate(sparcleEffectPrefab, Vector3.zero, Quaternion.identity);
             }
 
             sparcleEffect.transform.position = bulletSpawn.transform.position;
@@ -1081,32 +1081,32 @@ public class CharConnector : MonoBehaviour
 
         if (!Constants.IS_SINGLE_PLAYER)
         {
-            List<GameObject> enemy = gManager.GetEnemiesForTeslaExcludeMe(this.transform, this.MyGuardCharConnector, Constants.TEAM_PLAYER);
+            List<GameObject> enemies = gManager.GetEnemiesForTeslaExcludeMe(this.transform, this.MyGuardCharConnector, Constants.TEAM_PLAYER);
 
             // The bolt pool only grows. The first bolt is the template taken from the weapon, and
             // extra copies are cloned until there is one per target. Bolts beyond the current
             // target count stay inactive.
-            if (tesla.Count < enemy.Count)
+            if (tesla.Count < enemies.Count)
             {
-                int x = enemy.Count - tesla.Count;
-                for (int i = 0; i < x; i++)
+                int missingBolts = enemies.Count - tesla.Count;
+                for (int i = 0; i < missingBolts; i++)
                 {
-                    Thunderbolt thunder = (Thunderbolt)Instantiate(tesla[0], tesla[0].transform.position, tesla[0].transform.localRotation);
+                    Thunderbolt thunder = Instantiate(tesla[0], tesla[0].transform.position, tesla[0].transform.localRotation);
                     thunder.transform.parent = tesla[0].transform.parent;
                     tesla.Add(thunder);
                     thunder.gameObject.SetActive(false);
                 }
             }
 
-            if (enemy.Count > 0)
+            if (enemies.Count > 0)
             {
-                for (int i = 0; i < enemy.Count; i++)
+                for (int i = 0; i < enemies.Count; i++)
                 {
-                    GameObject en = enemy[i];
+                    GameObject enemy = enemies[i];
 
                     // One bolt per enemy, index for index. This relies on the pool having grown to
-                    // at least enemy.Count just above.
-                    tesla[i].SetEnemy(en, gunSelected, true);
+                    // at least enemies.Count just above.
+                    tesla[i].SetEnemy(enemy, gunSelected, true);
 
                     // Sends one shoot RPC and starts the shot sound once for each target, so three
                     // enemies give three network shots.
@@ -1120,27 +1120,27 @@ public class CharConnector : MonoBehaviour
         }
         else
         {
-            List<GameObject> enemy = gManager.GetEnemiesForTeslaExcludeMeSinglePlayer(this.transform, this.MyGuardCharConnector);
+            List<GameObject> enemies = gManager.GetEnemiesForTeslaExcludeMeSinglePlayer(this.transform, this.MyGuardCharConnector);
 
-            if (tesla.Count < enemy.Count)
+            if (tesla.Count < enemies.Count)
             {
-                int x = enemy.Count - tesla.Count;
-                for (int i = 0; i < x; i++)
+                int missingBolts = enemies.Count - tesla.Count;
+                for (int i = 0; i < missingBolts; i++)
                 {
-                    Thunderbolt thunder = (Thunderbolt)Instantiate(tesla[0], tesla[0].transform.position, tesla[0].transform.localRotation);
+                    Thunderbolt thunder = Instantiate(tesla[0], tesla[0].transform.position, tesla[0].transform.localRotation);
                     thunder.transform.parent = tesla[0].transform.parent;
                     tesla.Add(thunder);
                     thunder.gameObject.SetActive(false);
                 }
             }
 
-            if (enemy.Count > 0)
+            if (enemies.Count > 0)
             {
-                for (int i = 0; i < enemy.Count; i++)
+                for (int i = 0; i < enemies.Count; i++)
                 {
-                    GameObject en = enemy[i];
+                    GameObject enemy = enemies[i];
 
-                    tesla[i].SetEnemy(en, gunSelected, true);
+                    tesla[i].SetEnemy(enemy, gunSelected, true);
 
                     ShootOverNetwork();
                     WeaponAudio.StartShooting();
@@ -1165,27 +1165,27 @@ public class CharConnector : MonoBehaviour
 
         if (!Constants.IS_SINGLE_PLAYER)
         {
-            List<GameObject> enemy = gManager.GetEnemiesForTeslaExcludeMe(this.transform, this.MyGuardCharConnector, Constants.TEAM_PLAYER);
+            List<GameObject> enemies = gManager.GetEnemiesForTeslaExcludeMe(this.transform, this.MyGuardCharConnector, Constants.TEAM_PLAYER);
 
-            if (lightning.Count < enemy.Count)
+            if (lightning.Count < enemies.Count)
             {
-                int x = enemy.Count - lightning.Count;
-                for (int i = 0; i < x; i++)
+                int missingBolts = enemies.Count - lightning.Count;
+                for (int i = 0; i < missingBolts; i++)
                 {
-                    Thunderbolt thunder = (Thunderbolt)Instantiate(lightning[0], lightning[0].transform.position, lightning[0].transform.localRotation);
+                    Thunderbolt thunder = Instantiate(lightning[0], lightning[0].transform.position, lightning[0].transform.localRotation);
                     thunder.transform.parent = lightning[0].transform.parent;
                     lightning.Add(thunder);
                     thunder.gameObject.SetActive(false);
                 }
             }
 
-            if (enemy.Count > 0)
+            if (enemies.Count > 0)
             {
-                for (int i = 0; i < enemy.Count; i++)
+                for (int i = 0; i < enemies.Count; i++)
                 {
-                    GameObject en = enemy[i];
+                    GameObject enemy = enemies[i];
 
-                    lightning[i].SetEnemy(en, gunSelected, true);
+                    lightning[i].SetEnemy(enemy, gunSelected, true);
 
                     ShootOverNetwork();
                     WeaponAudio.StartShooting();
@@ -1196,27 +1196,27 @@ public class CharConnector : MonoBehaviour
         }
         else
         {
-            List<GameObject> enemy = gManager.GetEnemiesForTeslaExcludeMeSinglePlayer(this.transform, this.MyGuardCharConnector);
+            List<GameObject> enemies = gManager.GetEnemiesForTeslaExcludeMeSinglePlayer(this.transform, this.MyGuardCharConnector);
 
-            if (lightning.Count < enemy.Count)
+            if (lightning.Count < enemies.Count)
             {
-                int x = enemy.Count - lightning.Count;
-                for (int i = 0; i < x; i++)
+                int missingBolts = enemies.Count - lightning.Count;
+                for (int i = 0; i < missingBolts; i++)
                 {
-                    Thunderbolt thunder = (Thunderbolt)Instantiate(lightning[0], lightning[0].transform.position, lightning[0].transform.localRotation);
+                    Thunderbolt thunder = Instantiate(lightning[0], lightning[0].transform.position, lightning[0].transform.localRotation);
                     thunder.transform.parent = lightning[0].transform.parent;
                     lightning.Add(thunder);
                     thunder.gameObject.SetActive(false);
                 }
             }
 
-            if (enemy.Count > 0)
+            if (enemies.Count > 0)
             {
-                for (int i = 0; i < enemy.Count; i++)
+                for (int i = 0; i < enemies.Count; i++)
                 {
-                    GameObject en = enemy[i];
+                    GameObject enemy = enemies[i];
 
-                    lightning[i].SetEnemy(en, gunSelected, true);
+                    lightning[i].SetEnemy(enemy, gunSelected, true);
 
                     ShootOverNetwork();
                     WeaponAudio.StartShooting();
@@ -1249,27 +1249,27 @@ public class CharConnector : MonoBehaviour
 
         if (!Constants.IS_SINGLE_PLAYER)
         {
-            List<GameObject> enemy = gManager.GetEnemiesForTeslaExcludeMe(this.transform, this.MyGuardCharConnector, Constants.TEAM_PLAYER);
+            List<GameObject> enemies = gManager.GetEnemiesForTeslaExcludeMe(this.transform, this.MyGuardCharConnector, Constants.TEAM_PLAYER);
 
-            if (thunderSword.Count < enemy.Count)
+            if (thunderSword.Count < enemies.Count)
             {
-                int x = enemy.Count - thunderSword.Count;
-                for (int i = 0; i < x; i++)
+                int missingBolts = enemies.Count - thunderSword.Count;
+                for (int i = 0; i < missingBolts; i++)
                 {
-                    Thunderbolt thunder = (Thunderbolt)Instantiate(thunderSword[0], thunderSword[0].transform.position, thunderSword[0].transform.localRotation);
+                    Thunderbolt thunder = Instantiate(thunderSword[0], thunderSword[0].transform.position, thunderSword[0].transform.localRotation);
                     thunder.transform.parent = thunderSword[0].transform.parent;
                     thunderSword.Add(thunder);
                     thunder.gameObject.SetActive(false);
                 }
             }
 
-            if (enemy.Count > 0)
+            if (enemies.Count > 0)
             {
-                for (int i = 0; i < enemy.Count; i++)
+                for (int i = 0; i < enemies.Count; i++)
                 {
-                    GameObject en = enemy[i];
+                    GameObject enemy = enemies[i];
 
-                    thunderSword[i].SetEnemy(en, gunSelected, true);
+                    thunderSword[i].SetEnemy(enemy, gunSelected, true);
 
                     ShootOverNetwork();
                     WeaponAudio.StartShooting();
@@ -1282,26 +1282,26 @@ public class CharConnector : MonoBehaviour
         }
         else
         {
-            List<GameObject> enemy = gManager.GetEnemiesForTeslaExcludeMeSinglePlayer(this.transform, this.MyGuardCharConnector);
+            List<GameObject> enemies = gManager.GetEnemiesForTeslaExcludeMeSinglePlayer(this.transform, this.MyGuardCharConnector);
 
-            if (thunderSword.Count < enemy.Count)
+            if (thunderSword.Count < enemies.Count)
             {
-                int x = enemy.Count - thunderSword.Count;
-                for (int i = 0; i < x; i++)
+                int missingBolts = enemies.Count - thunderSword.Count;
+                for (int i = 0; i < missingBolts; i++)
                 {
-                    Thunderbolt thunder = (Thunderbolt)Instantiate(thunderSword[0], thunderSword[0].transform.position, thunderSword[0].transform.localRotation);
+                    Thunderbolt thunder = Instantiate(thunderSword[0], thunderSword[0].transform.position, thunderSword[0].transform.localRotation);
                     thunder.transform.parent = thunderSword[0].transform.parent;
                     thunderSword.Add(thunder);
                     thunder.gameObject.SetActive(false);
                 }
             }
-            if (enemy.Count > 0)
+            if (enemies.Count > 0)
             {
-                for (int i = 0; i < enemy.Count; i++)
+                for (int i = 0; i < enemies.Count; i++)
                 {
-                    GameObject en = enemy[i];
+                    GameObject enemy = enemies[i];
 
-                    thunderSword[i].SetEnemy(en, gunSelected, true);
+                    thunderSword[i].SetEnemy(enemy, gunSelected, true);
 
                     ShootOverNetwork();
                     WeaponAudio.StartShooting();
@@ -1323,27 +1323,27 @@ public class CharConnector : MonoBehaviour
         }
         if (!Constants.IS_SINGLE_PLAYER)
         {
-            List<GameObject> enemy = gManager.GetEnemiesForTeslaExcludeMe(this.transform, this.MyGuardCharConnector, Constants.TEAM_PLAYER);
+            List<GameObject> enemies = gManager.GetEnemiesForTeslaExcludeMe(this.transform, this.MyGuardCharConnector, Constants.TEAM_PLAYER);
 
-            if (thunderSword.Count < enemy.Count)
+            if (thunderSword.Count < enemies.Count)
             {
-                int x = enemy.Count - thunderSword.Count;
-                for (int i = 0; i < x; i++)
+                int missingBolts = enemies.Count - thunderSword.Count;
+                for (int i = 0; i < missingBolts; i++)
                 {
-                    Thunderbolt thunder = (Thunderbolt)Instantiate(thunderSword[0], thunderSword[0].transform.position, thunderSword[0].transform.localRotation);
+                    Thunderbolt thunder = Instantiate(thunderSword[0], thunderSword[0].transform.position, thunderSword[0].transform.localRotation);
                     thunder.transform.parent = thunderSword[0].transform.parent;
                     thunderSword.Add(thunder);
                     thunder.gameObject.SetActive(false);
                 }
             }
 
-            if (enemy.Count > 0)
+            if (enemies.Count > 0)
             {
-                for (int i = 0; i < enemy.Count; i++)
+                for (int i = 0; i < enemies.Count; i++)
                 {
-                    GameObject en = enemy[i];
+                    GameObject enemy = enemies[i];
 
-                    thunderSword[i].SetEnemy(en, gunSelected, true);
+                    thunderSword[i].SetEnemy(enemy, gunSelected, true);
 
                     ShootOverNetwork();
                     WeaponAudio.StartShooting();
@@ -1380,30 +1380,30 @@ public class CharConnector : MonoBehaviour
 
         if (!Constants.IS_SINGLE_PLAYER)
         {
-            List<GameObject> enemy = gManager.GetEnemiesForTeslaExcludeMe(this.transform, this.MyGuardCharConnector, Constants.TEAM_PLAYER);
+            List<GameObject> enemies = gManager.GetEnemiesForTeslaExcludeMe(this.transform, this.MyGuardCharConnector, Constants.TEAM_PLAYER);
 
-            if (tesla.Count < enemy.Count)
+            if (tesla.Count < enemies.Count)
             {
-                int x = enemy.Count - tesla.Count;
-                for (int i = 0; i < x; i++)
+                int missingBolts = enemies.Count - tesla.Count;
+                for (int i = 0; i < missingBolts; i++)
                 {
-                    Thunderbolt thunder = (Thunderbolt)Instantiate(tesla[0], tesla[0].transform.position, tesla[0].transform.localRotation);
+                    Thunderbolt thunder = Instantiate(tesla[0], tesla[0].transform.position, tesla[0].transform.localRotation);
                     thunder.transform.parent = tesla[0].transform.parent;
                     tesla.Add(thunder);
                     thunder.gameObject.SetActive(false);
                 }
             }
 
-            if (enemy.Count > 0)
+            if (enemies.Count > 0)
             {
 
-                for (int i = 0; i < enemy.Count; i++)
+                for (int i = 0; i < enemies.Count; i++)
                 {
-                    GameObject en = enemy[i];
+                    GameObject enemy = enemies[i];
 
                     // Passing false marks a replayed bolt, unlike the true used by the shooter's
                     // own call.
-                    tesla[i].SetEnemy(en, gunSelected, false);
+                    tesla[i].SetEnemy(enemy, gunSelected, false);
                     ShootOverNetwork();
                     WeaponAudio.StartShooting();
                 }
@@ -1425,28 +1425,28 @@ public class CharConnector : MonoBehaviour
 
         if (!Constants.IS_SINGLE_PLAYER)
         {
-            List<GameObject> enemy = gManager.GetEnemiesForTeslaExcludeMe(this.transform, this.MyGuardCharConnector, Constants.TEAM_PLAYER);
+            List<GameObject> enemies = gManager.GetEnemiesForTeslaExcludeMe(this.transform, this.MyGuardCharConnector, Constants.TEAM_PLAYER);
 
-            if (lightning.Count < enemy.Count)
+            if (lightning.Count < enemies.Count)
             {
-                int x = enemy.Count - lightning.Count;
-                for (int i = 0; i < x; i++)
+                int missingBolts = enemies.Count - lightning.Count;
+                for (int i = 0; i < missingBolts; i++)
                 {
-                    Thunderbolt thunder = (Thunderbolt)Instantiate(lightning[0], lightning[0].transform.position, lightning[0].transform.localRotation);
+                    Thunderbolt thunder = Instantiate(lightning[0], lightning[0].transform.position, lightning[0].transform.localRotation);
                     thunder.transform.parent = lightning[0].transform.parent;
                     lightning.Add(thunder);
                     thunder.gameObject.SetActive(false);
                 }
             }
 
-            if (enemy.Count > 0)
+            if (enemies.Count > 0)
             {
 
-                for (int i = 0; i < enemy.Count; i++)
+                for (int i = 0; i < enemies.Count; i++)
                 {
-                    GameObject en = enemy[i];
+                    GameObject enemy = enemies[i];
 
-                    lightning[i].SetEnemy(en, gunSelected, false);
+                    lightning[i].SetEnemy(enemy, gunSelected, false);
                     ShootOverNetwork();
                     WeaponAudio.StartShooting();
                 }
@@ -1455,49 +1455,48 @@ public class CharConnector : MonoBehaviour
     }
 
     [RPC]
-    private void ReceiveExplosionHit(string attName, string bullName, float x, float y, float z)
+    private void ReceiveExplosionHit(string attackerName, string projectileName, float x, float y, float z)
     {
-        Vector3 vecX;
-        vecX = new Vector3(x, y, z);
+        Vector3 explosionPosition = new Vector3(x, y, z);
 
         // Every projectile except the smoke grenade uses the same explosion prefab, and only the
         // flashbang also triggers the flash effect. Unknown names spawn nothing. Each spawned
         // effect is destroyed after 2 seconds.
-        switch (bullName)
+        switch (projectileName)
         {
             case "rocket_BMFG":
-                GameObject explosio = (GameObject)Resources.Load("Weapons/Bombs/eksplozija", typeof(GameObject));
-                GameObject ex = (GameObject)Instantiate(explosio, vecX, Quaternion.identity);
-                Destroy(ex, 2f);
+                GameObject rocketExplosionPrefab = (GameObject)Resources.Load("Weapons/Bombs/eksplozija", typeof(GameObject));
+                GameObject rocketExplosion = Instantiate(rocketExplosionPrefab, explosionPosition, Quaternion.identity);
+                Destroy(rocketExplosion, 2f);
                 break;
             case "Grenade_AMO":
-                GameObject explosio1 = (GameObject)Resources.Load("Weapons/Bombs/eksplozija", typeof(GameObject));
-                GameObject ex1 = (GameObject)Instantiate(explosio1, vecX, Quaternion.identity);
-                Destroy(ex1, 2f);
+                GameObject grenadeExplosionPrefab = (GameObject)Resources.Load("Weapons/Bombs/eksplozija", typeof(GameObject));
+                GameObject grenadeExplosion = Instantiate(grenadeExplosionPrefab, explosionPosition, Quaternion.identity);
+                Destroy(grenadeExplosion, 2f);
                 break;
             case "Flashbang":
-                GameObject explosio2 = (GameObject)Resources.Load("Weapons/Bombs/eksplozija", typeof(GameObject));
-                GameObject ex2 = (GameObject)Instantiate(explosio2, vecX, Quaternion.identity);
-                Destroy(ex2, 2f);
+                GameObject flashbangExplosionPrefab = (GameObject)Resources.Load("Weapons/Bombs/eksplozija", typeof(GameObject));
+                GameObject flashbangExplosion = Instantiate(flashbangExplosionPrefab, explosionPosition, Quaternion.identity);
+                Destroy(flashbangExplosion, 2f);
                 gManager.BombFlashbang();
                 break;
             case "Frag_Grenade":
-                GameObject explosio3 = (GameObject)Resources.Load("Weapons/Bombs/eksplozija", typeof(GameObject));
-                GameObject ex3 = (GameObject)Instantiate(explosio3, vecX, Quaternion.identity);
-                Destroy(ex3, 2f);
+                GameObject fragGrenadeExplosionPrefab = (GameObject)Resources.Load("Weapons/Bombs/eksplozija", typeof(GameObject));
+                GameObject fragGrenadeExplosion = Instantiate(fragGrenadeExplosionPrefab, explosionPosition, Quaternion.identity);
+                Destroy(fragGrenadeExplosion, 2f);
                 break;
             case "SmokeGrenade":
-                GameObject explosio4 = (GameObject)Resources.Load("Weapons/Bombs/SmokeBomb", typeof(GameObject));
-                GameObject ex4 = (GameObject)Instantiate(explosio4, vecX, Quaternion.identity);
-                Destroy(ex4, 2f);
+                GameObject smokeBombPrefab = (GameObject)Resources.Load("Weapons/Bombs/SmokeBomb", typeof(GameObject));
+                GameObject smokeBomb = Instantiate(smokeBombPrefab, explosionPosition, Quaternion.identity);
+                Destroy(smokeBomb, 2f);
                 break;
         }
     }
 
-    public void CameraOnOff(bool camBool)
+    public void CameraOnOff(bool cameraOn)
     {
         MethodInfo cameraOnOffInfo = AnimCtrl.GetType().GetMethod("CameraFPSOnOff");
-        cameraOnOffInfo.Invoke(AnimCtrl, new object[1] { camBool });
+        cameraOnOffInfo.Invoke(AnimCtrl, new object[1] { cameraOn });
     }
 
     public GameObject GetSkinMeshFPS()
@@ -1569,9 +1568,9 @@ public class CharConnector : MonoBehaviour
 
 			// The int overload of Random.Range excludes the maximum, so a supplement adds 2 to 5
 			// clips, never 6.
-			int random = UnityEngine.Random.Range(2,6);
-			ActiveGuns ag = FindObjectOfType<ActiveGuns>();
-			GunDefinition.AddKlip(gManager.GunSelected.ID, random,ag);
+			int clipCount = UnityEngine.Random.Range(2,6);
+			ActiveGuns activeGuns = FindObjectOfType<ActiveGuns>();
+			GunDefinition.AddKlip(gManager.GunSelected.ID, clipCount,activeGuns);
 			gManager.ShowBullets ();
 		}
         return isMine;
@@ -1583,9 +1582,9 @@ public class CharConnector : MonoBehaviour
         {
 
             // Adds 2 to 5 clips, because the upper bound 6 is exclusive.
-            int random = UnityEngine.Random.Range(2, 6);
-            ActiveGuns ag = FindObjectOfType<ActiveGuns>();
-            GunDefinition.AddKlip(gunId, random, ag);
+            int clipCount = UnityEngine.Random.Range(2, 6);
+            ActiveGuns activeGuns = FindObjectOfType<ActiveGuns>();
+            GunDefinition.AddKlip(gunId, clipCount, activeGuns);
             gManager.ShowBullets();
         }
         return isMine;
@@ -1647,10 +1646,10 @@ public class CharConnector : MonoBehaviour
                 myLoot.myParentViewID = netviewId;
                 gManager.lootList.Add(netviewId, myLoot);
 
-                GameObject canva = transform.Find("pCanvas").gameObject;
-                if (canva != null)
+                GameObject nameplateCanvas = transform.Find("pCanvas").gameObject;
+                if (nameplateCanvas != null)
                 {
-                    canva.SetActive(false);
+                    nameplateCanvas.SetActive(false);
                 }
             }
         }
@@ -1745,35 +1744,35 @@ public class CharConnector : MonoBehaviour
         FindNamePlateIndicatorReferences();
         Debug.LogError("charconnector-> EnemyJoined " + enemy.name);
 
-        PlayerDataClass pData1 = hDamage.dataScript.FindCharacter(GetComponent<NetworkView>().viewID.ToString());
+        PlayerDataClass playerData = hDamage.dataScript.FindCharacter(GetComponent<NetworkView>().viewID.ToString());
 
-        if (pData1 != null)
+        if (playerData != null)
         {
 
             // Removes the handler first, so a later arrival cannot build the same fighter a second
             // time.
             gManager.enemyArrived -= EnemyJoined;
 
-            myRank = pData1.playerRank;
-            gameObject.name = pData1.playerName;
-            hDamage.playerName = pData1.playerName;
+            myRank = playerData.playerRank;
+            gameObject.name = playerData.playerName;
+            hDamage.playerName = playerData.playerName;
             hDamage.SetNamePlateName();
 
             gManager = FindObjectOfType<GameManager>();
             Characters chars = (Characters)Resources.Load("charactersData", typeof(Characters));
 
-            if (!pData1.isAI)
+            if (!playerData.isAI)
             {
-                SetPlayerRank(pData1.playerRank);
+                SetPlayerRank(playerData.playerRank);
             }
             else
             {
                 SetRandomAIRank();
             }
 
-            var chData = pData1.isCharacter ? chars.GetCharDataById(pData1.idCharacter) : chars.GetMonsterForID(pData1.idCharacter);
+            var chData = playerData.isCharacter ? chars.GetCharDataById(playerData.idCharacter) : chars.GetMonsterForID(playerData.idCharacter);
 
-            if (!pData1.isDestroyed)
+            if (!playerData.isDestroyed)
             {
                 Debug.LogError("EnemyJoined " + transform.name);
                 // Clears the flag set by an earlier AwakeFromAbove before the fighter is built
@@ -1792,20 +1791,20 @@ public class CharConnector : MonoBehaviour
         }
     }
 
-    public void StopMonstersFromServer(PlayerDataClass pData)
+    public void StopMonstersFromServer(PlayerDataClass playerData)
     {
-        if (pData != null)
+        if (playerData != null)
         {
             gManager = FindObjectOfType<GameManager>();
             Characters chars = (Characters)Resources.Load("charactersData", typeof(Characters));
 
-            if (pData.isCharacter)
+            if (playerData.isCharacter)
             {
-                character = chars.GetCharDataById(pData.idCharacter);
+                character = chars.GetCharDataById(playerData.idCharacter);
             }
             else
             {
-                character = chars.GetMonsterForID(pData.idCharacter);
+                character = chars.GetMonsterForID(playerData.idCharacter);
             }
 
             // The behaviour component has to exist before StopMonsterCharacter calls StopMonster
@@ -1816,11 +1815,11 @@ public class CharConnector : MonoBehaviour
         }
     }
 
-    public void SetDataOnServerResponce(PlayerDataClass pData)
+    public void SetDataOnServerResponce(PlayerDataClass playerData)
     {
-        if (pData != null)
+        if (playerData != null)
         {
-            gameObject.name = pData.playerName;
+            gameObject.name = playerData.playerName;
             gManager = FindObjectOfType<GameManager>();
             // Server data has arrived, so any pending EnemyJoined handler is dropped and this
             // response takes over.
@@ -1828,16 +1827,16 @@ public class CharConnector : MonoBehaviour
             Characters chars = (Characters)Resources.Load("charactersData", typeof(Characters));
 
             CharacterData chData;
-            if (pData.isCharacter)
+            if (playerData.isCharacter)
             {
-                chData = chars.GetCharDataById(pData.idCharacter);
+                chData = chars.GetCharDataById(playerData.idCharacter);
             }
             else
             {
-                chData = chars.GetMonsterForID(pData.idCharacter);
+                chData = chars.GetMonsterForID(playerData.idCharacter);
             }
 
-            if (!pData.isDestroyed)
+            if (!playerData.isDestroyed)
             {
                 Debug.LogError("EnemyJoined " + transform.name);
                 initialized = false;
@@ -1847,7 +1846,7 @@ public class CharConnector : MonoBehaviour
                 avatar.SetActive(true);
                 // Unlike EnemyJoined, this passes the server's isAI flag instead of always
                 // treating the fighter as AI.
-                AwakeFromAbove(gManager, chData, pData.isAI);
+                AwakeFromAbove(gManager, chData, playerData.isAI);
             }
             else
             {
@@ -1948,7 +1947,7 @@ public class CharConnector : MonoBehaviour
         worldPlayerRank = transform.Find("pCanvas/pRank").GetComponent<Text>();
         worldPlayerRankImage = transform.Find("pCanvas/pRankImage").GetComponent<Image>();
         worldPlayerHealth = transform.Find("pCanvas/pHealth").GetComponent<Slider>();
-        sliderColorReference = ((Slider)worldPlayerHealth).transform.Find("Fill Area/Fill").GetComponent<Image>();
+        sliderColorReference = worldPlayerHealth.transform.Find("Fill Area/Fill").GetComponent<Image>();
         worldPlayerName = transform.Find("pCanvas/pName").GetComponent<Text>();
     }
 
@@ -1997,8 +1996,8 @@ public class CharConnector : MonoBehaviour
         if (monstersDeathAudioClips.Count > 0)
         {
             // The upper bound is exclusive, so any index into the clip list can come out.
-            int random = UnityEngine.Random.Range(0, monstersDeathAudioClips.Count);
-            DeathSound = monstersDeathAudioClips[random];
+            int clipIndex = UnityEngine.Random.Range(0, monstersDeathAudioClips.Count);
+            DeathSound = monstersDeathAudioClips[clipIndex];
 
             AudioSource audio = GetComponent<AudioSource>();
             if (!audio.enabled)
