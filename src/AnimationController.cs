@@ -268,15 +268,15 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 			// The pool of 10 grenades is built lazily on the first grenade shot and kept under one
 			// new empty parent. Later shots only reuse these objects.
 			if (rocket.Length == 0) {
-				GameObject parentRoket = new GameObject();
+				GameObject rocketParent = new GameObject();
 				if(rocketPrefab==null) {rocketPrefab = (GameObject) Resources.Load("Weapons/Grenade_AMO", typeof(GameObject));}
 				// roket tip point
 				roketTransform = connector.weaponPosFPS.transform.Find("Grenade_Launcher").GetComponent<WeaponPos>().vrh;
 				rocket = new GameObject[10];
 				for (int i=0; i<10; i++) {
-					rocket[i] = Instantiate(rocketPrefab, roketTransform.position, roketTransform.rotation) as GameObject;
+					rocket[i] = Instantiate(rocketPrefab, roketTransform.position, roketTransform.rotation);
 					rocket[i].GetComponent<WeaponBehaviour>().SetAnimController(connector);
-					rocket[i].transform.parent = parentRoket.transform;
+					rocket[i].transform.parent = rocketParent.transform;
 					rocket[i].SetActive(false);
 					// ExplosionPosition picks its blast radius by object name, so pooled copies
 					// must keep this name rather than the "(Clone)" suffix from Instantiate.
@@ -284,30 +284,30 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 				}
 						}
 			bool foundOne = false;
-			int noRockets = -1;
+			int freeRocket = -1;
 			// Scans the 10 pooled grenades for the first inactive one. If all 10 are in flight,
-			// index 9 resets noRockets to -1 and nothing is launched. For example, with slots 0–3
+			// index 9 resets freeRocket to -1 and nothing is launched. For example, with slots 0–3
 			// active, slot 4 is picked.
 			do {
-				noRockets++;
-				if (!rocket[noRockets].activeInHierarchy) {
+				freeRocket++;
+				if (!rocket[freeRocket].activeInHierarchy) {
 					foundOne = true;
 				}
-				if (noRockets == 9 && !foundOne) {
+				if (freeRocket == 9 && !foundOne) {
 					foundOne = true;
-					noRockets = -1;
+					freeRocket = -1;
 				}
 			}
 			while (!foundOne);
 			// A result of -1 means every grenade was busy, so this shot spawns no projectile.
-			if (noRockets >=0) {
-				rocket[noRockets].transform.position = roketTransform.position;
-				rocket[noRockets].transform.rotation = roketTransform.rotation;
-				rocket[noRockets].SetActive(true);
+			if (freeRocket >=0) {
+				rocket[freeRocket].transform.position = roketTransform.position;
+				rocket[freeRocket].transform.rotation = roketTransform.rotation;
+				rocket[freeRocket].SetActive(true);
 				// Velocity is cleared before adding force so a reused grenade does not carry its
 				// previous flight speed into the new throw.
-				rocket[noRockets].GetComponent<Rigidbody>().velocity = Vector3.zero;
-				rocket[noRockets].GetComponent<Rigidbody>().AddForce(roketTransform.forward*1000);
+				rocket[freeRocket].GetComponent<Rigidbody>().velocity = Vector3.zero;
+				rocket[freeRocket].GetComponent<Rigidbody>().AddForce(roketTransform.forward*1000);
 			}
 			gManager.AutomaticShootFromCharacter();
 			break;
@@ -371,8 +371,8 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 			enemyAI=true;
 		}
 		if (enemyAI == false) {
-			bool shootedNothing = Physics.Raycast (ray, out hit, 1000f, layerMask);
-			if (shootedNothing && hit.transform.tag != "Untagged" && hit.transform.tag != "Elemental Bullet") {
+			bool hitSomething = Physics.Raycast (ray, out hit, 1000f, layerMask);
+			if (hitSomething && hit.transform.tag != "Untagged" && hit.transform.tag != "Elemental Bullet") {
 				
 				finalCrosshair = hit.point;
 				
@@ -384,7 +384,7 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 		}
 
 
-		String idGO = GetComponent<NetworkView>().viewID.ToString();
+		String shooterViewID = GetComponent<NetworkView>().viewID.ToString();
 		GameObject weapInHand=connector.CheckHand(connector.gunSelected.NameStatic);
 		if(weapInHand!=null){
 			if(connector.gunSelected.NameStatic=="Egg"){
@@ -392,7 +392,7 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 			}
 		}
 
-		GameObject bomb = allBombs.GetBomb (allBombs.GetThrowableID (connector.gunSelected.ID), connector.bulletSpawn.transform.position, finalRotationShootObject, finalCrosshair, idGO,EggRandomSkinIndex);
+		GameObject bomb = allBombs.GetBomb (allBombs.GetThrowableID (connector.gunSelected.ID), connector.bulletSpawn.transform.position, finalRotationShootObject, finalCrosshair, shooterViewID,EggRandomSkinIndex);
 		// Only type 20 spends ammo here; other thrown types spend it elsewhere or not at all.
 		if (connector.gunSelected.Type == 20) {
 			connector.gunSelected.BulletsNow--;
@@ -407,12 +407,12 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 		if (bomb != null) {
 
 
-			WeaponBehaviour wpBh = bomb.GetComponent<WeaponBehaviour> ();
+			WeaponBehaviour bombBehaviour = bomb.GetComponent<WeaponBehaviour> ();
 
-			allBombs.SetupAndShootLocal (bomb, (int)wpBh.weaponType, EggRandomSkinIndex, connector);
+			allBombs.SetupAndShootLocal (bomb, (int)bombBehaviour.weaponType, EggRandomSkinIndex, connector);
 
-			if (!wpBh.force) {
-				wpBh.SetEnviroLocal (connector.isMine);
+			if (!bombBehaviour.force) {
+				bombBehaviour.SetEnviroLocal (connector.isMine);
 			}
 		}
 		if (connector.animType != 20 && connector.animType != 21)  {
@@ -445,7 +445,7 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 			} else if (hit.transform.tag == "Player" && hit.transform.gameObject != this.gameObject) {
 				distance = hit.distance;
 				if (distance < maxDistance) {
-					HealthAndDamage theEnemyHD = hit.transform.GetComponent<HealthAndDamage> () as HealthAndDamage;
+					HealthAndDamage theEnemyHD = hit.transform.GetComponent<HealthAndDamage> ();
 					if (!Constants.DEATHMACH) {
 						if (theEnemyHD.myTeam != hDamage.myTeam) {
 							if (connector.MyGuardCharConnector) {
@@ -477,7 +477,7 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 			}else if (hit.transform.tag == "TemeColider" && hit.transform.parent.gameObject != this.gameObject) {
 				distance = hit.distance;
 				if (distance < maxDistance) {
-					HealthAndDamage theEnemyHD = hit.transform.parent.GetComponent<HealthAndDamage> () as HealthAndDamage;
+					HealthAndDamage theEnemyHD = hit.transform.parent.GetComponent<HealthAndDamage> ();
 					if (!Constants.DEATHMACH) {
 						if (theEnemyHD.myTeam != hDamage.myTeam) {
 							if (connector.MyGuardCharConnector) {
@@ -829,9 +829,9 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 
 	void SetRandomPositionNearMe(){
 		if (connector.animType != 4) {
-			Vector2 rond = UnityEngine.Random.insideUnitCircle * chaseRange +
+			Vector2 randomPoint = UnityEngine.Random.insideUnitCircle * chaseRange +
 				                new Vector2 (transform.position.x, transform.position.z);
-			destinationPoint = new Vector3 (rond.x, transform.position.y, rond.y);
+			destinationPoint = new Vector3 (randomPoint.x, transform.position.y, randomPoint.y);
 			agent.SetDestination (destinationPoint);
 		} else {
 
@@ -1182,18 +1182,18 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 	}
 
 	public void ExplosionPosition(GameObject goHitPoz){
-		float dist = 2f;
+		float blastRadius = 2f;
 		// Blast radius is chosen by projectile name: rocket and frag reach 5 units, grenade 4, and
 		// anything else 2.
 		switch(goHitPoz.name){
 		case "rocket_BMFG":
-			dist=5f;
+			blastRadius=5f;
 			break;
 		case "Grenade_AMO":
-			dist=4f;
+			blastRadius=4f;
 			break;
 		case "Frag_Grenade":
-			dist=5f;
+			blastRadius=5f;
 			break;
 
 		default:
@@ -1205,12 +1205,12 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 
 		foreach (GameObject enemy in tagedEnemy) {
 			// if bomb is near to enemy enemy gets damaged
-			if (Vector3.Distance(enemy.transform.position, goHitPoz.transform.position) <= dist) {	
+			if (Vector3.Distance(enemy.transform.position, goHitPoz.transform.position) <= blastRadius) {	
 				if(enemy!=this.gameObject){
 					if (Constants.IS_SINGLE_PLAYER || enemy.GetComponent<EnemyHp>() != null) { // a monster takes its damage as a shot gives it
 						enemy.transform.SendMessage("GetDamaged", connector.gunSelected.Damage, SendMessageOptions.DontRequireReceiver);
 					}else{
-						HealthAndDamage theEnemyHD = enemy.transform.GetComponent<HealthAndDamage>() as HealthAndDamage;
+						HealthAndDamage theEnemyHD = enemy.transform.GetComponent<HealthAndDamage>();
 						if(!Constants.DEATHMACH){
 						if (theEnemyHD.myTeam != hDamage.myTeam) {
 							if (connector.MyGuardCharConnector) {
@@ -1435,7 +1435,7 @@ public void HitEnemy(){
 	if (Player != null) {
 
 		connector.ShootOverNetwork();
-		HealthAndDamage theEnemyHD = Player.GetComponent<HealthAndDamage>() as HealthAndDamage;
+		HealthAndDamage theEnemyHD = Player.GetComponent<HealthAndDamage>();
 		if(!Constants.DEATHMACH){
 		if (theEnemyHD.myTeam != hDamage.myTeam) {
 			if (connector.MyGuardCharConnector) {
@@ -1474,7 +1474,7 @@ public void HitEnemy(){
 		
 		connector.ShootOverNetwork();
 			connector.Invoke ("StopSparcleEffect", 0.15f);
-			HealthAndDamage theEnemyHD = Player.GetComponent<HealthAndDamage> () as HealthAndDamage;
+			HealthAndDamage theEnemyHD = Player.GetComponent<HealthAndDamage> ();
 
 		if(!Constants.DEATHMACH){
 			if (theEnemyHD.myTeam != hDamage.myTeam) {
@@ -1558,7 +1558,7 @@ public void MakeDamageWithDamage(){
 					// A melee hit lands only inside attackFromMelee minus 1.5. With the default 2
 					// that is 0.5 units; with the Easy knife setting of 4 it is 2.5.
 					if(dist<=attackFromMelee-1.5f){
-						HealthAndDamage theEnemyHD = Player.GetComponent<HealthAndDamage>() as HealthAndDamage;
+						HealthAndDamage theEnemyHD = Player.GetComponent<HealthAndDamage>();
 						if(!Constants.DEATHMACH){
 							if (theEnemyHD.myTeam != hDamage.myTeam) {
 								if (connector.MyGuardCharConnector) {
@@ -1600,8 +1600,8 @@ public void MakeDamageWithDamage(){
 
 void AttackSound(bool melee){
 	if (melee) {
-			int ranZvuk = UnityEngine.Random.Range(0,4);
-			switch (ranZvuk){
+			int soundIndex = UnityEngine.Random.Range(0,4);
+			switch (soundIndex){
 			case 0:
 			GetComponent<AudioSource>().clip = (AudioClip) Resources.Load("Audio/Kripovi/Zombie1", typeof(AudioClip));
 				break;
@@ -1813,12 +1813,12 @@ void AttackSound(bool melee){
 				float angle = Vector3.Angle (Player.position - transform.position, transform.forward);
 				// The sniper fires only once it has turned to within 10 degrees of the target.
 				// Until then LookAt keeps rotating it, once per frame.
-				if (Vector3.Angle (Player.position - transform.position, transform.forward) < 10) {
+				if (angle < 10) {
 					int layerMask = 4;
 					layerMask = ~layerMask;
 
-					// The ray aims at the target's "Teme" child. Line 1715 counts a hit only when
-					// the struck collider's parent is the target, so the body itself does not
+					// The ray aims at the target's "Teme" child. The check below counts a hit only
+					// when the struck collider's parent is the target, so the body itself does not
 					// count.
 					Ray rayToSniperPlayer = new Ray (connector.cameraFPS.transform.position, Player.transform.Find ("Teme").transform.position - connector.cameraFPS.transform.position); 
 					Debug.DrawRay (connector.cameraFPS.transform.position, (Player.transform.position - connector.cameraFPS.transform.position) * 50, Color.blue);
@@ -1829,7 +1829,7 @@ void AttackSound(bool melee){
 							
 							connector.ShootOverNetwork();
 							connector.Invoke ("StopSparcleEffect", 0.15f);
-							HealthAndDamage HDscript = Player.GetComponent<HealthAndDamage> () as HealthAndDamage;
+							HealthAndDamage HDscript = Player.GetComponent<HealthAndDamage> ();
 							
 						if(!Constants.DEATHMACH){
 							if (HDscript.myTeam != hDamage.myTeam) {
@@ -1932,8 +1932,8 @@ void AttackSound(bool melee){
 		}else{
 			// The int overload of Random.Range excludes the upper bound, so this yields team 1 or
 			// 2.
-			int ran = UnityEngine.Random.Range(1,3);
-			transform.position=gManager.GetSpawnPositionAsFarAsCan(transform,ran);
+			int team = UnityEngine.Random.Range(1,3);
+			transform.position=gManager.GetSpawnPositionAsFarAsCan(transform,team);
 		}
 		// An automatic respawn is scheduled only while fewer than 7 network connections are open.
 		// Otherwise the character stays hidden at the spawn point.
@@ -1973,15 +1973,15 @@ void AttackSound(bool melee){
 	} 
 
 	void CreateVRCamera(){
-		Camera fpsCamera = ((Camera)gManager.pnlHud.transform.parent.FindChild("UI Camera").gameObject.GetComponent<Camera>());
+		Camera uiCamera = gManager.pnlHud.transform.parent.FindChild("UI Camera").gameObject.GetComponent<Camera>();
 		//make a copy of camera to make VR effect
-		GameObject goCam = (GameObject)Instantiate(fpsCamera.gameObject);
-		goCam.transform.parent = fpsCamera.transform.parent;
-		goCam.transform.position = fpsCamera.gameObject.transform.position;
+		GameObject goCam = Instantiate(uiCamera.gameObject);
+		goCam.transform.parent = uiCamera.transform.parent;
+		goCam.transform.position = uiCamera.gameObject.transform.position;
 		Camera goCamCamera = goCam.GetComponent<Camera>();
-		goCamCamera.CopyFrom(fpsCamera);
+		goCamCamera.CopyFrom(uiCamera);
 		//setup normal camera
-		fpsCamera.rect = new Rect(
+		uiCamera.rect = new Rect(
 			0.0f, 0.0f, 
 			0.5f, 1.0f);
 		//setup copy camera
@@ -2016,8 +2016,8 @@ void AttackSound(bool melee){
 	public void PlayAnimation () {
 	}
 	
-	public void CameraFPSOnOff(bool camBool) {
-		connector.cameraFPS.enabled = camBool;
+	public void CameraFPSOnOff(bool cameraOn) {
+		connector.cameraFPS.enabled = cameraOn;
 	}
 	
 	void CreateVRCameraOrWait() {
@@ -2039,8 +2039,8 @@ void AttackSound(bool melee){
 	/// true disables this component and the NavMeshAgent. false re-enables the component, and
 	/// re-enables the agent only for a locally owned AI.
 	/// </summary>
-	private void StartStopMe(bool StopOrStart){
-		if (StopOrStart) {
+	private void StartStopMe(bool stop){
+		if (stop) {
 			this.enabled = false;
 			if (agent.enabled) {
 				agent.Stop ();
