@@ -374,41 +374,42 @@ public class MecanimController : MonoBehaviour, IAnimConnector
                     rocket = new GameObject[10];
                     for (int i = 0; i < 10; i++)
                     {
-                        rocket[i] = (GameObject)Instantiate(rocketPrefab, roketTransform.position, roketTransform.rotation);
+                        rocket[i] = Instantiate(rocketPrefab, roketTransform.position, roketTransform.rotation);
                         rocket[i].GetComponent<WeaponBehaviour>().SetAnimController(connector);
                         rocket[i].transform.parent = rocketParent.transform;
                         rocket[i].SetActive(false);
                         rocket[i].name = "Grenade_AMO";
                     }
                 }
-                // Scans for the first inactive grenade. If all 10 are in flight, k is reset to -1
-                // and the loop ends with nothing fired. For example, with slots 0–9 all active, k
-                // reaches 9 and becomes -1, so the k >= 0 check skips the throw.
-                int k = -1;
-                bool canShoott = false;
+                // Scans for the first inactive grenade. If all 10 are in flight, freeRocket is
+                // reset to -1 and the loop ends with nothing fired. For example, with slots 0–9 all
+                // active, freeRocket reaches 9 and becomes -1, so the freeRocket >= 0 check skips
+                // the throw.
+                int freeRocket = -1;
+                bool foundOne = false;
                 do
                 {
-                    k++;
-                    if (rocket[k].activeInHierarchy == false)
+                    freeRocket++;
+                    if (rocket[freeRocket].activeInHierarchy == false)
                     {
-                        canShoott = true;
+                        foundOne = true;
                     }
-                    if (k == 9 && canShoott == false)
+                    if (freeRocket == 9 && foundOne == false)
                     {
-                        canShoott = true;
-                        k = -1;
+                        foundOne = true;
+                        freeRocket = -1;
                     }
-                } while (canShoott == false);
-                if (k >= 0)
+                } while (foundOne == false);
+                if (freeRocket >= 0)
                 {
-                    rocket[k].transform.position = roketTransform.position;
-                    rocket[k].transform.rotation = roketTransform.rotation;
+                    rocket[freeRocket].transform.position = roketTransform.position;
+                    rocket[freeRocket].transform.rotation = roketTransform.rotation;
 
-                    rocket[k].SetActive(true);
+                    rocket[freeRocket].SetActive(true);
                     // Velocity is cleared before the push so a reused grenade does not keep speed
                     // from its previous flight. 1000 is applied as a force along the muzzle.
-                    rocket[k].GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
-                    rocket[k].GetComponent<Rigidbody>().AddForce(roketTransform.forward * 1000f);
+                    rocket[freeRocket].GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+                    rocket[freeRocket].GetComponent<Rigidbody>().AddForce(roketTransform.forward * 1000f);
                 }
                 gManager.AutomaticShootFromCharacter();
 
@@ -473,21 +474,21 @@ public class MecanimController : MonoBehaviour, IAnimConnector
     /// </summary>
     public void BombShoot()
     {
-        GameObject gO = (GameObject)Instantiate(bulletSpawn, bulletSpawn.transform.position, bulletSpawn.transform.rotation);
-        gO.GetComponent<WeaponPos>().vrh.gameObject.layer = 0;
+        GameObject thrownCopy = Instantiate(bulletSpawn, bulletSpawn.transform.position, bulletSpawn.transform.rotation);
+        thrownCopy.GetComponent<WeaponPos>().vrh.gameObject.layer = 0;
         bulletSpawn.SetActive(false);
         // Instantiate appends "(Clone)", which is 7 characters. Removing them restores the prefab
         // name that ExplosionPosition switches on.
-        gO.name = gO.name.Remove(gO.name.Length - 7);
-        gO.SetActive(true);
-        gO.GetComponent<WeaponBehaviour>().enabled = true;
-        gO.GetComponent<WeaponBehaviour>().SetAnimController(connector);
+        thrownCopy.name = thrownCopy.name.Remove(thrownCopy.name.Length - 7);
+        thrownCopy.SetActive(true);
+        thrownCopy.GetComponent<WeaponBehaviour>().enabled = true;
+        thrownCopy.GetComponent<WeaponBehaviour>().SetAnimController(connector);
 
         // The thrown copy gets a fresh Rigidbody, so the held one is never simulated. It is
         // launched with force 900 along its forward axis.
-        gO.AddComponent<Rigidbody>();
-        gO.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
-        gO.GetComponent<Rigidbody>().AddForce(gO.transform.forward * 900f);      
+        thrownCopy.AddComponent<Rigidbody>();
+        thrownCopy.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+        thrownCopy.GetComponent<Rigidbody>().AddForce(thrownCopy.transform.forward * 900f);      
 
         gManager.CallCanShootFromCharacter();
     }
@@ -505,7 +506,7 @@ public class MecanimController : MonoBehaviour, IAnimConnector
 
         // Set when the shooter is not the local player. The throw then aims at the current target
         // from this body's rotation instead of from the camera.
-        bool isCameraNull = false;
+        bool aimAtTarget = false;
         if (gameObject == Helpers.GetShooter())
         {
             if (!Constants.TPS_CAMERA) //FPS camera
@@ -525,9 +526,9 @@ public class MecanimController : MonoBehaviour, IAnimConnector
         else
         {
             ray = Helpers.GetMainCameraGO().GetComponent<Camera>().ScreenPointToRay(gManager.GetSpotByAccuracy());
-            isCameraNull = true;
+            aimAtTarget = true;
         }
-        if (!isCameraNull)
+        if (!aimAtTarget)
         {
             if (Physics.Raycast(ray, out h, 1000f, layerMask))
             {
@@ -546,37 +547,37 @@ public class MecanimController : MonoBehaviour, IAnimConnector
             eulerCastOrientation = transform.eulerAngles;
         }
         string netID = GetComponent<NetworkView>().viewID.ToString();
-        GameObject fake = connector.CheckHand(connector.gunSelected.NameStatic);
+        GameObject heldWeapon = connector.CheckHand(connector.gunSelected.NameStatic);
         // The egg in hand is reskinned before and after GetBomb so the hand and the thrown egg
         // show the same EggRandomSkinIndex.
-        if (fake != null && connector.gunSelected.NameStatic == "Egg")
+        if (heldWeapon != null && connector.gunSelected.NameStatic == "Egg")
         {
-            fake.transform.FindChild(connector.gunSelected.NameStatic).GetComponent<MeshRenderer>().material = gManager.RandomEggMaterial(EggRandomSkinIndex);
+            heldWeapon.transform.FindChild(connector.gunSelected.NameStatic).GetComponent<MeshRenderer>().material = gManager.RandomEggMaterial(EggRandomSkinIndex);
         }
         GameObject goBomb = allBombs.GetBomb(allBombs.GetThrowableID(connector.gunSelected.ID), connector.bulletSpawn.transform.position, eulerCastOrientation, finalDestinationOrientation, netID, EggRandomSkinIndex);
-        if (fake != null && connector.gunSelected.NameStatic == "Egg")
+        if (heldWeapon != null && connector.gunSelected.NameStatic == "Egg")
         {
-            fake.transform.FindChild(connector.gunSelected.NameStatic).GetComponent<MeshRenderer>().material = gManager.RandomEggMaterial(EggRandomSkinIndex);
+            heldWeapon.transform.FindChild(connector.gunSelected.NameStatic).GetComponent<MeshRenderer>().material = gManager.RandomEggMaterial(EggRandomSkinIndex);
         }
         if (goBomb != null)
         {
-            WeaponBehaviour weapB = goBomb.GetComponent<WeaponBehaviour>();
-            allBombs.SetupAndShootLocal(goBomb, (int)weapB.weaponType, EggRandomSkinIndex, connector);
+            WeaponBehaviour bombBehaviour = goBomb.GetComponent<WeaponBehaviour>();
+            allBombs.SetupAndShootLocal(goBomb, (int)bombBehaviour.weaponType, EggRandomSkinIndex, connector);
             // Only non-force projectiles get environment setup, using local ownership.
-            if (!weapB.force)
+            if (!bombBehaviour.force)
             {
-                weapB.SetEnviroLocal(connector.isMine);
+                bombBehaviour.SetEnviroLocal(connector.isMine);
             }
         }
         connector.WeaponAudio.StartShooting();
 
-        if (fake != null && connector.gunSelected.NameStatic == "Egg")
+        if (heldWeapon != null && connector.gunSelected.NameStatic == "Egg")
         {
             // A new skin is rolled after the throw, so the egg now in hand already shows the next
             // throw's skin. Range(int, int) excludes Count, so the index is always valid for a
             // non-empty list.
             EggRandomSkinIndex = UnityEngine.Random.Range(0, gManager.allMaterialForEggs.Count);
-            fake.transform.FindChild(connector.gunSelected.NameStatic).GetComponent<MeshRenderer>().material = gManager.RandomEggMaterial(EggRandomSkinIndex);
+            heldWeapon.transform.FindChild(connector.gunSelected.NameStatic).GetComponent<MeshRenderer>().material = gManager.RandomEggMaterial(EggRandomSkinIndex);
         }
     }
     /// <summary>
@@ -1052,19 +1053,19 @@ public class MecanimController : MonoBehaviour, IAnimConnector
     {
         while (isEnemyInWay == true)
         {
-            GameObject go;
+            GameObject enemyInFront;
             if (Constants.DEATHMACH)
             {
-                go = gManager.GetMeEnemyInFront(connector.cameraFPS.gameObject);
+                enemyInFront = gManager.GetMeEnemyInFront(connector.cameraFPS.gameObject);
             }
             else
             {
-                go = gManager.GetMeEnemyInFrontTeam(connector.cameraFPS.gameObject, hDamage.myTeam);
+                enemyInFront = gManager.GetMeEnemyInFrontTeam(connector.cameraFPS.gameObject, hDamage.myTeam);
             }
             // The target is switched only to an enemy closer than the current one.
-            if (go != null && Vector3.Distance(transform.position, go.transform.position) < distancePlayer)
+            if (enemyInFront != null && Vector3.Distance(transform.position, enemyInFront.transform.position) < distancePlayer)
             {
-                Player = go.transform;
+                Player = enemyInFront.transform;
             }
 
             yield return new WaitForSeconds(0.2f); //causing problems with emeny in way
@@ -1206,8 +1207,6 @@ public class MecanimController : MonoBehaviour, IAnimConnector
             }
             bool animate = charMotor.GetisMovingForAnimationController();
 
-            float movement = 0.0f;
-
             // Damps Direction over 0.25 s toward the last Move input.
             anim.SetFloat("Direction", h, 0.25f, Time.deltaTime);
 
@@ -1233,7 +1232,7 @@ public class MecanimController : MonoBehaviour, IAnimConnector
         anim.SetBool("move", animate);
         // A bot owner that is standing still in Chase is given a new destination so it never
         // idles.
-        if (animate == false && (int)state == (int)State.Chase && connector.isMine)
+        if (animate == false && state == State.Chase && connector.isMine)
         {
             if (distancePlayer < attackFromMeleeDistance)
             {
@@ -1322,33 +1321,33 @@ public class MecanimController : MonoBehaviour, IAnimConnector
     {
         // Blast radius depends on the projectile name: rockets and frag grenades 5, launcher
         // grenades 4, anything else 2. Names must match the prefab names (see BombShoot).
-        float vrednostZaNH = 2f;
+        float blastRadius = 2f;
         switch (goHitPoz.name)
         {
             case "rocket_BMFG":
-                vrednostZaNH = 5;
+                blastRadius = 5;
                 break;
             case "Grenade_AMO":
-                vrednostZaNH = 4;
+                blastRadius = 4;
                 break;
             case "Frag_Grenade":
-                vrednostZaNH = 5;
+                blastRadius = 5;
                 break;
         }
         GameObject[] allEnemies = GameObject.FindGameObjectsWithTag("Enemy");
-        foreach (GameObject o in allEnemies)
+        foreach (GameObject enemy in allEnemies)
         {
-            if (Vector3.Distance(o.transform.position, goHitPoz.transform.position) <= vrednostZaNH && o != this.gameObject)
+            if (Vector3.Distance(enemy.transform.position, goHitPoz.transform.position) <= blastRadius && enemy != this.gameObject)
             {
                 // Single player sends damage by message. Multiplayer applies team rules and
                 // credits the kill to the local shooter, not to this object.
                 if (Constants.IS_SINGLE_PLAYER)
                 {
-					o.transform.SendMessage("GetDamaged", connector.gunSelected.Damage, SendMessageOptions.DontRequireReceiver);
+					enemy.transform.SendMessage("GetDamaged", connector.gunSelected.Damage, SendMessageOptions.DontRequireReceiver);
                 }
                 else//multiplayer
                 {
-                    HealthAndDamage HDscript = o.transform.GetComponent<HealthAndDamage>();
+                    HealthAndDamage HDscript = enemy.transform.GetComponent<HealthAndDamage>();
                     if (!Constants.DEATHMACH)
                     {
                         if (HDscript.myTeam != hDamage.myTeam)
@@ -1359,13 +1358,13 @@ public class MecanimController : MonoBehaviour, IAnimConnector
                                 {
                                     connector.MyGuardCharConnector.ExecuteDeffend(HDscript.networkViewID);
                                     HDscript.myAttacker = Helpers.GetShooter().name;//this bude gazda eksplozije
-                                    HDscript.JustHited(connector.gunSelected.Damage, gManager.GetHited(goHitPoz.transform, o.transform), Helpers.NetViewID);
+                                    HDscript.JustHited(connector.gunSelected.Damage, gManager.GetHited(goHitPoz.transform, enemy.transform), Helpers.NetViewID);
                                 }
                             }
                             else
                             {
                                 HDscript.myAttacker = Helpers.GetShooter().name;//this bude gazda eksplozije
-                                HDscript.JustHited(connector.gunSelected.Damage, gManager.GetHited(goHitPoz.transform, o.transform), Helpers.NetViewID);
+                                HDscript.JustHited(connector.gunSelected.Damage, gManager.GetHited(goHitPoz.transform, enemy.transform), Helpers.NetViewID);
                             }
                         }
                     }
@@ -1377,13 +1376,13 @@ public class MecanimController : MonoBehaviour, IAnimConnector
                             {
                                 connector.MyGuardCharConnector.ExecuteDeffend(HDscript.networkViewID);
                                 HDscript.myAttacker = Helpers.GetShooter().name;//this bude gazda eksplozije
-                                HDscript.JustHited(connector.gunSelected.Damage, gManager.GetHited(goHitPoz.transform, o.transform), Helpers.NetViewID);
+                                HDscript.JustHited(connector.gunSelected.Damage, gManager.GetHited(goHitPoz.transform, enemy.transform), Helpers.NetViewID);
                             }
                         }
                         else
                         {
                             HDscript.myAttacker = Helpers.GetShooter().name;//this bude gazda eksplozije
-                            HDscript.JustHited(connector.gunSelected.Damage, gManager.GetHited(goHitPoz.transform, o.transform), Helpers.NetViewID);
+                            HDscript.JustHited(connector.gunSelected.Damage, gManager.GetHited(goHitPoz.transform, enemy.transform), Helpers.NetViewID);
                         }
                     }
                     // The explosion is reported once for each enemy in range.
@@ -1805,8 +1804,8 @@ public class MecanimController : MonoBehaviour, IAnimConnector
         if (melee)
         {
             // Range(int, int) excludes 4, so values are 0–3 and the default case is not reached.
-            int value = UnityEngine.Random.Range(0, 4);
-            switch (value)
+            int soundIndex = UnityEngine.Random.Range(0, 4);
+            switch (soundIndex)
             {
                 case 0:
                     GetComponent<AudioSource>().clip = (AudioClip)Resources.Load("Audio/Kripovi/Zombie1", typeof(AudioClip));
@@ -1995,11 +1994,11 @@ public class MecanimController : MonoBehaviour, IAnimConnector
             }
             else if (inRotation == false)
             {
-                GameObject go = gManager.GetMeEnemyforSniper(connector.cameraFPS.gameObject);
-                if (go != null)
+                GameObject enemy = gManager.GetMeEnemyforSniper(connector.cameraFPS.gameObject);
+                if (enemy != null)
                 {
                     //holla
-                    Player = go.transform;
+                    Player = enemy.transform;
                     inRotation = true;
                     StartCoroutine(AIShootOnEnemy());
                 }
@@ -2021,8 +2020,8 @@ public class MecanimController : MonoBehaviour, IAnimConnector
             if (Player != null)
             {
                 LookAt();
-                float angle = Vector3.Angle(Player.position - transform.position, transform.forward);//for debug
-                if (Vector3.Angle(Player.position - transform.position, transform.forward) < 10)
+                float angle = Vector3.Angle(Player.position - transform.position, transform.forward);
+                if (angle < 10)
                 {
                     int layerMask = 1 << 2;
                     layerMask = ~layerMask;
@@ -2079,10 +2078,10 @@ public class MecanimController : MonoBehaviour, IAnimConnector
         {
             smr.enabled = true;
         }
-        GameObject go = connector.CheckHand(connector.gunSelected.NameStatic);
-        if (go != null)
+        GameObject heldWeapon = connector.CheckHand(connector.gunSelected.NameStatic);
+        if (heldWeapon != null)
         {
-            go.SetActive(true);
+            heldWeapon.SetActive(true);
         }
         isEnemyInWay = false;
 
@@ -2113,10 +2112,10 @@ public class MecanimController : MonoBehaviour, IAnimConnector
         {
             smr.enabled = false;
         }
-        GameObject go = connector.CheckHand(connector.gunSelected.NameStatic);
-        if (go != null)
+        GameObject heldWeapon = connector.CheckHand(connector.gunSelected.NameStatic);
+        if (heldWeapon != null)
         {
-            go.SetActive(false);
+            heldWeapon.SetActive(false);
         }
         // Marks the bot as destroyed and hides it, freezes its path, and moves it to the spawn
         // point farthest from enemies.
@@ -2149,9 +2148,9 @@ public class MecanimController : MonoBehaviour, IAnimConnector
     }
     public void SomeoneDied(string netviewId, string destroyedPlayer, string attacker)
     {
-        Transform go = gManager.GetPlayerFromNetViewID(netviewId);
+        Transform deadPlayer = gManager.GetPlayerFromNetViewID(netviewId);
         // The new target is searched relative to the dead target's transform, not this bot.
-        if (go == Player)
+        if (deadPlayer == Player)
         {
             Player = gManager.GetEnemyForMeExclude(Player, connector.MyGuardCharConnector, hDamage.myTeam);
             isEnemyInWay = false;
@@ -2174,29 +2173,29 @@ public class MecanimController : MonoBehaviour, IAnimConnector
     {
         Camera ui_camera = gManager.pnlHud.transform.parent.FindChild("UI Camera").GetComponent<Camera>();
         // The HUD camera is cloned and parented beside the original, and its settings are copied.
-        GameObject go2 = (GameObject)Instantiate(ui_camera.gameObject);//kloniraj ui kameru
-        go2.transform.parent = ui_camera.transform.parent;
-        go2.transform.position = ui_camera.gameObject.transform.position;
-        Camera go2Cam = go2.GetComponent<Camera>();
+        GameObject cloneObject = Instantiate(ui_camera.gameObject);//kloniraj ui kameru
+        cloneObject.transform.parent = ui_camera.transform.parent;
+        cloneObject.transform.position = ui_camera.gameObject.transform.position;
+        Camera cloneCamera = cloneObject.GetComponent<Camera>();
 
-        go2Cam.CopyFrom(ui_camera);
+        cloneCamera.CopyFrom(ui_camera);
 
         // The original camera takes the left half. The clone starts at x 0.5, so it fills the
         // right half once its rect is clipped to the screen.
         ui_camera.rect = new Rect(0, 0, 0.5f, 1);
-        go2Cam.rect = new Rect(0.5f, 0, 1, 1);
+        cloneCamera.rect = new Rect(0.5f, 0, 1, 1);
     }
     private IEnumerator NewVRCam()
     {
-        GameObject go = gManager.pnlHud.transform.parent.gameObject;
+        GameObject hudParent = gManager.pnlHud.transform.parent.gameObject;
         // The clone is made only once the HUD is active, checked every frame until then.
-        if (go.activeInHierarchy)
+        if (hudParent.activeInHierarchy)
         {
             CreateVRCamera();
         }
         else
         {
-            while (!go.activeInHierarchy)
+            while (!hudParent.activeInHierarchy)
             {
                 yield return new WaitForEndOfFrame();
             }
@@ -2219,9 +2218,9 @@ public class MecanimController : MonoBehaviour, IAnimConnector
 
     }
 
-    public void CameraFPSOnOff(bool camBool)
+    public void CameraFPSOnOff(bool cameraOn)
     {
-        connector.cameraFPS.enabled = camBool;
+        connector.cameraFPS.enabled = cameraOn;
     }
 
     private void CreateVRCameraOrWait()
@@ -2316,9 +2315,9 @@ public class MecanimController : MonoBehaviour, IAnimConnector
     /// true stops the whole controller and its agent. false re-enables it, but only owned bots get
     /// their agent back.
     /// </summary>
-    private void StartStopMe(bool StopOrStart)
+    private void StartStopMe(bool stop)
     {
-        if(StopOrStart)
+        if(stop)
         {
             enabled = false;
             agent.Stop();
