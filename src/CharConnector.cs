@@ -116,8 +116,8 @@ public class CharConnector : MonoBehaviour
     {
         if (!initialized)
         {
-            GameObject go = GameObject.Find("ServerCore");
-            PlayerDatabase playerDatabase = go.GetComponent<PlayerDatabase>();
+            GameObject serverCore = GameObject.Find("ServerCore");
+            PlayerDatabase playerDatabase = serverCore.GetComponent<PlayerDatabase>();
             hDamage = transform.GetComponent<HealthAndDamage>();
             hDamage.dataScript = playerDatabase;
 
@@ -211,8 +211,8 @@ public class CharConnector : MonoBehaviour
 
         Debug.LogError("data received");
 
-        GameObject go = GameObject.Find("ServerCore");
-        PlayerDatabase playerDatabase = go.GetComponent<PlayerDatabase>();
+        GameObject serverCore = GameObject.Find("ServerCore");
+        PlayerDatabase playerDatabase = serverCore.GetComponent<PlayerDatabase>();
         hDamage = transform.GetComponent<HealthAndDamage>();
         hDamage.dataScript = playerDatabase;
         PlayerDataClass playerData = playerDatabase.FindCharacter(GetComponent<NetworkView>().viewID.ToString());
@@ -304,8 +304,8 @@ public class CharConnector : MonoBehaviour
     {
         if (hDamage == null && !Constants.IS_SINGLE_PLAYER)
         {
-            GameObject go = GameObject.Find("ServerCore");
-            PlayerDatabase playerDatabase = go.GetComponent<PlayerDatabase>();
+            GameObject serverCore = GameObject.Find("ServerCore");
+            PlayerDatabase playerDatabase = serverCore.GetComponent<PlayerDatabase>();
 
             PlayerDataClass playerData = playerDatabase.GetSkinForSpecifiedPlayer(GetComponent<NetworkView>().viewID.ToString());
             hDamage = transform.GetComponent<HealthAndDamage>();
@@ -941,13 +941,13 @@ public class CharConnector : MonoBehaviour
     [RPC]
     private void AskForMyWeapon(NetworkViewID netID)
     {
-        GameObject[] gosArray = GameObject.FindGameObjectsWithTag("Player");
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
 
-        foreach (var go in gosArray)
+        foreach (var player in players)
         {
             // Answers only when a weapon is known here. A client still waiting gets no reply and
             // keeps a null gunSelected.
-            if (go.GetComponent<NetworkView>().viewID == netID && gunSelected != null)
+            if (player.GetComponent<NetworkView>().viewID == netID && gunSelected != null)
             {
                 GetComponent<NetworkView>().RPC("YourWeaponIs", RPCMode.Others, netID, gunSelected.ID);
             }
@@ -1074,8 +1074,8 @@ public class CharConnector : MonoBehaviour
         {
             tesla = new List<Thunderbolt>();
 
-            GameObject go = CheckHand(gunSelected.NameStatic);
-            tesla.Add(go.GetComponent<WeaponPos>().vrh.GetComponent<Thunderbolt>());
+            GameObject heldWeapon = CheckHand(gunSelected.NameStatic);
+            tesla.Add(heldWeapon.GetComponent<WeaponPos>().vrh.GetComponent<Thunderbolt>());
             tesla[0].gameObject.SetActive(false);
         }
 
@@ -1156,10 +1156,10 @@ public class CharConnector : MonoBehaviour
         {
             lightning = new List<Thunderbolt>();
 
-            GameObject go = CheckHand(gunSelected.NameStatic);
+            GameObject heldWeapon = CheckHand(gunSelected.NameStatic);
             // The lightning bolt is searched for in the children of the muzzle, while the Tesla
             // one must sit on the muzzle itself.
-            lightning.Add(go.GetComponent<WeaponPos>().vrh.GetComponentInChildren<Thunderbolt>());
+            lightning.Add(heldWeapon.GetComponent<WeaponPos>().vrh.GetComponentInChildren<Thunderbolt>());
             lightning[0].gameObject.SetActive(false);
         }
 
@@ -1232,8 +1232,8 @@ public class CharConnector : MonoBehaviour
         {
             thunderSword = new List<Thunderbolt>();
 
-            GameObject go = CheckHand(gunSelected.NameStatic);
-            thunderSword.Add(go.GetComponent<WeaponPos>().vrh.GetComponentInChildren<Thunderbolt>());
+            GameObject heldWeapon = CheckHand(gunSelected.NameStatic);
+            thunderSword.Add(heldWeapon.GetComponent<WeaponPos>().vrh.GetComponentInChildren<Thunderbolt>());
             thunderSword[0].gameObject.SetActive(false);
         }
 
@@ -1317,8 +1317,8 @@ public class CharConnector : MonoBehaviour
         {
             thunderSword = new List<Thunderbolt>();
 
-            GameObject go = CheckHand(gunSelected.NameStatic);
-            thunderSword.Add(go.GetComponent<WeaponPos>().vrh.GetComponentInChildren<Thunderbolt>());
+            GameObject heldWeapon = CheckHand(gunSelected.NameStatic);
+            thunderSword.Add(heldWeapon.GetComponent<WeaponPos>().vrh.GetComponentInChildren<Thunderbolt>());
             thunderSword[0].gameObject.SetActive(false);
         }
         if (!Constants.IS_SINGLE_PLAYER)
@@ -1373,8 +1373,8 @@ public class CharConnector : MonoBehaviour
 
             // On remote copies the template bolt comes from the avatar weapon, found through
             // CheckHandOthers.
-            GameObject go = CheckHandOthers(gunSelected.NameStatic);
-            tesla.Add(go.GetComponent<WeaponPos>().vrh.GetComponentInChildren<Thunderbolt>());
+            GameObject heldWeapon = CheckHandOthers(gunSelected.NameStatic);
+            tesla.Add(heldWeapon.GetComponent<WeaponPos>().vrh.GetComponentInChildren<Thunderbolt>());
             tesla[0].gameObject.SetActive(false);
         }
 
@@ -1418,8 +1418,8 @@ public class CharConnector : MonoBehaviour
         {
             lightning = new List<Thunderbolt>();
 
-            GameObject go = CheckHandOthers(gunSelected.NameStatic);
-            lightning.Add(go.GetComponent<WeaponPos>().vrh.GetComponentInChildren<Thunderbolt>());
+            GameObject heldWeapon = CheckHandOthers(gunSelected.NameStatic);
+            lightning.Add(heldWeapon.GetComponent<WeaponPos>().vrh.GetComponentInChildren<Thunderbolt>());
             lightning[0].gameObject.SetActive(false);
         }
 
@@ -1954,8 +1954,8 @@ public class CharConnector : MonoBehaviour
     public void DisableNameplatesForMyself()
     {
         // Turns off the whole nameplate canvas, which is the parent of the name text.
-        GameObject go = worldPlayerName.transform.parent.gameObject;
-        go.SetActive(false);
+        GameObject nameplateCanvas = worldPlayerName.transform.parent.gameObject;
+        nameplateCanvas.SetActive(false);
     }
 
     public void SetMyGuard(CharConnector myGuard)
