@@ -495,7 +495,7 @@ public class MecanimController : MonoBehaviour, IAnimConnector
     public void ParticleShoot()
     {
         Ray ray;
-        RaycastHit h;
+        RaycastHit rayHit;
         // 1 << 2 is Unity's built-in Ignore Raycast layer; inverting the mask makes the ray hit
         // every layer except that one.
         int layerMask = 1 << 2;
@@ -530,13 +530,13 @@ public class MecanimController : MonoBehaviour, IAnimConnector
         }
         if (!aimAtTarget)
         {
-            if (Physics.Raycast(ray, out h, 1000f, layerMask))
+            if (Physics.Raycast(ray, out rayHit, 1000f, layerMask))
             {
                 // Only tagged colliders give an aim point. For untagged or Elemental Bullet hits
                 // the destination stays Vector3.zero.
-                if (h.transform.tag != "Untagged" && h.transform.tag != "Elemental Bullet")
+                if (rayHit.transform.tag != "Untagged" && rayHit.transform.tag != "Elemental Bullet")
                 {
-                    finalDestinationOrientation = h.point;
+                    finalDestinationOrientation = rayHit.point;
                 }
             }
             eulerCastOrientation = Helpers.GetMainCameraGO().transform.eulerAngles;
@@ -586,28 +586,28 @@ public class MecanimController : MonoBehaviour, IAnimConnector
     /// </summary>
     public void HitByMelee()
     {
-        RaycastHit h;
+        RaycastHit rayHit;
         Ray ray;
         ray = Helpers.GetMainCameraGO().GetComponent<Camera>().ScreenPointToRay(gManager.GetSpotByAccuracy());
 
-        if (Physics.Raycast(ray, out h, attackToDealDmg))
+        if (Physics.Raycast(ray, out rayHit, attackToDealDmg))
         {
-            if (h.transform.tag == "Enemy")
+            if (rayHit.transform.tag == "Enemy")
             {
-                distance = h.distance;
+                distance = rayHit.distance;
 
                 if (distance < maxDistance)
                 {
-					h.transform.SendMessage("GetDamaged", connector.gunSelected.Damage, SendMessageOptions.DontRequireReceiver);
+					rayHit.transform.SendMessage("GetDamaged", connector.gunSelected.Damage, SendMessageOptions.DontRequireReceiver);
                 }
             }
-            else if (h.transform.tag == "Player" && h.transform.gameObject != this.gameObject)
+            else if (rayHit.transform.tag == "Player" && rayHit.transform.gameObject != this.gameObject)
             {
-                distance = h.distance;
+                distance = rayHit.distance;
 
                 if (distance < maxDistance)
                 {
-                    HealthAndDamage HDscript = h.transform.GetComponent<HealthAndDamage>();
+                    HealthAndDamage HDscript = rayHit.transform.GetComponent<HealthAndDamage>();
                     // Team mode skips teammates; deathmatch damages anyone. In both modes, a guard
                     // never damages the character it guards, and the guard is told to defend
                     // against the victim.
@@ -621,13 +621,13 @@ public class MecanimController : MonoBehaviour, IAnimConnector
                                 {
                                     connector.MyGuardCharConnector.ExecuteDeffend(HDscript.networkViewID);
                                     HDscript.myAttacker = transform.name;
-                                    HDscript.JustHited(connector.gunSelected.Damage, gManager.GetHited(Helpers.GetShooter().transform, h.transform), GetComponent<NetworkView>().viewID.ToString());
+                                    HDscript.JustHited(connector.gunSelected.Damage, gManager.GetHited(Helpers.GetShooter().transform, rayHit.transform), GetComponent<NetworkView>().viewID.ToString());
                                 }
                             }
                             else
                             {
                                 HDscript.myAttacker = transform.name;
-                                HDscript.JustHited(connector.gunSelected.Damage, gManager.GetHited(Helpers.GetShooter().transform, h.transform), GetComponent<NetworkView>().viewID.ToString());
+                                HDscript.JustHited(connector.gunSelected.Damage, gManager.GetHited(Helpers.GetShooter().transform, rayHit.transform), GetComponent<NetworkView>().viewID.ToString());
                             }
                         }
                     }
@@ -639,24 +639,24 @@ public class MecanimController : MonoBehaviour, IAnimConnector
                             {
                                 connector.MyGuardCharConnector.ExecuteDeffend(HDscript.networkViewID);
                                 HDscript.myAttacker = transform.name;
-                                HDscript.JustHited(connector.gunSelected.Damage, gManager.GetHited(Helpers.GetShooter().transform, h.transform), GetComponent<NetworkView>().viewID.ToString());
+                                HDscript.JustHited(connector.gunSelected.Damage, gManager.GetHited(Helpers.GetShooter().transform, rayHit.transform), GetComponent<NetworkView>().viewID.ToString());
                             }
                         }
                         else
                         {
                             HDscript.myAttacker = transform.name;
-                            HDscript.JustHited(connector.gunSelected.Damage, gManager.GetHited(Helpers.GetShooter().transform, h.transform), GetComponent<NetworkView>().viewID.ToString());
+                            HDscript.JustHited(connector.gunSelected.Damage, gManager.GetHited(Helpers.GetShooter().transform, rayHit.transform), GetComponent<NetworkView>().viewID.ToString());
                         }
                     }
                 }
             }
-            else if (h.transform.tag == "TemeColider" && h.transform.parent.gameObject != this.gameObject)
+            else if (rayHit.transform.tag == "TemeColider" && rayHit.transform.parent.gameObject != this.gameObject)
             {
-                distance = h.distance;
+                distance = rayHit.distance;
 
                 if (distance < maxDistance)
                 {
-                    HealthAndDamage HDscript = h.transform.parent.GetComponent<HealthAndDamage>();
+                    HealthAndDamage HDscript = rayHit.transform.parent.GetComponent<HealthAndDamage>();
                     if (!Constants.DEATHMACH)
                     {
 
@@ -670,13 +670,13 @@ public class MecanimController : MonoBehaviour, IAnimConnector
                                     HDscript.myAttacker = transform.name;
                                     // Head damage is 1.3× and truncated to int. For example, 25
                                     // becomes 32 (from 32.5) and 10 becomes 13.
-                                    HDscript.JustHited((int)(connector.gunSelected.Damage * 1.3f), gManager.GetHited(Helpers.GetShooter().transform, h.transform), GetComponent<NetworkView>().viewID.ToString());
+                                    HDscript.JustHited((int)(connector.gunSelected.Damage * 1.3f), gManager.GetHited(Helpers.GetShooter().transform, rayHit.transform), GetComponent<NetworkView>().viewID.ToString());
                                 }
                             }
                             else
                             {
                                 HDscript.myAttacker = transform.name;
-                                HDscript.JustHited((int)(connector.gunSelected.Damage * 1.3f), gManager.GetHited(Helpers.GetShooter().transform, h.transform), GetComponent<NetworkView>().viewID.ToString());
+                                HDscript.JustHited((int)(connector.gunSelected.Damage * 1.3f), gManager.GetHited(Helpers.GetShooter().transform, rayHit.transform), GetComponent<NetworkView>().viewID.ToString());
                             }
                         }
                     }
@@ -688,13 +688,13 @@ public class MecanimController : MonoBehaviour, IAnimConnector
                             {
                                 connector.MyGuardCharConnector.ExecuteDeffend(HDscript.networkViewID);
                                 HDscript.myAttacker = transform.name;
-                                HDscript.JustHited((int)(connector.gunSelected.Damage * 1.3f), gManager.GetHited(Helpers.GetShooter().transform, h.transform), GetComponent<NetworkView>().viewID.ToString());
+                                HDscript.JustHited((int)(connector.gunSelected.Damage * 1.3f), gManager.GetHited(Helpers.GetShooter().transform, rayHit.transform), GetComponent<NetworkView>().viewID.ToString());
                             }
                         }
                         else
                         {
                             HDscript.myAttacker = transform.name;
-                            HDscript.JustHited((int)(connector.gunSelected.Damage * 1.3f), gManager.GetHited(Helpers.GetShooter().transform, h.transform), GetComponent<NetworkView>().viewID.ToString());
+                            HDscript.JustHited((int)(connector.gunSelected.Damage * 1.3f), gManager.GetHited(Helpers.GetShooter().transform, rayHit.transform), GetComponent<NetworkView>().viewID.ToString());
                         }
                     }
                     // The notification is shown once any head collider is in range, even when team
