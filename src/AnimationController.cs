@@ -355,7 +355,7 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 		// every layer except that one.
 		int layerMask=4;
 		layerMask = ~layerMask;
-		bool enemyAI=false;
+		bool aimAtTarget=false;
 		Vector3 finalCrosshair = Vector3.zero;
 		Vector3 finalRotationShootObject = Vector3.zero;
 		if(this.gameObject==Helpers.GetShooter()){
@@ -368,9 +368,9 @@ public class AnimationController : MonoBehaviour , IAnimConnector {
 			}
 		}else{
 			ray = Helpers.GetMainCameraGO().GetComponent<Camera>().ScreenPointToRay(gManager.GetSpotByAccuracy()); 
-			enemyAI=true;
+			aimAtTarget=true;
 		}
-		if (enemyAI == false) {
+		if (aimAtTarget == false) {
 			bool hitSomething = Physics.Raycast (ray, out hit, 1000f, layerMask);
 			if (hitSomething && hit.transform.tag != "Untagged" && hit.transform.tag != "Elemental Bullet") {
 				
