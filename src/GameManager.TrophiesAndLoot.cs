@@ -32,11 +32,11 @@ public partial class GameManager : MonoBehaviour
 		// Ten rows are made up front; more are added on demand by GetFreeDeathMatchScore.
 		for (int i = 0; i < 10; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.lblPNameDM);
-			gameObject.transform.SetParent(this.spnlDeathMatch);
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.SetActive(false);
-			this.deathMatchScorePool.Add(gameObject);
+			GameObject row = UnityEngine.Object.Instantiate<GameObject>(this.lblPNameDM);
+			row.transform.SetParent(this.spnlDeathMatch);
+			row.transform.localScale = Vector3.one;
+			row.SetActive(false);
+			this.deathMatchScorePool.Add(row);
 		}
 	}
 
@@ -46,28 +46,28 @@ public partial class GameManager : MonoBehaviour
 	/// </summary>
 	private GameObject GetFreeDeathMatchScore()
 	{
-		GameObject gameObject = null;
+		GameObject row = null;
 		for (int i = 0; i < this.deathMatchScorePool.Count; i++)
 		{
 			if (!this.deathMatchScorePool[i].activeInHierarchy)
 			{
-				gameObject = this.deathMatchScorePool[i];
-				gameObject.SetActive(true);
-				return gameObject;
+				row = this.deathMatchScorePool[i];
+				row.SetActive(true);
+				return row;
 			}
 		}
-		if (gameObject == null)
+		if (row == null)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.lblPNameDM);
-			gameObject2.transform.SetParent(this.spnlDeathMatch);
-			gameObject2.transform.localScale = Vector3.one;
-			gameObject2.SetActive(false);
-			this.deathMatchScorePool.Add(gameObject2);
-			gameObject = gameObject2;
-			gameObject.SetActive(true);
-			return gameObject;
+			GameObject newRow = UnityEngine.Object.Instantiate<GameObject>(this.lblPNameDM);
+			newRow.transform.SetParent(this.spnlDeathMatch);
+			newRow.transform.localScale = Vector3.one;
+			newRow.SetActive(false);
+			this.deathMatchScorePool.Add(newRow);
+			row = newRow;
+			row.SetActive(true);
+			return row;
 		}
-		return gameObject;
+		return row;
 	}
 
 	private void PoolRedTeamScore()
@@ -75,38 +75,38 @@ public partial class GameManager : MonoBehaviour
 		this.redScorePool = new List<GameObject>();
 		for (int i = 0; i < 10; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.lblPNameDM);
-			gameObject.transform.SetParent(this.spnlScoreRed);
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.SetActive(false);
-			this.redScorePool.Add(gameObject);
+			GameObject row = UnityEngine.Object.Instantiate<GameObject>(this.lblPNameDM);
+			row.transform.SetParent(this.spnlScoreRed);
+			row.transform.localScale = Vector3.one;
+			row.SetActive(false);
+			this.redScorePool.Add(row);
 		}
 	}
 
 	private GameObject GetFreeRedScore()
 	{
-		GameObject gameObject = null;
+		GameObject row = null;
 		for (int i = 0; i < this.redScorePool.Count; i++)
 		{
 			if (!this.redScorePool[i].activeInHierarchy)
 			{
-				gameObject = this.redScorePool[i];
-				gameObject.SetActive(true);
-				return gameObject;
+				row = this.redScorePool[i];
+				row.SetActive(true);
+				return row;
 			}
 		}
-		if (gameObject == null)
+		if (row == null)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.lblPNameDM);
-			gameObject2.transform.SetParent(this.spnlScoreRed);
-			gameObject2.transform.localScale = Vector3.one;
-			gameObject2.SetActive(false);
-			this.redScorePool.Add(gameObject2);
-			gameObject = gameObject2;
-			gameObject.SetActive(true);
-			return gameObject;
+			GameObject newRow = UnityEngine.Object.Instantiate<GameObject>(this.lblPNameDM);
+			newRow.transform.SetParent(this.spnlScoreRed);
+			newRow.transform.localScale = Vector3.one;
+			newRow.SetActive(false);
+			this.redScorePool.Add(newRow);
+			row = newRow;
+			row.SetActive(true);
+			return row;
 		}
-		return gameObject;
+		return row;
 	}
 
 	private void PoolBlueTeamScore()
@@ -114,38 +114,38 @@ public partial class GameManager : MonoBehaviour
 		this.blueScorePool = new List<GameObject>();
 		for (int i = 0; i < 10; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.lblPNameDM);
-			gameObject.transform.SetParent(this.spnlScoreBlue);
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.SetActive(false);
-			this.blueScorePool.Add(gameObject);
+			GameObject row = UnityEngine.Object.Instantiate<GameObject>(this.lblPNameDM);
+			row.transform.SetParent(this.spnlScoreBlue);
+			row.transform.localScale = Vector3.one;
+			row.SetActive(false);
+			this.blueScorePool.Add(row);
 		}
 	}
 
 	private GameObject GetFreeBlueScore()
 	{
-		GameObject gameObject = null;
+		GameObject row = null;
 		for (int i = 0; i < this.blueScorePool.Count; i++)
 		{
 			if (!this.blueScorePool[i].activeInHierarchy)
 			{
-				gameObject = this.blueScorePool[i];
-				gameObject.SetActive(true);
-				return gameObject;
+				row = this.blueScorePool[i];
+				row.SetActive(true);
+				return row;
 			}
 		}
-		if (gameObject == null)
+		if (row == null)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.lblPNameDM);
-			gameObject2.transform.SetParent(this.spnlScoreBlue);
-			gameObject2.transform.localScale = Vector3.one;
-			gameObject2.SetActive(false);
-			this.blueScorePool.Add(gameObject2);
-			gameObject = gameObject2;
-			gameObject.SetActive(true);
-			return gameObject;
+			GameObject newRow = UnityEngine.Object.Instantiate<GameObject>(this.lblPNameDM);
+			newRow.transform.SetParent(this.spnlScoreBlue);
+			newRow.transform.localScale = Vector3.one;
+			newRow.SetActive(false);
+			this.blueScorePool.Add(newRow);
+			row = newRow;
+			row.SetActive(true);
+			return row;
 		}
-		return gameObject;
+		return row;
 	}
 
 	/// <summary>
@@ -353,10 +353,10 @@ public partial class GameManager : MonoBehaviour
 	private Sprite GetTrophyImageSprite(string name, string state)
 	{
 		Sprite result = null;
-		string b = name + "_" + state;
+		string spriteName = name + "_" + state;
 		for (int i = 0; i < this.trophySprites.Length; i++)
 		{
-			if (this.trophySprites[i].name == b)
+			if (this.trophySprites[i].name == spriteName)
 			{
 				result = this.trophySprites[i];
 				return result;
@@ -365,7 +365,7 @@ public partial class GameManager : MonoBehaviour
 		return result;
 	}
 
-	private void MakeTrophyInfoButtons(int id, string desc, int num)
+	private void MakeTrophyInfoButtons(int id, string desc, int count)
 	{
 		CharacterData monsterForID = this.charContainer.GetMonsterForID(id);
 		string name = monsterForID.Name;
@@ -373,14 +373,14 @@ public partial class GameManager : MonoBehaviour
 		tmpPanel.transform.SetParent(this.trophyPanelContainer);
 		tmpPanel.name = name;
 		this.trophyPanelList.Add(tmpPanel.transform);
-		Button component = tmpPanel.GetComponentInChildren<Button>();
-		if(num>1)
-			component.transform.FindChild("dinoLeft").GetComponent<Text>().text = num.ToString();
+		Button infoButton = tmpPanel.GetComponentInChildren<Button>();
+		if(count>1)
+			infoButton.transform.FindChild("dinoLeft").GetComponent<Text>().text = count.ToString();
 		else
-			component.transform.FindChild("dinoLeft").GetComponent<Text>().text = string.Empty;
+			infoButton.transform.FindChild("dinoLeft").GetComponent<Text>().text = string.Empty;
 
-		component.image.overrideSprite = this.GetTrophyImageSprite(name, "potraga");
-		DinoButtonInfo dinoButtonInfo = component.GetComponent<DinoButtonInfo>();
+		infoButton.image.overrideSprite = this.GetTrophyImageSprite(name, "potraga");
+		DinoButtonInfo dinoButtonInfo = infoButton.GetComponent<DinoButtonInfo>();
 		dinoButtonInfo.Name = name;
 		dinoButtonInfo.Description = desc;
 	}
@@ -392,87 +392,85 @@ public partial class GameManager : MonoBehaviour
 	/// </summary>
 	public void SetTrophyData()
 	{
-		List<PlayerDataClass> list = new List<PlayerDataClass>(this.pDatabase.GetAllMonsters());
-		Dictionary<int, int> dictionary = new Dictionary<int, int>();
-		foreach (PlayerDataClass current in list)
+		List<PlayerDataClass> monsters = new List<PlayerDataClass>(this.pDatabase.GetAllMonsters());
+		Dictionary<int, int> countById = new Dictionary<int, int>();
+		foreach (PlayerDataClass monster in monsters)
 		{
-			if (!dictionary.ContainsKey(current.idCharacter))
+			if (!countById.ContainsKey(monster.idCharacter))
 			{
-				dictionary.Add(current.idCharacter, 1);
+				countById.Add(monster.idCharacter, 1);
 			}
 			else
 			{
-				dictionary[current.idCharacter]++;
+				countById[monster.idCharacter]++;
 			}
 		}
-		foreach (RaidLoot current2 in this.lootList.Values)
+		foreach (RaidLoot loot in this.lootList.Values)
 		{
-			if (!dictionary.ContainsKey(current2.id))
+			if (!countById.ContainsKey(loot.id))
 			{
-				dictionary.Add(current2.id, 0);
+				countById.Add(loot.id, 0);
 			}
 		}
-		int num = 0;
-		List<Transform> list2 = new List<Transform>(this.trophyPanelList);
-		for (int i = 0; i < list2.Count; i++)
+		List<Transform> panels = new List<Transform>(this.trophyPanelList);
+		for (int i = 0; i < panels.Count; i++)
 		{
-			bool flag = false;
-			foreach (RaidLoot current3 in this.lootList.Values)
+			bool carriedAsLoot = false;
+			foreach (RaidLoot loot in this.lootList.Values)
 			{
-				if (current3.id.ToString() == list2[i].name)
+				if (loot.id.ToString() == panels[i].name)
 				{
-					flag = true;
+					carriedAsLoot = true;
 					break;
 				}
 			}
 			// A panel stays visible while its id is either owned or carried as loot.
-			if (!dictionary.ContainsKey(int.Parse(list2[i].name)) && !flag)
+			if (!countById.ContainsKey(int.Parse(panels[i].name)) && !carriedAsLoot)
 			{
-				list2[i].gameObject.SetActive(false);
+				panels[i].gameObject.SetActive(false);
 			}
 		}
-		foreach (int current4 in dictionary.Keys)
+		foreach (int characterId in countById.Keys)
 		{
-			CharacterData monsterForID = this.charContainer.GetMonsterForID(current4);
-			bool flag2 = false;
-			int num2 = -1;
-			for (int j = 0; j < list2.Count; j++)
+			CharacterData monsterForID = this.charContainer.GetMonsterForID(characterId);
+			bool panelExists = false;
+			int panelIndex = -1;
+			for (int j = 0; j < panels.Count; j++)
 			{
-				if (list2[j].name == monsterForID.ID.ToString())
+				if (panels[j].name == monsterForID.ID.ToString())
 				{
-					flag2 = true;
-					num2 = j;
+					panelExists = true;
+					panelIndex = j;
 					break;
 				}
 			}
-			if (flag2)
+			if (panelExists)
 			{
-				GameObject gameObject = list2[num2].gameObject;
-				gameObject.SetActive(true);
-				Button componentInChildren = gameObject.GetComponentInChildren<Button>();
-				componentInChildren.transform.Find("dinoLeft").GetComponent<Text>().enabled = true;
+				GameObject panel = panels[panelIndex].gameObject;
+				panel.SetActive(true);
+				Button infoButton = panel.GetComponentInChildren<Button>();
+				infoButton.transform.Find("dinoLeft").GetComponent<Text>().enabled = true;
 				// This parse throws if the label text is not a number; MakeTrophyInfoButtons can
 				// leave it empty.
-				int num3 = int.Parse(componentInChildren.transform.Find("dinoLeft").GetComponent<Text>().text);
-				componentInChildren.transform.Find("dinoLeft").GetComponent<Text>().text = dictionary[current4].ToString();
+				int shownCount = int.Parse(infoButton.transform.Find("dinoLeft").GetComponent<Text>().text);
+				infoButton.transform.Find("dinoLeft").GetComponent<Text>().text = countById[characterId].ToString();
 			}
 			else
 			{
 				// A new panel's count label is hidden until the id is seen again on a later
 				// refresh.
-				GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(this.trophyPanelPrefab);
-				gameObject2.transform.SetParent(this.trophyPanelContainer);
-				gameObject2.name = monsterForID.ID.ToString();
-				this.trophyPanelList.Add(gameObject2.transform);
-				Button componentInChildren2 = gameObject2.GetComponentInChildren<Button>();
-				componentInChildren2.transform.Find("dinoLeft").GetComponent<Text>().text = dictionary[current4].ToString();
-				componentInChildren2.transform.Find("dinoLeft").GetComponent<Text>().enabled = false;
-				componentInChildren2.image.overrideSprite = this.GetTrophyImageSprite(monsterForID.Name, "potraga");
-				DinoButtonInfo component = componentInChildren2.GetComponent<DinoButtonInfo>();
-				component.Name = monsterForID.ID.ToString();
-				component.Description = monsterForID.Description;
+				GameObject newPanel = (GameObject)UnityEngine.Object.Instantiate(this.trophyPanelPrefab);
+				newPanel.transform.SetParent(this.trophyPanelContainer);
+				newPanel.name = monsterForID.ID.ToString();
+				this.trophyPanelList.Add(newPanel.transform);
+				Button newInfoButton = newPanel.GetComponentInChildren<Button>();
+				newInfoButton.transform.Find("dinoLeft").GetComponent<Text>().text = countById[characterId].ToString();
+				newInfoButton.transform.Find("dinoLeft").GetComponent<Text>().enabled = false;
+				newInfoButton.image.overrideSprite = this.GetTrophyImageSprite(monsterForID.Name, "potraga");
+				DinoButtonInfo buttonInfo = newInfoButton.GetComponent<DinoButtonInfo>();
+				buttonInfo.Name = monsterForID.ID.ToString();
+				buttonInfo.Description = monsterForID.Description;
 			}
-			num++;
 		}
 	}
 
@@ -535,15 +533,15 @@ public partial class GameManager : MonoBehaviour
 
 	private void CreateTrophyTimerLabels()
 	{
-		GameObject gameObject = new GameObject();
-		gameObject.name = "trophyTimersPool";
-		this.trophyTimerLblParent = gameObject.transform;
+		GameObject poolRoot = new GameObject();
+		poolRoot.name = "trophyTimersPool";
+		this.trophyTimerLblParent = poolRoot.transform;
 		for (int i = 0; i < 10; i++)
 		{
-			GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(this.trophyTimerLblPrefab);
-			gameObject2.transform.SetParent(gameObject.transform);
-			gameObject2.SetActive(false);
-			this.trophyTimerLbls.Add(gameObject2);
+			GameObject timerLabel = (GameObject)UnityEngine.Object.Instantiate(this.trophyTimerLblPrefab);
+			timerLabel.transform.SetParent(poolRoot.transform);
+			timerLabel.SetActive(false);
+			this.trophyTimerLbls.Add(timerLabel);
 		}
 	}
 
@@ -554,37 +552,37 @@ public partial class GameManager : MonoBehaviour
 	/// </summary>
 	public GameObject GetFirstAvailableTrophyTimer(string name)
 	{
-		GameObject gameObject = null;
+		GameObject timerLabel = null;
 		for (int i = 0; i < this.trophyTimerLbls.Count; i++)
 		{
 			if (!this.trophyTimerLbls[i].activeSelf)
 			{
-				gameObject = this.trophyTimerLbls[i];
-				Transform val = this.trophyPanelList.FirstOrDefault((Transform n) => n.name == name);
-				if (val != null)
+				timerLabel = this.trophyTimerLbls[i];
+				Transform panel = this.trophyPanelList.FirstOrDefault((Transform n) => n.name == name);
+				if (panel != null)
 				{
-					gameObject.transform.SetParent(val.FindChild("TimeContainer"));
-					gameObject.gameObject.SetActive(true);
-					return gameObject;
+					timerLabel.transform.SetParent(panel.FindChild("TimeContainer"));
+					timerLabel.gameObject.SetActive(true);
+					return timerLabel;
 				}
 			}
 		}
 
-		if (gameObject == null)
+		if (timerLabel == null)
 		{
-			GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(this.trophyTimerLblPrefab);
-			this.trophyTimerLbls.Add(gameObject2);
-			gameObject = gameObject2;
-			Transform val2 = this.trophyPanelList.FirstOrDefault((Transform n) => n.name == name);
-			if (val2 != null)
+			GameObject newLabel = (GameObject)UnityEngine.Object.Instantiate(this.trophyTimerLblPrefab);
+			this.trophyTimerLbls.Add(newLabel);
+			timerLabel = newLabel;
+			Transform panel = this.trophyPanelList.FirstOrDefault((Transform n) => n.name == name);
+			if (panel != null)
 			{
-				gameObject.transform.SetParent(val2.FindChild("TimeContainer"));
-				gameObject.gameObject.SetActive(true);
-				return gameObject;
+				timerLabel.transform.SetParent(panel.FindChild("TimeContainer"));
+				timerLabel.gameObject.SetActive(true);
+				return timerLabel;
 			}
 		}
 
-		return gameObject;
+		return timerLabel;
 	}
 
 	/// <summary>
@@ -596,31 +594,30 @@ public partial class GameManager : MonoBehaviour
 	{
 		CharacterData monsterForID = this.charContainer.GetMonsterForID(id);
 		string name = monsterForID.Name;
-		Transform val = this.trophyPanelList.FirstOrDefault((Transform u) => u.name == id.ToString());
-		Transform val2 = this.trophyCatchedPanelList.FirstOrDefault((Transform t) => t.name == id.ToString());
-		if (val2 != null)
+		Transform livePanel = this.trophyPanelList.FirstOrDefault((Transform u) => u.name == id.ToString());
+		Transform caughtPanel = this.trophyCatchedPanelList.FirstOrDefault((Transform t) => t.name == id.ToString());
+		if (caughtPanel != null)
 		{
-			Text component = val2.FindChild("dinoInfoButton").FindChild("dinoLeft").GetComponent<Text>();
-			component.enabled = true;
-			int num;
-			string text = component.text;
-			// Unparsable text leaves num at 0, so the count restarts at 1.
-			int.TryParse(text, out num);
-			num++;
-			component.text = num.ToString();
+			Text countLabel = caughtPanel.FindChild("dinoInfoButton").FindChild("dinoLeft").GetComponent<Text>();
+			countLabel.enabled = true;
+			int count;
+			// Unparsable text leaves count at 0, so the count restarts at 1.
+			int.TryParse(countLabel.text, out count);
+			count++;
+			countLabel.text = count.ToString();
 		}
 		else
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(val.gameObject);
-			Text component2 = gameObject.transform.FindChild("dinoInfoButton").FindChild("dinoLeft").GetComponent<Text>();
-			gameObject.name = id.ToString();
-			component2.text = "1";
-			this.trophyCatchedPanelList.Add(gameObject.transform);
-			gameObject.transform.SetParent(this.trophyPanelContainerCatched);
-			gameObject.transform.Find("TimeContainer").gameObject.SetActive(false);
-			component2.enabled = false;
-			Button component3 = gameObject.transform.Find("dinoInfoButton").GetComponent<Button>();
-			component3.image.sprite = this.GetTrophyImageSprite(name, "uhvacen");
+			GameObject newCaughtPanel = UnityEngine.Object.Instantiate<GameObject>(livePanel.gameObject);
+			Text newCountLabel = newCaughtPanel.transform.FindChild("dinoInfoButton").FindChild("dinoLeft").GetComponent<Text>();
+			newCaughtPanel.name = id.ToString();
+			newCountLabel.text = "1";
+			this.trophyCatchedPanelList.Add(newCaughtPanel.transform);
+			newCaughtPanel.transform.SetParent(this.trophyPanelContainerCatched);
+			newCaughtPanel.transform.Find("TimeContainer").gameObject.SetActive(false);
+			newCountLabel.enabled = false;
+			Button infoButton = newCaughtPanel.transform.Find("dinoInfoButton").GetComponent<Button>();
+			infoButton.image.sprite = this.GetTrophyImageSprite(name, "uhvacen");
 		}
 	}
 
@@ -631,31 +628,30 @@ public partial class GameManager : MonoBehaviour
 	/// </summary>
 	private void ClearAllTrophyIfIHave(GameObject go)
 	{
-		int num = 0;
-		GameObject gameObject = null;
+		int childCount = 0;
+		GameObject holder = null;
 		if (go == null)
 		{
-			gameObject = Helpers.GetShooter().gameObject;
-			num = gameObject.transform.GetChildCount();
+			holder = Helpers.GetShooter().gameObject;
+			childCount = holder.transform.GetChildCount();
 		}
 		else
 		{
-			gameObject = go;
-			num = gameObject.transform.GetChildCount();
+			holder = go;
+			childCount = holder.transform.GetChildCount();
 		}
-		List<GameObject> list = new List<GameObject>();
-		for (int i = 0; i < num; i++)
+		List<GameObject> loots = new List<GameObject>();
+		for (int i = 0; i < childCount; i++)
 		{
-			GameObject gameObject2 = gameObject.transform.GetChild(i).gameObject;
-			if (gameObject2.tag == "Loot" && gameObject2.activeInHierarchy)
+			GameObject child = holder.transform.GetChild(i).gameObject;
+			if (child.tag == "Loot" && child.activeInHierarchy)
 			{
-				list.Add(gameObject2);
+				loots.Add(child);
 			}
 		}
-		for (int j = 0; j < list.Count; j++)
+		for (int j = 0; j < loots.Count; j++)
 		{
-			RemainingTimer rm = list[j].GetComponent<RaidLoot>().rm;
-			list[j].GetComponent<RaidLoot>().ParentDied(false, string.Empty);
+			loots[j].GetComponent<RaidLoot>().ParentDied(false, string.Empty);
 		}
 	}
 
@@ -680,29 +676,29 @@ public partial class GameManager : MonoBehaviour
 	private void MakePollOfSupplements(CollectableSuplements supplement)
 	{
 		// Zero in indexOfSuplement means no pool has been built yet, so numbering starts at 1.
-		int num = 1;
+		int nextId = 1;
 		if (this.indexOfSuplement != 0)
 		{
-			num = this.indexOfSuplement;
+			nextId = this.indexOfSuplement;
 		}
-		GameObject gameObject = new GameObject();
-		GameObject gameObject2 = (GameObject)Resources.Load(supplement.PrefabPath, typeof(GameObject));
+		GameObject poolRoot = new GameObject();
+		GameObject prefab = (GameObject)Resources.Load(supplement.PrefabPath, typeof(GameObject));
 		// The pool root is looked up by this name with GameObject.Find when a supplement is
 		// returned, so two supplements with the same Name would share a lookup target.
-		gameObject.name = supplement.Name + "Pool";
+		poolRoot.name = supplement.Name + "Pool";
 		for (int i = 0; i < 15; i++)
 		{
-			GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(gameObject2, Vector3.zero, Quaternion.identity);
-			gameObject3.transform.SetParent(gameObject.transform);
-			Supplement component = gameObject3.GetComponent<Supplement>();
-			component.myParent = gameObject.name;
-			component.id = num;
-			component.baseID = supplement.id;
-			this.allSupplementsInGame.Add(component);
-			gameObject3.SetActive(false);
-			num++;
+			GameObject copy = (GameObject)UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+			copy.transform.SetParent(poolRoot.transform);
+			Supplement pooledSupplement = copy.GetComponent<Supplement>();
+			pooledSupplement.myParent = poolRoot.name;
+			pooledSupplement.id = nextId;
+			pooledSupplement.baseID = supplement.id;
+			this.allSupplementsInGame.Add(pooledSupplement);
+			copy.SetActive(false);
+			nextId++;
 		}
-		this.indexOfSuplement = num;
+		this.indexOfSuplement = nextId;
 	}
 
 	public void CallTurnSupplementOverNetwork(int id)
@@ -754,60 +750,58 @@ public partial class GameManager : MonoBehaviour
 		// Clearing first lets the lootList.Add below run without duplicate-key errors when the
 		// same snapshot is applied again.
 		this.lootList.Clear();
-		Dictionary<string, GameObject> dictionary = new Dictionary<string, GameObject>();
-		GameObject[] array = GameObject.FindGameObjectsWithTag("Player");
-		List<GameObject> list = new List<GameObject>();
+		Dictionary<string, GameObject> carriersById = new Dictionary<string, GameObject>();
+		GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+		List<GameObject> carriers = new List<GameObject>();
 		List<PlayerDataClass> allMonstersForServer = this.pDatabase.GetAllMonstersForServer();
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < players.Length; i++)
 		{
-			NetworkViewID viewID = array[i].GetComponent<NetworkView>().viewID;
+			NetworkViewID viewID = players[i].GetComponent<NetworkView>().viewID;
 			string netViewId = viewID.ToString();
 			// Players found in the server's monster list are treated as loot carriers; any other
 			// player only has its data refreshed.
-			PlayerDataClass playerDataClass = allMonstersForServer.FirstOrDefault((PlayerDataClass g) => g.networkViewID == netViewId);
-			if (playerDataClass != null)
+			PlayerDataClass monsterData = allMonstersForServer.FirstOrDefault((PlayerDataClass g) => g.networkViewID == netViewId);
+			if (monsterData != null)
 			{
-				array[i].GetComponent<CharConnector>().StopMonstersFromServer(playerDataClass);
-				list.Add(array[i]);
-				Dictionary<string, GameObject> dictionary2 = dictionary;
-				NetworkViewID viewID2 = array[i].GetComponent<NetworkView>().viewID;
-				dictionary2.Add(viewID2.ToString(), array[i]);
+				players[i].GetComponent<CharConnector>().StopMonstersFromServer(monsterData);
+				carriers.Add(players[i]);
+				carriersById.Add(netViewId, players[i]);
 			}
 			else
 			{
 				List<PlayerDataClass> all = this.pDatabase.GetAll();
-				PlayerDataClass playerDataClass2 = all.FirstOrDefault((PlayerDataClass g) => g.networkViewID == netViewId);
-				if (playerDataClass2 != null)
+				PlayerDataClass playerData = all.FirstOrDefault((PlayerDataClass g) => g.networkViewID == netViewId);
+				if (playerData != null)
 				{
-					array[i].GetComponent<CharConnector>().SetDataOnServerResponce(playerDataClass2);
+					players[i].GetComponent<CharConnector>().SetDataOnServerResponce(playerData);
 				}
 			}
 		}
-		foreach (string current in tList.Keys)
+		foreach (string ownerViewId in tList.Keys)
 		{
-			string[] array2 = tList[current];
-			int num = int.Parse(array2[0]);
+			string[] lootEntry = tList[ownerViewId];
+			int lootId = int.Parse(lootEntry[0]);
 			// Entries whose owner is not a currently tagged player are skipped.
-			if (dictionary.ContainsKey(current))
+			if (carriersById.ContainsKey(ownerViewId))
 			{
-				CharConnector component = dictionary[current].GetComponent<CharConnector>();
-				component.myLoot = component.transform.Find("Loot").GetComponent<RaidLoot>();
-				RaidLoot myLoot = component.myLoot;
-				myLoot.myParentViewID = current;
-				myLoot.timer = float.Parse(array2[1]);
-				myLoot.id = num;
-				this.lootList.Add(current, myLoot);
+				CharConnector carrier = carriersById[ownerViewId].GetComponent<CharConnector>();
+				carrier.myLoot = carrier.transform.Find("Loot").GetComponent<RaidLoot>();
+				RaidLoot myLoot = carrier.myLoot;
+				myLoot.myParentViewID = ownerViewId;
+				myLoot.timer = float.Parse(lootEntry[1]);
+				myLoot.id = lootId;
+				this.lootList.Add(ownerViewId, myLoot);
 				// SetTrophyData must run after the loot is added so a panel exists for this loot
 				// id before a timer is attached to it.
 				this.SetTrophyData();
-				GameObject firstAvailableTrophyTimer = this.GetFirstAvailableTrophyTimer(num.ToString());
-				Transform val = this.trophyPanelList.FirstOrDefault((Transform n) => n.name == component.character.id.ToString());
-				firstAvailableTrophyTimer.transform.SetParent(val.FindChild("TimeContainer"));
+				GameObject firstAvailableTrophyTimer = this.GetFirstAvailableTrophyTimer(lootId.ToString());
+				Transform panel = this.trophyPanelList.FirstOrDefault((Transform n) => n.name == carrier.character.id.ToString());
+				firstAvailableTrophyTimer.transform.SetParent(panel.FindChild("TimeContainer"));
 				firstAvailableTrophyTimer.gameObject.SetActive(true);
-				RemainingTimer component2 = firstAvailableTrophyTimer.GetComponent<RemainingTimer>();
-				this.tmpStartupTimers.Add(component2);
-				component2.SetCustomStartTime(float.Parse(array2[1]));
-				component.myLoot.InvokePickedUp();
+				RemainingTimer lootTimer = firstAvailableTrophyTimer.GetComponent<RemainingTimer>();
+				this.tmpStartupTimers.Add(lootTimer);
+				lootTimer.SetCustomStartTime(float.Parse(lootEntry[1]));
+				carrier.myLoot.InvokePickedUp();
 			}
 		}
 		base.StartCoroutine("WaitForPnlHud");
@@ -815,25 +809,25 @@ public partial class GameManager : MonoBehaviour
 
 	private void ToggleCamera()
 	{
-		Camera component = Helpers.GetShooter().transform.Find("Main Camera").GetComponent<Camera>();
-		Camera component2 = component.transform.Find("Camera_FPS").GetComponent<Camera>();
-		Camera component3 = component.transform.Find("Camera_TPS").GetComponent<Camera>();
+		Camera mainCamera = Helpers.GetShooter().transform.Find("Main Camera").GetComponent<Camera>();
+		Camera fpsCamera = mainCamera.transform.Find("Camera_FPS").GetComponent<Camera>();
+		Camera tpsCamera = mainCamera.transform.Find("Camera_TPS").GetComponent<Camera>();
 		// The flag holds the current view, so it is flipped only after the cameras and avatar are
 		// switched. The avatar is visible only in third person.
 		if (!Constants.TPS_CAMERA)
 		{
 			this.character.avatar.SetActive(true);
-			component3.gameObject.SetActive(true);
-			component.enabled = false;
-			component2.gameObject.SetActive(false);
+			tpsCamera.gameObject.SetActive(true);
+			mainCamera.enabled = false;
+			fpsCamera.gameObject.SetActive(false);
 			Constants.TPS_CAMERA = true;
 		}
 		else
 		{
 			this.character.avatar.SetActive(false);
-			component3.gameObject.SetActive(false);
-			component.enabled = true;
-			component2.gameObject.SetActive(true);
+			tpsCamera.gameObject.SetActive(false);
+			mainCamera.enabled = true;
+			fpsCamera.gameObject.SetActive(true);
 			Constants.TPS_CAMERA = false;
 		}
 	}
