@@ -52,50 +52,50 @@ public partial class GameManager : MonoBehaviour
     {
         // This array holds every object tagged "Respawn" and is used only to find the loot owner.
         // The allPlayers field is a different thing: a dictionary keyed by player id.
-        GameObject[] allPlayers = GameObject.FindGameObjectsWithTag("Respawn");
-        CharConnector cc = null;
-        for (int i = 0; i < allPlayers.Length; i++)
+        GameObject[] respawnObjects = GameObject.FindGameObjectsWithTag("Respawn");
+        CharConnector lootOwner = null;
+        for (int i = 0; i < respawnObjects.Length; i++)
         {
-            if (allPlayers[i].GetComponent<NetworkView>().viewID.ToString() == parentViewID)
+            if (respawnObjects[i].GetComponent<NetworkView>().viewID.ToString() == parentViewID)
             {
-                cc = allPlayers[i].GetComponent<CharConnector>();
+                lootOwner = respawnObjects[i].GetComponent<CharConnector>();
                 break;
             }
         }
 
-        GameObject go = null;
-        CharConnector player = null;
+        GameObject picker = null;
+        CharConnector pickerConnector = null;
 
         // The dictionary is rebuilt before the lookup so that a player who joined recently can be
         // found by id.
         RefreshPlayers();
         if (this.allPlayers.ContainsKey(id))
         {
-            go = this.allPlayers[id];
-            player = go.GetComponent<CharConnector>();
+            picker = this.allPlayers[id];
+            pickerConnector = picker.GetComponent<CharConnector>();
         }
 
-        if (go != null)
+        if (picker != null)
         {
-            if (cc != null)
+            if (lootOwner != null)
             {
-                cc.myLoot.transform.parent = go.transform;
-                ChickNotification(player.character.characterName + " picked up " + cc.character.characterName);
-                cc.myLoot.UpdateEverywhere(true, id);
+                lootOwner.myLoot.transform.parent = picker.transform;
+                ChickNotification(pickerConnector.character.characterName + " picked up " + lootOwner.character.characterName);
+                lootOwner.myLoot.UpdateEverywhere(true, id);
 
                 // The timer is placed under the trophy panel named after the loot owner's
-                // character id, not the picker's. If no panel has that name, trt is null and
+                // character id, not the picker's. If no panel has that name, ownerPanel is null and
                 // FindChild throws.
-                GameObject rm = GetFirstAvailableTrophyTimer(id.ToString());
-                Transform trt = trophyPanelList.FirstOrDefault((n) => n.name == cc.character.id.ToString());
-                rm.transform.parent = trt.FindChild("TimeContainer");
-                rm.gameObject.SetActive(true);
-                RemainingTimer rmPlayerPicked = rm.GetComponent<RemainingTimer>();
+                GameObject timerLabel = GetFirstAvailableTrophyTimer(id.ToString());
+                Transform ownerPanel = trophyPanelList.FirstOrDefault((n) => n.name == lootOwner.character.id.ToString());
+                timerLabel.transform.parent = ownerPanel.FindChild("TimeContainer");
+                timerLabel.gameObject.SetActive(true);
+                RemainingTimer rmPlayerPicked = timerLabel.GetComponent<RemainingTimer>();
                 rmPlayerPicked.StartTime();
 
                 // The picked-up event fires only after the loot has been reparented and the timer
                 // has started, so listeners see the final state.
-                cc.myLoot.InvokePickedUp();
+                lootOwner.myLoot.InvokePickedUp();
 
                 // Every loot entry that came from the same owner shares this one timer, and the
                 // timer points back to the owner's loot.
@@ -104,7 +104,7 @@ public partial class GameManager : MonoBehaviour
                     if (item.myParentViewID == parentViewID)
                     {
                         item.rm = rmPlayerPicked;
-                        rmPlayerPicked.loot = cc.myLoot;
+                        rmPlayerPicked.loot = lootOwner.myLoot;
                     }
                 }
 
@@ -168,25 +168,24 @@ public partial class GameManager : MonoBehaviour
     /// </summary>
     public void AssasinSpecialOverNetwork(string id, bool active)
     {
-        GameObject go = null;
+        GameObject playerObject = null;
         if (allPlayers.ContainsKey(id))
         {
-            go = allPlayers[id];
+            playerObject = allPlayers[id];
         }
 
         // The hide branch runs only for a player already in the dictionary. Every other case,
         // including a hide for an unknown id, goes to the refresh branch, which does nothing
         // unless active is true.
-        if (go != null && !active)
+        if (playerObject != null && !active)
         {
-            SkinnedMeshRenderer[] enabled = go.GetComponentsInChildren<SkinnedMeshRenderer>();
+            SkinnedMeshRenderer[] enabled = playerObject.GetComponentsInChildren<SkinnedMeshRenderer>();
             if (enabled.Length > 1)
             {
                 SkinAction(enabled, active);
             }
             else
             {
-                SkinnedMeshRenderer[] disabled = go.GetComponentsInChildren<SkinnedMeshRenderer>(true);
                 SkinAction(enabled, active);
             }
             if (allPlayers.ContainsKey(id))
@@ -202,19 +201,19 @@ public partial class GameManager : MonoBehaviour
 
             if (allPlayers.ContainsKey(id))
             {
-                go = allPlayers[id];
+                playerObject = allPlayers[id];
             }
 
-            if (go != null && active)
+            if (playerObject != null && active)
             {
-                SkinnedMeshRenderer[] enabled = go.GetComponentsInChildren<SkinnedMeshRenderer>();
+                SkinnedMeshRenderer[] enabled = playerObject.GetComponentsInChildren<SkinnedMeshRenderer>();
                 SkinAction(enabled, true);
                 // For remote players, inactive child renderers are also included, so all meshes
                 // are turned back on. For the local shooter, the enabled renderers are switched
                 // off again after being turned on.
-                if (Helpers.GetShooter() != go)
+                if (Helpers.GetShooter() != playerObject)
                 {
-                    SkinnedMeshRenderer[] disabled = go.GetComponentsInChildren<SkinnedMeshRenderer>(true);
+                    SkinnedMeshRenderer[] disabled = playerObject.GetComponentsInChildren<SkinnedMeshRenderer>(true);
                     SkinAction(disabled, true);
                 }
                 else
@@ -281,15 +280,15 @@ public partial class GameManager : MonoBehaviour
     /// </summary>
     private int GetMyKills()
     {
-        PlayerDataClass tmp = GetMyData();
-        if (tmp != null) return tmp.playerKills;
+        PlayerDataClass myData = GetMyData();
+        if (myData != null) return myData.playerKills;
         else return -1;
     }
 
     private int GetMyDeaths()
     {
-        PlayerDataClass tmp = GetMyData();
-        if (tmp != null) return tmp.playerDead;
+        PlayerDataClass myData = GetMyData();
+        if (myData != null) return myData.playerDead;
         else return -1;
     }
 
@@ -590,14 +589,14 @@ public partial class GameManager : MonoBehaviour
     {
         CollectableSuplements helper = collSuplementsList.FirstOrDefault(g => g.Name == name);
 
-        Transform tmp = GameObject.Find(helper.Name + "Pool").transform;
+        Transform poolRoot = GameObject.Find(helper.Name + "Pool").transform;
         GameObject retVal = null;
 
-        for (int i = 0; i < tmp.transform.GetChildCount(); i++)
+        for (int i = 0; i < poolRoot.transform.GetChildCount(); i++)
         {
-            if (!tmp.GetChild(i).gameObject.activeInHierarchy)
+            if (!poolRoot.GetChild(i).gameObject.activeInHierarchy)
             {
-                retVal = tmp.GetChild(i).gameObject;
+                retVal = poolRoot.GetChild(i).gameObject;
                 return retVal;
             }
 
@@ -678,16 +677,16 @@ public partial class GameManager : MonoBehaviour
         {
             return;
         }
-        GameObject temp = Helpers.GetFromPool(killStatsPrefab, killStatsParent, ref statsPool);
-        Text txtAttacker = temp.transform.Find("txtAssasin").GetComponent<Text>();
-        Text txtTarget = temp.transform.Find("txtTarget").GetComponent<Text>();
-        Image imgWeapon = temp.transform.Find("weapon").GetComponent<Image>();
+        GameObject killInfo = Helpers.GetFromPool(killStatsPrefab, killStatsParent, ref statsPool);
+        Text txtAttacker = killInfo.transform.Find("txtAssasin").GetComponent<Text>();
+        Text txtTarget = killInfo.transform.Find("txtTarget").GetComponent<Text>();
+        Image imgWeapon = killInfo.transform.Find("weapon").GetComponent<Image>();
 
         txtAttacker.text = attacker;
         txtTarget.text = target;
         imgWeapon.sprite = weapon;
         // Moving the entry to the last sibling puts the newest kill at the end of the feed layout.
-        temp.transform.SetAsLastSibling();
+        killInfo.transform.SetAsLastSibling();
 
 
     }
@@ -731,11 +730,11 @@ public partial class GameManager : MonoBehaviour
         }
 
     
-        GameObject temp = Helpers.GetFromPool(damageDisplayPrefab, damageDisplayParent, ref damageDisplayPool);
+        GameObject damageLabel = Helpers.GetFromPool(damageDisplayPrefab, damageDisplayParent, ref damageDisplayPool);
 
-        Text txtDisplay = temp.GetComponent<Text>();
+        Text txtDisplay = damageLabel.GetComponent<Text>();
         Camera cam = Helpers.GetMainCameraGO().GetComponent<Camera>();
-        DamageGUIFollow displayFollow = temp.GetComponent<DamageGUIFollow>();
+        DamageGUIFollow displayFollow = damageLabel.GetComponent<DamageGUIFollow>();
         displayFollow.renderingCamera = cam;
         displayFollow.followTransform = mPoint;
 
