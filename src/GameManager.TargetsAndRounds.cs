@@ -20,22 +20,22 @@ public partial class GameManager : MonoBehaviour
         if ( Constants.DEATHMACH )
         {
             List<GameObject> enemies = new List<GameObject>();
-            GameObject table;
+            GameObject candidate;
             for (int i = 0; i < allPlayers.Count; i++)
             {
                 // ElementAt on Keys walks the enumeration from the start each time, so this loop
                 // is quadratic in the player count.
-                table = allPlayers[allPlayers.Keys.ElementAt(i)];
+                candidate = allPlayers[allPlayers.Keys.ElementAt(i)];
                 // The distance test is strict, so a player exactly 10 units away is not included.
-                if (table != me.gameObject && Vector3.Distance(table.transform.position, me.position) < 10)
+                if (candidate != me.gameObject && Vector3.Distance(candidate.transform.position, me.position) < 10)
                 {
                     if (myGuard) {
-                        if (table != myGuard.gameObject) {
-                            enemies.Add(table);
+                        if (candidate != myGuard.gameObject) {
+                            enemies.Add(candidate);
                         }
                     }
                     else {
-                     enemies.Add(table);   
+                     enemies.Add(candidate);   
                      }
                 }
             }
@@ -44,25 +44,25 @@ public partial class GameManager : MonoBehaviour
         else
         {
             List<GameObject> enemies = new List<GameObject>();
-            GameObject table = null;
+            GameObject candidate = null;
             // team 1 collects players from the blue list. Any other value, including 0, falls
             // through to the red list.
             if (team == 1) // Blue team
             {
                 for (int i = 0; i < allBluePlayers.Count; i++)
                 {
-                    // A stale blue ID that RefreshPlayers no longer found leaves table null, and
+                    // A stale blue ID that RefreshPlayers no longer found leaves candidate null, and
                     // the null check below skips it.
-                    allPlayers.TryGetValue(allBluePlayers[i], out table);
-                    if (table != null && table != me.gameObject && Vector3.Distance(table.transform.position, me.position) < 10)
+                    allPlayers.TryGetValue(allBluePlayers[i], out candidate);
+                    if (candidate != null && candidate != me.gameObject && Vector3.Distance(candidate.transform.position, me.position) < 10)
                     {
                         if (myGuard) {
-                            if (table != myGuard.gameObject) {
-                                enemies.Add(table);
+                            if (candidate != myGuard.gameObject) {
+                                enemies.Add(candidate);
                             }
                         }
                         else {           
-                            enemies.Add(table);
+                            enemies.Add(candidate);
                         }
                     }
                 }
@@ -71,16 +71,16 @@ public partial class GameManager : MonoBehaviour
             {
                 for (int i = 0; i < allRedPlayers.Count; i++)
                 {
-                    allPlayers.TryGetValue(allRedPlayers[i], out table);
-                    if (table != null && table != me.gameObject && Vector3.Distance(table.transform.position, me.position) < 10)
+                    allPlayers.TryGetValue(allRedPlayers[i], out candidate);
+                    if (candidate != null && candidate != me.gameObject && Vector3.Distance(candidate.transform.position, me.position) < 10)
                     {
                         if (myGuard) {
-                            if (table != myGuard.gameObject) {
-                                enemies.Add(table);
+                            if (candidate != myGuard.gameObject) {
+                                enemies.Add(candidate);
                             }
                         }
                         else {
-                            enemies.Add(table);
+                            enemies.Add(candidate);
                         }
                     }
                 }
@@ -97,19 +97,19 @@ public partial class GameManager : MonoBehaviour
         RefreshPlayersSinglePlayer();
 
         List<GameObject> enemies = new List<GameObject>();
-        GameObject table;
+        GameObject candidate;
         for (int i = 0; i < allPlayers.Count; i++)
         {
-            table = allPlayers[allPlayers.Keys.ElementAt(i)];
-            if (table != me.gameObject && Vector3.Distance(table.transform.position, me.position) < 10)
+            candidate = allPlayers[allPlayers.Keys.ElementAt(i)];
+            if (candidate != me.gameObject && Vector3.Distance(candidate.transform.position, me.position) < 10)
             {
                 if (myGuard) {
-                    if (table != myGuard.gameObject) {
-                        enemies.Add(table);
+                    if (candidate != myGuard.gameObject) {
+                        enemies.Add(candidate);
                     }
                 }
                 else {
-                 enemies.Add(table);   
+                 enemies.Add(candidate);   
                  }
                 
             }
@@ -121,36 +121,36 @@ public partial class GameManager : MonoBehaviour
     {
         // The draw is tried up to five times. The comparison is with this manager's object, not
         // the local shooter, so the shooter itself can be returned.
-        int iTermCnt = 5;
+        int attemptsLeft = 5;
         do
         {
                 // An empty dictionary has nothing to draw.
                 if (allPlayers.Count == 0)
                     return null;
-                var tableInfo = allPlayers[allPlayers.Keys.ElementAt(UnityEngine.Random.Range(0, allPlayers.Count))];
-            if (tableInfo != this.gameObject)
-                return tableInfo.transform;
-            iTermCnt--;
+                var candidate = allPlayers[allPlayers.Keys.ElementAt(UnityEngine.Random.Range(0, allPlayers.Count))];
+            if (candidate != this.gameObject)
+                return candidate.transform;
+            attemptsLeft--;
         }
-        while (iTermCnt>0);
+        while (attemptsLeft>0);
         return null;
     }
 
     public void RefreshPlayers()
     {
         allPlayers.Clear();
-        GameObject[] table = GameObject.FindGameObjectsWithTag("Player");
-        foreach (GameObject item in table)
+        GameObject[] taggedPlayers = GameObject.FindGameObjectsWithTag("Player");
+        foreach (GameObject item in taggedPlayers)
         {
             try
             {
                 // A "Player"-tagged object without a NetworkView throws here. Its name is logged
                 // and the exception is rethrown, which leaves allPlayers partly filled.
-                var tmpString = item.GetComponent<NetworkView>().viewID.ToString();
+                var viewId = item.GetComponent<NetworkView>().viewID.ToString();
                 // Duplicate view IDs keep only the first object found.
-                if (!allPlayers.ContainsKey(tmpString))
+                if (!allPlayers.ContainsKey(viewId))
                 {
-                    allPlayers.Add(tmpString, item);
+                    allPlayers.Add(viewId, item);
                 }
 
             }
@@ -172,14 +172,14 @@ public partial class GameManager : MonoBehaviour
     public void RefreshPlayersSinglePlayer()
     {
         allPlayers.Clear();
-        GameObject[] table = GameObject.FindGameObjectsWithTag("Player");
-        for (int i = 0; i < table.Length; i++)
+        GameObject[] taggedPlayers = GameObject.FindGameObjectsWithTag("Player");
+        for (int i = 0; i < taggedPlayers.Length; i++)
         {
             // Keys are indices into this call's Find result, so the same player can get a
             // different key after the next refresh.
             if (!allPlayers.ContainsKey(i.ToString()))
             {
-                allPlayers.Add(i.ToString(), table[i]);
+                allPlayers.Add(i.ToString(), taggedPlayers[i]);
             }
         }
     }
@@ -207,16 +207,16 @@ public partial class GameManager : MonoBehaviour
 
     public GameObject GetMeEnemyforSniper(GameObject whoAsks)
     {
-        GameObject test = null;
+        GameObject candidate = null;
         RaycastHit info;
-        int possibleEnemies = 4;
+        int layerMask = 4;
         // Bitwise NOT of 4 gives a mask with every layer set except layer 2, which Unity reserves
         // for Ignore Raycast. The ray then hits everything but that layer.
-        possibleEnemies = ~possibleEnemies;
+        layerMask = ~layerMask;
 
         // There are at most five random draws, so the method can return null even when a visible
         // enemy exists. Draws may repeat the same player.
-        int TermCounter = 5;
+        int attemptsLeft = 5;
 
         // The refresh runs only when the dictionary is empty, so entries may be stale. The null
         // check inside the loop handles players destroyed since then.
@@ -231,17 +231,17 @@ public partial class GameManager : MonoBehaviour
             if (allPlayers.Count == 0)
                 return null;
             int i = UnityEngine.Random.Range(0, allPlayers.Count);
-            test = allPlayers[allPlayers.Keys.ElementAt(i)];
-            TermCounter--;
-            if (test != null)
+            candidate = allPlayers[allPlayers.Keys.ElementAt(i)];
+            attemptsLeft--;
+            if (candidate != null)
             {
                 Ray shootingRay;
                 // The ray aims at the "Teme" child rather than the root, so it checks line of
                 // sight to that child's position. FindChild returns null if the child is missing,
                 // and the .transform access then throws.
-                shootingRay = new Ray(whoAsks.transform.position, test.transform.FindChild("Teme").transform.position - whoAsks.transform.position);
-                Debug.DrawRay(whoAsks.transform.position, (test.transform.position - whoAsks.transform.position) * 50, Color.blue);
-                if (Physics.Raycast(shootingRay, out info, 100, possibleEnemies))
+                shootingRay = new Ray(whoAsks.transform.position, candidate.transform.FindChild("Teme").transform.position - whoAsks.transform.position);
+                Debug.DrawRay(whoAsks.transform.position, (candidate.transform.position - whoAsks.transform.position) * 50, Color.blue);
+                if (Physics.Raycast(shootingRay, out info, 100, layerMask))
                 {
                     // A hit counts only when it lands on a "TemeColider" whose parent is not the
                     // asking fighter (whoAsks is its camera). Any wall or other collider in the
@@ -259,17 +259,17 @@ public partial class GameManager : MonoBehaviour
                 // entry is dropped here. After removal, later draws use the smaller Count.
                 allPlayers.Remove(allPlayers.Keys.ElementAt(i));
             }
-        } while (TermCounter > 0);
+        } while (attemptsLeft > 0);
         return null;
     }
 
     public GameObject GetMeEnemyInFront(GameObject whoAsks)
     {
         RaycastHit info;
-        int possibleEnemies = 4;
+        int layerMask = 4;
 
         // Same mask as in the sniper search: every layer except layer 2.
-        possibleEnemies = ~possibleEnemies;
+        layerMask = ~layerMask;
 
         if (allPlayers.Count == 0)
         {
@@ -283,8 +283,8 @@ public partial class GameManager : MonoBehaviour
 
             // Vector3.Angle returns degrees in 0..180, so a target counts as in front when it lies
             // inside a 50 degree half-angle (a 100 degree cone) around whoAsks' forward.
-            float testDot = Vector3.Angle(allPlayers[id].transform.position - whoAsks.transform.position, whoAsks.transform.forward);
-            if (testDot < 50f)
+            float angleToTarget = Vector3.Angle(allPlayers[id].transform.position - whoAsks.transform.position, whoAsks.transform.forward);
+            if (angleToTarget < 50f)
             {
                 Ray shootingRay;
                 shootingRay = new Ray(whoAsks.transform.position, allPlayers[id].transform.FindChild("Teme").transform.position - whoAsks.transform.position);
@@ -292,7 +292,7 @@ public partial class GameManager : MonoBehaviour
                 // Comparing the hit's root to the candidate makes sure the ray struck that player
                 // and not something in front of them. The first candidate that passes is returned,
                 // following dictionary order rather than distance.
-                if (Physics.Raycast(shootingRay, out info, 50, possibleEnemies) && info.transform.root.gameObject == allPlayers[id])
+                if (Physics.Raycast(shootingRay, out info, 50, layerMask) && info.transform.root.gameObject == allPlayers[id])
                 {
                     if ( info.transform.tag == "Player" && info.transform.gameObject != whoAsks) {
                         return info.transform.gameObject;
@@ -308,8 +308,8 @@ public partial class GameManager : MonoBehaviour
     public GameObject GetMeEnemyInFrontTeam(GameObject whoAsks, int team)
     {
         RaycastHit info;
-        int possibleEnemies = 4;
-        possibleEnemies = ~possibleEnemies;
+        int layerMask = 4;
+        layerMask = ~layerMask;
 
         if (allPlayers.Count == 0)
         {
@@ -332,12 +332,12 @@ public partial class GameManager : MonoBehaviour
                 if(id == null || allPlayers[id] == null)
                     continue;
 
-                float testDot = Vector3.Angle(allPlayers[id].transform.position - whoAsks.transform.position, whoAsks.transform.forward);
-                if (testDot < 50f)
+                float angleToTarget = Vector3.Angle(allPlayers[id].transform.position - whoAsks.transform.position, whoAsks.transform.forward);
+                if (angleToTarget < 50f)
                 {
                     Ray shootingRay; // Collision ma na Teme na playeru
                     shootingRay = new Ray(whoAsks.transform.position, allPlayers[id].transform.FindChild("Teme").transform.position - whoAsks.transform.position);
-                    if (Physics.Raycast(shootingRay, out info, 50, possibleEnemies) && info.transform.root.gameObject == allPlayers[id])
+                    if (Physics.Raycast(shootingRay, out info, 50, layerMask) && info.transform.root.gameObject == allPlayers[id])
                     {
                         if (info.transform.tag == "Player" && info.transform.gameObject != whoAsks)
                         {
@@ -362,12 +362,12 @@ public partial class GameManager : MonoBehaviour
                 if (id == null || allPlayers[id] == null)
                     continue;
 
-                float testDot = Vector3.Angle(allPlayers[id].transform.position - whoAsks.transform.position, whoAsks.transform.forward);
-                if (testDot < 50f)
+                float angleToTarget = Vector3.Angle(allPlayers[id].transform.position - whoAsks.transform.position, whoAsks.transform.forward);
+                if (angleToTarget < 50f)
                 {
                     Ray shootingRay;
                     shootingRay = new Ray(whoAsks.transform.position, allPlayers[id].transform.FindChild("Teme").transform.position - whoAsks.transform.position);
-                    if (Physics.Raycast(shootingRay, out info, 50, possibleEnemies) && info.transform.root.gameObject == allPlayers[id])
+                    if (Physics.Raycast(shootingRay, out info, 50, layerMask) && info.transform.root.gameObject == allPlayers[id])
                     {
                         if (info.transform.tag == "Player" && info.transform.gameObject != whoAsks)
                         {
@@ -475,28 +475,28 @@ public partial class GameManager : MonoBehaviour
         // find the local player.
         Helpers.NetViewID = shooter.GetComponent<NetworkView>().viewID.ToString();
         pDatabase.UpdatePlayer();
-        var tmp2 = shooter.transform.FindChild("Main Camera").gameObject;
-        Helpers.SetMainCameraGO(tmp2);
-        var tmpHealth = shooter.GetComponent<HealthAndDamage>();
-        tmpHealth.SetTeam(Constants.TEAM_PLAYER);
-        tmpHealth.playerName = playerName;
-        tmpHealth.SetNamePlateName();
+        var cameraObject = shooter.transform.FindChild("Main Camera").gameObject;
+        Helpers.SetMainCameraGO(cameraObject);
+        var shooterHealth = shooter.GetComponent<HealthAndDamage>();
+        shooterHealth.SetTeam(Constants.TEAM_PLAYER);
+        shooterHealth.playerName = playerName;
+        shooterHealth.SetNamePlateName();
         character.FPS(this);
         SetSkinOfAvatarFPS(character.GetSkinMeshFPS(), PlayerPrefs.GetInt("AvatarSkin"));
         SetSkinOfSpecificAvatar(character.GetSkinMeshAvatar(), PlayerPrefs.GetInt("AvatarSkin"));
-        Helpers.SetMainCamera(tmp2.GetComponent<Camera>());
-        MainCamera = tmp2.GetComponent<Camera>();
+        Helpers.SetMainCamera(cameraObject.GetComponent<Camera>());
+        MainCamera = cameraObject.GetComponent<Camera>();
         cAudio = Helpers.GetMainCamera().GetComponent<CameraAudio>();
         cAudio.StartSound(false);
         SetMapSpecific();
-        tmp2.GetComponent<Camera>().fieldOfView = 60f;
+        cameraObject.GetComponent<Camera>().fieldOfView = 60f;
         shooter.GetComponent<RadarMarker>().enabled = false;
        
         Helpers.DataCont.SetStartMultiplayer();
     
         if (Network.isServer) FindObjectOfType<EnemyGenerator>().SpawnMonstersAsync();
 
-        tmpHealth.GameManager = this;
+        shooterHealth.GameManager = this;
         shooter.SetActive(true);
         GunDefinition.DefaultStats();
         pnlOptions.SetActive(false);
@@ -530,26 +530,26 @@ public partial class GameManager : MonoBehaviour
         Helpers.NetViewID = shooter.GetComponent<NetworkView>().viewID.ToString();
         pDatabase.UpdatePlayer();
 
-        var tmp2 = shooter.transform.FindChild("Main Camera").gameObject;
-        Helpers.SetMainCameraGO(tmp2);
-        var tmpHealth = shooter.GetComponent<HealthAndDamage>();
+        var cameraObject = shooter.transform.FindChild("Main Camera").gameObject;
+        Helpers.SetMainCameraGO(cameraObject);
+        var shooterHealth = shooter.GetComponent<HealthAndDamage>();
 
         character = shooter.GetComponent<CharConnector>();
         character.myRank = GetRankFromPoints(Achivements.singleton.GetTotalAchivementPoints());
         character.AwakeFromAbove(this, charData, false);
         character.DisableNameplatesForMyself();
 
-        tmpHealth.SetTeam(Constants.TEAM_PLAYER);
-        tmpHealth.playerName = playerName;
-        tmpHealth.SetNamePlateName();
+        shooterHealth.SetTeam(Constants.TEAM_PLAYER);
+        shooterHealth.playerName = playerName;
+        shooterHealth.SetNamePlateName();
 
         character.FPS(this);
         SetSkinOfAvatarFPS(character.GetSkinMeshFPS(), idSkin);
         SetSkinOfSpecificAvatar(character.GetSkinMeshAvatar(), idSkin);
 
-        Helpers.SetMainCamera(tmp2.GetComponent<Camera>());
-        tmp2.GetComponent<Camera>().fieldOfView = 60f;
-        MainCamera = tmp2.GetComponent<Camera>();
+        Helpers.SetMainCamera(cameraObject.GetComponent<Camera>());
+        cameraObject.GetComponent<Camera>().fieldOfView = 60f;
+        MainCamera = cameraObject.GetComponent<Camera>();
 
         cAudio = Helpers.GetMainCamera().GetComponent<CameraAudio>();
         cAudio.StartSound(false);
@@ -564,7 +564,7 @@ public partial class GameManager : MonoBehaviour
 
         character.PlayerMotor = shooter.GetComponent<CharacterMotorCS>();
         shooter.GetComponent<RadarMarker>().enabled = false;
-        tmpHealth.GameManager = this;
+        shooterHealth.GameManager = this;
         shooter.SetActive(true);
         GunDefinition.DefaultStats();
         ShooterIsCreated();
@@ -606,20 +606,20 @@ public partial class GameManager : MonoBehaviour
 
         Helpers.SetShooter(shooter);
 
-        var tmps = shooter.transform.FindChild("Main Camera").gameObject;
-        Helpers.SetMainCameraGO(tmps);
+        var cameraObject = shooter.transform.FindChild("Main Camera").gameObject;
+        Helpers.SetMainCameraGO(cameraObject);
         
         character.AwakeFromAbove(this, charData, false);
         character.FPS(this);
         SetSkinOfAvatarFPS(character.GetSkinMeshFPS(), PlayerPrefs.GetInt("AvatarSkin"));
         SetSkinOfSpecificAvatar(character.GetSkinMeshAvatar(), PlayerPrefs.GetInt("AvatarSkin"));
 
-        Helpers.SetMainCamera(tmps.GetComponent<Camera>());
-        MainCamera = tmps.GetComponent<Camera>();
+        Helpers.SetMainCamera(cameraObject.GetComponent<Camera>());
+        MainCamera = cameraObject.GetComponent<Camera>();
         cAudio = Helpers.GetMainCamera().GetComponent<CameraAudio>();
         cAudio.StartSound(false);
         SetMapSpecific();
-        tmps.GetComponent<Camera>().fieldOfView = 60f;
+        cameraObject.GetComponent<Camera>().fieldOfView = 60f;
 
 
         shooter.SetActive(true);
@@ -633,14 +633,14 @@ public partial class GameManager : MonoBehaviour
 
     void SetMapSpecific()
     {
-        var tmpMap = Application.loadedLevel;
+        var level = Application.loadedLevel;
 
         // The camera clear colour follows the scene's ambient light so the background matches the
         // map.
         MainCamera.backgroundColor = RenderSettings.ambientLight;
 
 
-        var id = Helpers.DataCont.allMapsForGame.MapsForGame[tmpMap-1].ID;
+        var id = Helpers.DataCont.allMapsForGame.MapsForGame[level-1].ID;
         switch (id)
         {
             // Map ID 27 switches footstep sounds to the "trava" set. Other maps keep the defaults.
@@ -655,10 +655,10 @@ public partial class GameManager : MonoBehaviour
         if (!Constants.MORE_CHARACTERS)
         {
             AvatarCustomSkin avatarcustomSkin = avatarFPS.transform.GetComponent<AvatarCustomSkin>();
-            foreach (SkinnedMeshRenderer avData in avatarcustomSkin.avatarMesh)
+            foreach (SkinnedMeshRenderer skinRenderer in avatarcustomSkin.avatarMesh)
             {
                 // skinID indexes skinMaterial directly. An ID outside the array throws.
-                avData.GetComponent<SkinnedMeshRenderer>().material = skinMaterial[skinID];
+                skinRenderer.GetComponent<SkinnedMeshRenderer>().material = skinMaterial[skinID];
             }
         }
     }
@@ -673,34 +673,32 @@ public partial class GameManager : MonoBehaviour
 
     public Vector3 GetSpawnPosition(int team)
     {
-        Vector3 thisValueIneed;
+        Vector3 spawnPosition;
         switch (team)
         {
             case 1:
                 // Random.Range(int, int) excludes its upper bound, so with Count - 1 as the bound
                 // the last spawn point is never picked. A list of 3 spawns yields index 0 or 1
                 // only. With exactly one spawn the call returns 0.
-                int iN = UnityEngine.Random.Range(0, redSpawns.Count - 1);
-                thisValueIneed = redSpawns[iN].position;
+                int redSpawnIndex = UnityEngine.Random.Range(0, redSpawns.Count - 1);
+                spawnPosition = redSpawns[redSpawnIndex].position;
                 break;
             case 2:
-                int iN2 = UnityEngine.Random.Range(0, blueSpawns.Count - 1);
-                thisValueIneed = blueSpawns[iN2].position;
+                int blueSpawnIndex = UnityEngine.Random.Range(0, blueSpawns.Count - 1);
+                spawnPosition = blueSpawns[blueSpawnIndex].position;
                 break;
             default:
-                // Each index is drawn against its own list's count but read from the other list
-                // below, so it stays in range only if both lists are the same length or the list
-                // read from is longer.
-                int iNRed = UnityEngine.Random.Range(0, blueSpawns.Count - 1);
-                int iNBlue = UnityEngine.Random.Range(0, redSpawns.Count - 1);
+                // Each index is drawn against the count of the list it is read from.
+                int blueIndex = UnityEngine.Random.Range(0, blueSpawns.Count - 1);
+                int redIndex = UnityEngine.Random.Range(0, redSpawns.Count - 1);
 
                 if (UnityEngine.Random.value > 0.5f)
-                    thisValueIneed = redSpawns[iNBlue].position;
+                    spawnPosition = redSpawns[redIndex].position;
                 else
-                    thisValueIneed = blueSpawns[iNRed].position;
+                    spawnPosition = blueSpawns[blueIndex].position;
                 break;
         }
-        return thisValueIneed;
+        return spawnPosition;
     }
 
     public Vector3 GetSpawnPositionAsFarAsCan(Transform playerTransform, int teamId)
@@ -708,59 +706,59 @@ public partial class GameManager : MonoBehaviour
 
         // If every spawn sits at distance 0, or a list is empty, the result falls back to red
         // spawn 0.
-        Vector3 thisValueIneed = redSpawns[0].transform.position;
+        Vector3 farthestSpawn = redSpawns[0].transform.position;
         switch (teamId)
         {
             case 1:
-                float cdist1 = 0f;
+                float farthestRedDistance = 0f;
                 for (int i = 0; i < redSpawns.Count; i++)
                 {
-                    float tmpDist = Vector3.Distance(playerTransform.position, redSpawns[i].transform.position);
-                    if (tmpDist > cdist1)
+                    float distance = Vector3.Distance(playerTransform.position, redSpawns[i].transform.position);
+                    if (distance > farthestRedDistance)
                     {
-                        cdist1 = tmpDist;
-                        thisValueIneed = redSpawns[i].transform.position;
+                        farthestRedDistance = distance;
+                        farthestSpawn = redSpawns[i].transform.position;
                     }
                 }
                 break;
             case 2:
-                float cdist2 = 0f;
+                float farthestBlueDistance = 0f;
                 for (int i = 0; i < blueSpawns.Count; i++)
                 {
-                    float tmpDist = Vector3.Distance(playerTransform.position, blueSpawns[i].transform.position);
-                    if (tmpDist > cdist2)
+                    float distance = Vector3.Distance(playerTransform.position, blueSpawns[i].transform.position);
+                    if (distance > farthestBlueDistance)
                     {
-                        cdist2 = tmpDist;
-                        thisValueIneed = blueSpawns[i].transform.position;
+                        farthestBlueDistance = distance;
+                        farthestSpawn = blueSpawns[i].transform.position;
                     }
                 }
                 break;
             default:
-                float cdist3 = 0f;
+                float farthestDistance = 0f;
                 // The default case scans both lists against one running maximum, so the farthest
                 // point from either team wins.
                 for (int i = 0; i < redSpawns.Count; i++)
                 {
-                    float tmpDist = Vector3.Distance(playerTransform.position, redSpawns[i].transform.position);
-                    if (tmpDist > cdist3)
+                    float distance = Vector3.Distance(playerTransform.position, redSpawns[i].transform.position);
+                    if (distance > farthestDistance)
                     {
-                        cdist3 = tmpDist;
-                        thisValueIneed = redSpawns[i].transform.position;
+                        farthestDistance = distance;
+                        farthestSpawn = redSpawns[i].transform.position;
                     }
                 }
 
                 for (int i = 0; i < blueSpawns.Count; i++)
                 {
-                    float tmpDist = Vector3.Distance(playerTransform.position, blueSpawns[i].transform.position);
-                    if (tmpDist > cdist3)
+                    float distance = Vector3.Distance(playerTransform.position, blueSpawns[i].transform.position);
+                    if (distance > farthestDistance)
                     {
-                        cdist3 = tmpDist;
-                        thisValueIneed = blueSpawns[i].transform.position;
+                        farthestDistance = distance;
+                        farthestSpawn = blueSpawns[i].transform.position;
                     }
                 }
                 break;
         }
-        return thisValueIneed;
+        return farthestSpawn;
     }
 
     public Transform GetSniperPosition()
@@ -794,8 +792,6 @@ public partial class GameManager : MonoBehaviour
         character.PlayerMotor.canControl = false;
 
         shooter.GetComponent<BoxCollider>().enabled = false;
-
-        GameObject tmpMainCamera = Helpers.GetMainCameraGO();
 
         // After one second the player moves to the farthest spawn, which runs before the 1.7 s
         // respawn in multiplayer.
@@ -881,8 +877,8 @@ public partial class GameManager : MonoBehaviour
         character.PlayerMotor.canControl = true;
         shooter.GetComponent<CharacterController>().enabled = true;
 
-        GameObject tmpMainCamera = Helpers.GetMainCameraGO();
-        tmpMainCamera.GetComponent<Camera>().fieldOfView = 60f;
+        GameObject mainCameraObject = Helpers.GetMainCameraGO();
+        mainCameraObject.GetComponent<Camera>().fieldOfView = 60f;
         Constants.CAN_SHOOT = true;
         GunDefinition.DefaultStats();
         RefreshGunsAmmoInfo();
