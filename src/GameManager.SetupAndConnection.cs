@@ -521,8 +521,8 @@ public partial class GameManager : MonoBehaviour {
 		RefreshPlayers ();
 		// After a disconnect, an AI player is spawned only when 8 or 9 connections remain.
 		if (UnityEngine.Network.connections.Length > 7 && UnityEngine.Network.connections.Length < 10) {
-			EnemyGenerator eg = FindObjectOfType<EnemyGenerator> ();
-			eg.SpawnAIPlayer ();
+			EnemyGenerator enemyGenerator = FindObjectOfType<EnemyGenerator> ();
+			enemyGenerator.SpawnAIPlayer ();
 		}
 	}
 
@@ -545,7 +545,7 @@ public partial class GameManager : MonoBehaviour {
 			Transform chooseEnemy = enemy;
 			// Makes at most 10 random picks. If every pick is the excluded enemy or the guard, the
 			// last pick is returned anyway, so the result can still be one of them.
-			int length = 10;
+			int attemptsLeft = 10;
 			do {
 				chooseEnemy = GetEnemyForMe ();
 				if (myGuard) {
@@ -558,14 +558,14 @@ public partial class GameManager : MonoBehaviour {
 					}
 				}
 
-				length--;
-			} while(length > 0);
+				attemptsLeft--;
+			} while(attemptsLeft > 0);
 			return chooseEnemy;
 
 		} else {
-			string playerName = string.Empty;
+			string candidateId = string.Empty;
 
-			int length2 = 10;
+			int attemptsLeft = 10;
 			do {
 				// Team 1 always targets a blue player, and every other team value targets a red
 				// one. An empty opposing list returns null at once.
@@ -573,17 +573,17 @@ public partial class GameManager : MonoBehaviour {
 					if (allBluePlayers.Count > 0) {
 						// With int arguments Random.Range excludes its maximum, so the index runs
 						// from 0 to Count - 1.
-						int myChoice = (int)UnityEngine.Random.Range (0, allBluePlayers.Count);
-						playerName = allBluePlayers [myChoice];
+						int myChoice = UnityEngine.Random.Range (0, allBluePlayers.Count);
+						candidateId = allBluePlayers [myChoice];
 
 						if (myGuard) {
-							if (allPlayers.ContainsKey (playerName) && myGuard.transform == allPlayers [playerName].transform) {
+							if (allPlayers.ContainsKey (candidateId) && myGuard.transform == allPlayers [candidateId].transform) {
 								// If the pick is the guard, step to the next index with
 								// wraparound. For example, with 3 players index 2 goes to 0. With
 								// a single player it lands on the same entry, so the guard is
 								// still chosen.
 								myChoice = (myChoice + 1) % allBluePlayers.Count;
-								playerName = allBluePlayers [myChoice];
+								candidateId = allBluePlayers [myChoice];
 							}
 						}
 					} else {
@@ -591,12 +591,12 @@ public partial class GameManager : MonoBehaviour {
 					}
 				} else {
 					if (allRedPlayers.Count > 0) {
-						int myChoice2 = (int)UnityEngine.Random.Range (0, allRedPlayers.Count);
-						playerName = allRedPlayers [myChoice2];
+						int myChoice = UnityEngine.Random.Range (0, allRedPlayers.Count);
+						candidateId = allRedPlayers [myChoice];
 						if (myGuard) {
-							if (allPlayers.ContainsKey (playerName) && myGuard.transform == allPlayers [playerName].transform) {
-								myChoice2 = (myChoice2 + 1) % allRedPlayers.Count;
-								playerName = allRedPlayers [myChoice2];
+							if (allPlayers.ContainsKey (candidateId) && myGuard.transform == allPlayers [candidateId].transform) {
+								myChoice = (myChoice + 1) % allRedPlayers.Count;
+								candidateId = allRedPlayers [myChoice];
 							}
 						}
 					} else {
@@ -604,14 +604,14 @@ public partial class GameManager : MonoBehaviour {
 					}
 				}
 				
-				// Only a name that also appears in allPlayers yields a target. Otherwise the loop
+				// Only an id that also appears in allPlayers yields a target. Otherwise the loop
 				// retries, up to 10 times in all, and then returns null.
-				if (allPlayers.ContainsKey (playerName)) {
-					enemy = allPlayers [playerName].transform;
+				if (allPlayers.ContainsKey (candidateId)) {
+					enemy = allPlayers [candidateId].transform;
 					return enemy;
 				} 
-				length2--;
-			} while(length2 >0);
+				attemptsLeft--;
+			} while(attemptsLeft >0);
 			return null;
 			
 		}
