@@ -21,8 +21,8 @@ public partial class GameManager : MonoBehaviour
             hud.SetActive(true);
             hud.SetActive(true);
             pnlOptions.SetActive(false);
-            var getOs = FindObjectOfType<MenuOptions>();
-            getOs.CheckChat();
+            var menuOptions = FindObjectOfType<MenuOptions>();
+            menuOptions.CheckChat();
             Constants.CAN_SHOOT = true;
             ShootOver();
             pnlTeam.SetActive(false);
@@ -323,38 +323,38 @@ public partial class GameManager : MonoBehaviour
             curentPLayerInBlue++;
         }
 
-        foreach (var t in players)
+        foreach (var playerData in players)
         {
-            if (t.playerTeam == 1)
+            if (playerData.playerTeam == 1)
             {
                 // Only non-empty ids are added, and never twice. Team 1 is red and team 2 is blue;
                 // anything else counts as neutral.
-                if (!string.IsNullOrEmpty(t.networkViewID) && !allRedPlayers.Contains(t.networkViewID))
+                if (!string.IsNullOrEmpty(playerData.networkViewID) && !allRedPlayers.Contains(playerData.networkViewID))
                 {
-                    allRedPlayers.Add(t.networkViewID);
+                    allRedPlayers.Add(playerData.networkViewID);
                 }
-                Transform p = Instantiate(playerInTeam.gameObject).transform;
-                p.SetParent(spnlRedTeam);
-                p.gameObject.GetComponent<Drag_PlayerLabel>().SetPlayerName(this, t.playerName, t.networkPlayer);
-                playerTeam = p;
+                Transform label = Instantiate(playerInTeam.gameObject).transform;
+                label.SetParent(spnlRedTeam);
+                label.gameObject.GetComponent<Drag_PlayerLabel>().SetPlayerName(this, playerData.playerName, playerData.networkPlayer);
+                playerTeam = label;
             }
-            else if (t.playerTeam == 2)
+            else if (playerData.playerTeam == 2)
             {
-                if (!string.IsNullOrEmpty(t.networkViewID) && !allBluePlayers.Contains(t.networkViewID))
+                if (!string.IsNullOrEmpty(playerData.networkViewID) && !allBluePlayers.Contains(playerData.networkViewID))
                 {
-                    allBluePlayers.Add(t.networkViewID);
+                    allBluePlayers.Add(playerData.networkViewID);
                 }
-                Transform p = Instantiate(playerInTeam.gameObject).transform;
-                p.SetParent(spnlBlueTeam);
-                p.gameObject.GetComponent<Drag_PlayerLabel>().SetPlayerName(this, t.playerName, t.networkPlayer);
-                playerTeam = p;
+                Transform label = Instantiate(playerInTeam.gameObject).transform;
+                label.SetParent(spnlBlueTeam);
+                label.gameObject.GetComponent<Drag_PlayerLabel>().SetPlayerName(this, playerData.playerName, playerData.networkPlayer);
+                playerTeam = label;
             }
             else
             {
-                Transform p = Instantiate(playerInTeam.gameObject).transform;
-                p.SetParent(spnlNeutralTeam);
-                p.gameObject.GetComponent<Drag_PlayerLabel>().SetPlayerName(this, t.playerName, t.networkPlayer);
-                playerTeam = p;
+                Transform label = Instantiate(playerInTeam.gameObject).transform;
+                label.SetParent(spnlNeutralTeam);
+                label.gameObject.GetComponent<Drag_PlayerLabel>().SetPlayerName(this, playerData.playerName, playerData.networkPlayer);
+                playerTeam = label;
             }
         }
     }
@@ -396,21 +396,21 @@ public partial class GameManager : MonoBehaviour
             difeInPlayers = blue.Count - red.Count;
             if (difeInPlayers > 1)
             {
-                var rndTeam = 0;
+                var botIndex = 0;
                 for (var i = 0; i < difeInPlayers / 2 && botFromBlue.Count > 0; i++)
                 {
                     // Range with int arguments excludes the upper bound, so the index is always
                     // valid for the current bot list.
-                    rndTeam = UnityEngine.Random.Range(0, botFromBlue.Count);
-                    botFromBlue[rndTeam].playerTeam = 1;
-                    red.Add(botFromBlue[rndTeam]);
+                    botIndex = UnityEngine.Random.Range(0, botFromBlue.Count);
+                    botFromBlue[botIndex].playerTeam = 1;
+                    red.Add(botFromBlue[botIndex]);
                     // Listeners are told about each move, with the bot's name and its new team
                     // number.
-                    onTeamChanged.Invoke(botFromBlue[rndTeam].playerName, 1);
-                    blue.Remove(botFromBlue[rndTeam]);
+                    onTeamChanged.Invoke(botFromBlue[botIndex].playerName, 1);
+                    blue.Remove(botFromBlue[botIndex]);
                     // The bot is removed from the candidate list so the same bot cannot be picked
                     // twice.
-                    botFromBlue.RemoveAt(rndTeam);
+                    botFromBlue.RemoveAt(botIndex);
                 }
                 SetTeamMembers();
             }
@@ -420,16 +420,16 @@ public partial class GameManager : MonoBehaviour
             difeInPlayers = red.Count - blue.Count;
             if (difeInPlayers > 1)
             {
-                int rndTeam = 0;
+                int botIndex = 0;
                 for (var i = 0; i < difeInPlayers / 2 && botFromRed.Count > 0; i++)
                 {
-                    rndTeam = UnityEngine.Random.Range(0, botFromRed.Count);
+                    botIndex = UnityEngine.Random.Range(0, botFromRed.Count);
 
-                    botFromRed[rndTeam].playerTeam = 2;
-                    blue.Add(botFromRed[rndTeam]);
-                    onTeamChanged.Invoke(botFromRed[rndTeam].playerName, 2);
-                    red.Remove(botFromRed[rndTeam]);
-                    botFromRed.RemoveAt(rndTeam);
+                    botFromRed[botIndex].playerTeam = 2;
+                    blue.Add(botFromRed[botIndex]);
+                    onTeamChanged.Invoke(botFromRed[botIndex].playerName, 2);
+                    red.Remove(botFromRed[botIndex]);
+                    botFromRed.RemoveAt(botIndex);
                 }
                 SetTeamMembers();
             }
@@ -598,12 +598,12 @@ public partial class GameManager : MonoBehaviour
                 serverCtrl = GameObject.FindGameObjectWithTag("ServerCore").GetComponent<ServerControl>();
             }
         }
-        List<PlayerDataClass> pw = pDatabase.GetAllNotMonsters();
+        List<PlayerDataClass> players = pDatabase.GetAllNotMonsters();
 
         // Sorts ascending by average score, then the pass below reorders entries with equal scores
         // by kills, and the Reverse call flips the list so the highest average score is listed
         // first.
-        List<PlayerDataClass> data = pw.OrderBy(s => s.avarageScore).ToList();
+        List<PlayerDataClass> data = players.OrderBy(s => s.avarageScore).ToList();
 
         // Nested pass over every pair: when two entries have the same average score and the one at
         // i has fewer kills, the two are swapped. Ties are resolved before the reverse, so that
@@ -699,8 +699,8 @@ public partial class GameManager : MonoBehaviour
         hud.SetActive(true);
         pnlOptions.SetActive(false);
         pnlDeathMatch.SetActive(false);
-        var getOs = FindObjectOfType<MenuOptions>();
-        getOs.CheckChat();
+        var menuOptions = FindObjectOfType<MenuOptions>();
+        menuOptions.CheckChat();
         Constants.CAN_SHOOT = true;
     }
 
@@ -714,19 +714,19 @@ public partial class GameManager : MonoBehaviour
 
     public GameObject EnableProgresBar(GameObject target)
     {
-        foreach (GameObject t in bars)
+        foreach (GameObject bar in bars)
         {
             // Bars already in use are skipped. The first free bar is bound to the target's health
             // component if it has one. Returns null when every bar is taken.
-            if (t.activeSelf) continue;
+            if (bar.activeSelf) continue;
 
-            var hd = target.GetComponent<HealthAndDamage>();
-            if (hd != null)
+            var health = target.GetComponent<HealthAndDamage>();
+            if (health != null)
             {
-                hd.ProgressBar = t.GetComponent<Slider>();
+                health.ProgressBar = bar.GetComponent<Slider>();
             }
-            t.SetActive(true);
-            return t;
+            bar.SetActive(true);
+            return bar;
         }
 
         return null;
@@ -759,9 +759,9 @@ public partial class GameManager : MonoBehaviour
         return "#" + retStr;
     }
 
-    public void SendMessageToOthers(string mess)
+    public void SendMessageToOthers(string message)
     {
-        MessageBox = mess;
+        MessageBox = message;
     }
 
     public GunClass GunSelected

@@ -392,9 +392,9 @@ public partial class GameManager : MonoBehaviour
 	/// </summary>
 	public void SetTrophyData()
 	{
-		List<PlayerDataClass> monsters = new List<PlayerDataClass>(this.pDatabase.GetAllMonsters());
+		List<PlayerDataClass> ownedMonsters = new List<PlayerDataClass>(this.pDatabase.GetAllMonsters());
 		Dictionary<int, int> countById = new Dictionary<int, int>();
-		foreach (PlayerDataClass monster in monsters)
+		foreach (PlayerDataClass monster in ownedMonsters)
 		{
 			if (!countById.ContainsKey(monster.idCharacter))
 			{
@@ -809,16 +809,16 @@ public partial class GameManager : MonoBehaviour
 
 	private void ToggleCamera()
 	{
-		Camera mainCamera = Helpers.GetShooter().transform.Find("Main Camera").GetComponent<Camera>();
-		Camera fpsCamera = mainCamera.transform.Find("Camera_FPS").GetComponent<Camera>();
-		Camera tpsCamera = mainCamera.transform.Find("Camera_TPS").GetComponent<Camera>();
+		Camera shooterCamera = Helpers.GetShooter().transform.Find("Main Camera").GetComponent<Camera>();
+		Camera fpsCamera = shooterCamera.transform.Find("Camera_FPS").GetComponent<Camera>();
+		Camera tpsCamera = shooterCamera.transform.Find("Camera_TPS").GetComponent<Camera>();
 		// The flag holds the current view, so it is flipped only after the cameras and avatar are
 		// switched. The avatar is visible only in third person.
 		if (!Constants.TPS_CAMERA)
 		{
 			this.character.avatar.SetActive(true);
 			tpsCamera.gameObject.SetActive(true);
-			mainCamera.enabled = false;
+			shooterCamera.enabled = false;
 			fpsCamera.gameObject.SetActive(false);
 			Constants.TPS_CAMERA = true;
 		}
@@ -826,7 +826,7 @@ public partial class GameManager : MonoBehaviour
 		{
 			this.character.avatar.SetActive(false);
 			tpsCamera.gameObject.SetActive(false);
-			mainCamera.enabled = true;
+			shooterCamera.enabled = true;
 			fpsCamera.gameObject.SetActive(true);
 			Constants.TPS_CAMERA = false;
 		}
