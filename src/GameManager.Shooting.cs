@@ -130,7 +130,7 @@ public partial class GameManager : MonoBehaviour
                 RaycastHit hit;
                 // Type 2 goes to the six-pellet branch below. All other hitscan types cast a
                 // single ray of range 100.
-                if (gunSelected.Type != 2) // not for shotgun
+                if (gunSelected.Type != (int)GunType.Shotgun) // not for shotgun
                 {
                     Ray ray;
                     // The VR aim point is built from a quarter of the screen width. Desktop FPS
@@ -468,11 +468,11 @@ public partial class GameManager : MonoBehaviour
                                 // still carry an EnemyHp component.
                                 hit.transform.SendMessage("GetDamaged", gunSelected.Damage, SendMessageOptions.DontRequireReceiver);
 
-                                EnemyHp eh = hit.transform.gameObject.GetComponent<EnemyHp>();
+                                EnemyHp enemyHp = hit.transform.gameObject.GetComponent<EnemyHp>();
                                 float distanceNow = Vector3.Distance(hit.transform.position, character.transform.position);
                                 // The long-range kill rule for enemies is the same as for players:
                                 // health at zero or below and more than 15 units away.
-                                if (eh.Health <= 0 && distanceNow > 15)
+                                if (enemyHp.Health <= 0 && distanceNow > 15)
                                 {
                                     Achivements.singleton.UpdateAchievementProgress(Achivements.AchievementType.Others, 1, 1); // Sharpshooter
                                 }
@@ -815,9 +815,9 @@ public partial class GameManager : MonoBehaviour
                                     break;
                                 case "Enemy":
                                     hit.transform.SendMessage("GetDamaged", gunSelected.Damage, SendMessageOptions.DontRequireReceiver);
-                                    EnemyHp eh = hit.transform.gameObject.GetComponent<EnemyHp>();
+                                    EnemyHp enemyHp = hit.transform.gameObject.GetComponent<EnemyHp>();
                                     float distanceNow = Vector3.Distance(hit.transform.position, character.transform.position);
-                                    if (eh.Health <= 0 && distanceNow > 15)
+                                    if (enemyHp.Health <= 0 && distanceNow > 15)
                                     {
                                         Achivements.singleton.UpdateAchievementProgress(Achivements.AchievementType.Others, 1, 1); // Sharpshooter
                                     }

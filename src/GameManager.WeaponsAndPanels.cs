@@ -172,11 +172,11 @@ public partial class GameManager : MonoBehaviour
             // Clip and reserve are pooled before refilling. For example, a clip of 30 with 5 now
             // and 40 in reserve gives 30 now and 15 in reserve. A pool smaller than a clip empties
             // the reserve into the gun.
-            int temp = gunSelected.BulletsNow + gunSelected.BulletsMax;
-            if (temp >= gunSelected.BulletsInClip)
+            int totalBullets = gunSelected.BulletsNow + gunSelected.BulletsMax;
+            if (totalBullets >= gunSelected.BulletsInClip)
             {
                 gunSelected.BulletsNow = gunSelected.BulletsInClip;
-                gunSelected.BulletsMax = temp - gunSelected.BulletsInClip;
+                gunSelected.BulletsMax = totalBullets - gunSelected.BulletsInClip;
             }
             else
             {
@@ -566,18 +566,18 @@ public partial class GameManager : MonoBehaviour
 
     private IEnumerator SendScore()
     {
-        Dictionary<string, object> ht = new Dictionary<string, object>();
-        ht.Add("nickname", PlayerPrefs.GetString("playerName"));
-        ht.Add("email", PlayerPrefs.GetString("userEmail"));
-        ht.Add("score", Achivements.singleton.AchivementPoints);
-        ht.Add("appid", 4053);
-        ht.Add("UDID", SystemInfo.deviceUniqueIdentifier);
+        Dictionary<string, object> scoreData = new Dictionary<string, object>();
+        scoreData.Add("nickname", PlayerPrefs.GetString("playerName"));
+        scoreData.Add("email", PlayerPrefs.GetString("userEmail"));
+        scoreData.Add("score", Achivements.singleton.AchivementPoints);
+        scoreData.Add("appid", 4053);
+        scoreData.Add("UDID", SystemInfo.deviceUniqueIdentifier);
 
-        WWW server = new WWW("http://scores.example:11148/Service/UserService/SetScore?ht=" + WWW.EscapeURL(ht.dictionaryToJsonMiniJSON()));
-        yield return server;
-        ht.Clear();
+        WWW request = new WWW("http://scores.example:11148/Service/UserService/SetScore?ht=" + WWW.EscapeURL(scoreData.dictionaryToJsonMiniJSON()));
+        yield return request;
+        scoreData.Clear();
 
-        string response = GetStringForResponse(server.text);
+        string response = GetStringForResponse(request.text);
 
         if (response == string.Empty)
         {
@@ -729,10 +729,10 @@ public partial class GameManager : MonoBehaviour
             xpGunName.text = weaponWhichRecivesXP.Name;
 
             // reseting text
-            Vector3 step3 = GetStepForGun(weaponWhichRecivesXP);
+            Vector3 xpSteps = GetStepForGun(weaponWhichRecivesXP);
 
-            xpGunSlider.minValue = step3.x;
-            xpGunSlider.maxValue = step3.y;
+            xpGunSlider.minValue = xpSteps.x;
+            xpGunSlider.maxValue = xpSteps.y;
             preLerpValue = weaponWhichRecivesXP.Experience;
             xpGunSlider.value = preLerpValue;
 
@@ -764,22 +764,22 @@ public partial class GameManager : MonoBehaviour
     public Vector3 GetStepForGun(GunClass gun)
     {
         int currentLevel = 0;
-        int levelY = gun.GunLevel;
+        int gunLevel = gun.GunLevel;
 
         // Sort works in place, so the shared step list stays sorted for every later reader. x and
         // y are the bounds of the XP band the gun is in. z is the step above its current GunLevel.
         // With steps 0, 100, 300 and experience 150, x and y are 100 and 300. Experience outside
         // every band leaves currentLevel at 0.
-        List<int> sLists = Helpers.DataCont.stepLists[6];
-        sLists.Sort();
-        for (int c = 0; c < sLists.Count - 1; c++)
+        List<int> steps = Helpers.DataCont.stepLists[6];
+        steps.Sort();
+        for (int c = 0; c < steps.Count - 1; c++)
         {
-            if (gun.Experience >= sLists[c] && gun.Experience < sLists[c + 1])
+            if (gun.Experience >= steps[c] && gun.Experience < steps[c + 1])
             {
                 currentLevel = c;
             }
         }
-        return new Vector3(sLists[currentLevel], sLists[currentLevel + 1], sLists[levelY + 1]);
+        return new Vector3(steps[currentLevel], steps[currentLevel + 1], steps[gunLevel + 1]);
     }
 
     private void CloseXPRewardPanel()
@@ -1041,10 +1041,10 @@ public partial class GameManager : MonoBehaviour
 
         // "Seven" may be absent from the scene. The other slot names are expected to exist,
         // because Find followed by GetComponent throws on a missing object.
-        GameObject tempSlot = GameObject.Find("Seven");
-        if (tempSlot != null)
+        GameObject slotSeven = GameObject.Find("Seven");
+        if (slotSeven != null)
         {
-            inventoryItem = tempSlot.GetComponent<InventoryItem>();
+            inventoryItem = slotSeven.GetComponent<InventoryItem>();
             if (inventoryItem != null)
             {
                 allQuickBarSlots.Add(inventoryItem);
