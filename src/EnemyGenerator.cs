@@ -88,30 +88,30 @@ public class EnemyGenerator : MonoBehaviour
             for (int i = 0; i < Constants.NUMBER_OF_ENEMIES; i++)
             {
                 SpawnAIPlayer();
-                var r = Random.Range(10, 20);
-                yield return new WaitForSeconds(r);
+                var waitSeconds = Random.Range(10, 20);
+                yield return new WaitForSeconds(waitSeconds);
                 spawningSpotNumber++;
             }
         }
         else
         {
             
-            int noe;
+            int spawnRounds;
 
-            noe = Random.Range(Constants.NUMBER_OF_ENEMIES-2, Constants.NUMBER_OF_ENEMIES+1);
-            if (noe < 2)
+            spawnRounds = Random.Range(Constants.NUMBER_OF_ENEMIES-2, Constants.NUMBER_OF_ENEMIES+1);
+            if (spawnRounds < 2)
             {
-                noe = 3;
+                spawnRounds = 3;
             }
-            else if (noe > 10)
+            else if (spawnRounds > 10)
             {
-                noe = 10;
+                spawnRounds = 10;
             }
 
             // Final count of networked spawn rounds: 5, 6 or 7, with the upper bound excluded.
-            noe = Random.Range(5, 8);
+            spawnRounds = Random.Range(5, 8);
 
-            for (int i = 0; i < noe; i++)
+            for (int i = 0; i < spawnRounds; i++)
             {
                 // This wait is used at the end of every round, even when the game is already
                 // finished.
@@ -127,15 +127,15 @@ public class EnemyGenerator : MonoBehaviour
                     {
                         if (Constants.HUNTER)
                         {
-                            int mPos = Random.Range(0, chars.allMonstersAvailable.Count);
-                            charData = chars.allMonstersAvailable[mPos];
-                            prefab = (GameObject)Resources.Load("Characters/InGame/" + chars.allMonstersAvailable[mPos].PrefabPath, typeof(GameObject));
+                            int characterIndex = Random.Range(0, chars.allMonstersAvailable.Count);
+                            charData = chars.allMonstersAvailable[characterIndex];
+                            prefab = (GameObject)Resources.Load("Characters/InGame/" + chars.allMonstersAvailable[characterIndex].PrefabPath, typeof(GameObject));
                         }
                         else
                         {
-                            int mPos = Random.Range(0, chars.allCharactersAvailable.Count);
-                            charData = chars.allCharactersAvailable[mPos];
-                            prefab = (GameObject)Resources.Load("Characters/InGame/" + chars.allCharactersAvailable[mPos].PrefabPath, typeof(GameObject));
+                            int characterIndex = Random.Range(0, chars.allCharactersAvailable.Count);
+                            charData = chars.allCharactersAvailable[characterIndex];
+                            prefab = (GameObject)Resources.Load("Characters/InGame/" + chars.allCharactersAvailable[characterIndex].PrefabPath, typeof(GameObject));
                         }
                     }
                     else if (Constants.HUNTER && !Constants.IS_SINGLE_PLAYER)
@@ -143,22 +143,22 @@ public class EnemyGenerator : MonoBehaviour
                         // About 70% of these rounds spawn a monster and the rest spawn a bot.
                         if (Random.Range(0.0f, 1.0f) > 0.3f)
                         {
-                            int mPos = Random.Range(0, chars.allMonstersAvailable.Count);
-                            charData = chars.allMonstersAvailable[mPos];
-                            prefab = (GameObject) Resources.Load("Characters/InGame/" + chars.allMonstersAvailable[mPos].PrefabPath,
+                            int characterIndex = Random.Range(0, chars.allMonstersAvailable.Count);
+                            charData = chars.allMonstersAvailable[characterIndex];
+                            prefab = (GameObject) Resources.Load("Characters/InGame/" + chars.allMonstersAvailable[characterIndex].PrefabPath,
                                 typeof (GameObject));
                             
                             // Cleared here and set back by TurnOnSpawnMonsterBool 15 to 29 seconds
                             // later.
                             spawnMonster = false;
-                            var r = Random.Range(15, 30);
-                            Invoke("TurnOnSpawnMonsterBool", r);
+                            var waitSeconds = Random.Range(15, 30);
+                            Invoke("TurnOnSpawnMonsterBool", waitSeconds);
                         }
                         else
                         {
                             SpawnAIPlayer();
-                            float randomtWaitTime = Random.Range(3.0f, 6.0f);
-                            yield return new WaitForSeconds(randomtWaitTime);
+                            float botWaitTime = Random.Range(3.0f, 6.0f);
+                            yield return new WaitForSeconds(botWaitTime);
                             // The bot is already spawned, so team selection, prefab spawning and
                             // the long end-of-round wait are skipped.
                             continue;
@@ -256,22 +256,22 @@ public class EnemyGenerator : MonoBehaviour
 
     public void SpawnMonster()
     {
-        GameObject prefab;
+        GameObject monster;
         // Always spawns the first monster prefab from the "Monsters" pool.
-        prefab = PoolManager.Pools["Monsters"].Spawn(gManager.monsters[0], spawningSpots[Helpers.RandomNumber(0, spawningSpots.Count)].transform.position, Quaternion.identity);
+        monster = PoolManager.Pools["Monsters"].Spawn(gManager.monsters[0], spawningSpots[Helpers.RandomNumber(0, spawningSpots.Count)].transform.position, Quaternion.identity);
 
         int skinNo = UnityEngine.Random.Range(0, gManager.skinMaterial.Length);
 
         // The child "zombi001" must exist. Materials load by the path "skin<n>", so a file is
         // needed for every index of skinMaterial.
-        prefab.transform.FindChild("zombi001").GetComponent<SkinnedMeshRenderer>().material =
+        monster.transform.FindChild("zombi001").GetComponent<SkinnedMeshRenderer>().material =
             Resources.Load("avatar i teksture/Materials/skin" + skinNo) as Material;
 
-        prefab.GetComponent<EnemyHp>().TurnOnRenderer();
-        prefab.GetComponent<EnemyHp>().SetProgressBar();
+        monster.GetComponent<EnemyHp>().TurnOnRenderer();
+        monster.GetComponent<EnemyHp>().SetProgressBar();
 
         // Restarted by name on each spawn because pooled objects are reused.
-        prefab.GetComponent<EnemyAI>().StartCoroutine("ISeeYou");
+        monster.GetComponent<EnemyAI>().StartCoroutine("ISeeYou");
     }
 
     public void TellEnemiesIArived()
@@ -291,9 +291,9 @@ public class EnemyGenerator : MonoBehaviour
         {
             if (chars.allCharactersAvailable.Count > 0)
             {
-                var selePos = Random.Range(0, chars.allCharactersAvailable.Count);
+                var characterIndex = Random.Range(0, chars.allCharactersAvailable.Count);
 
-                CharacterData charData = new CharacterData(chars.allCharactersAvailable[selePos]);
+                CharacterData charData = new CharacterData(chars.allCharactersAvailable[characterIndex]);
                 charData.SetDataForAI();
 
                 GameObject prefab;
@@ -318,10 +318,10 @@ public class EnemyGenerator : MonoBehaviour
                 charConnector.AwakeFromAbove(gManager, charData,true);
                 // Every AudioListener inside the bot is disabled, leaving the local player's
                 // listener as the one in use.
-                AudioListener[] cameras = prefab.GetComponentsInChildren<AudioListener>();
-                for (int i = 0; i < cameras.Length; i++)
+                AudioListener[] listeners = prefab.GetComponentsInChildren<AudioListener>();
+                for (int i = 0; i < listeners.Length; i++)
                 {
-                    cameras[i].enabled = false;
+                    listeners[i].enabled = false;
                 }
                                         
                 enemies.Add(charConnector);
@@ -333,9 +333,9 @@ public class EnemyGenerator : MonoBehaviour
                 string playerName = string.Empty;
                 if (!Constants.IS_SINGLE_PLAYER)
                 {
-                    var pos = Random.Range(0, enemyNames.Count);
-                    playerName = enemyNames[pos];
-                    enemyNames.Remove(enemyNames[pos]);
+                    var nameIndex = Random.Range(0, enemyNames.Count);
+                    playerName = enemyNames[nameIndex];
+                    enemyNames.Remove(enemyNames[nameIndex]);
                     hAndD.playerName = playerName;
                     prefab.name = playerName;
                     hAndD.SetNamePlateName();

@@ -323,19 +323,19 @@ public partial class GameManager : MonoBehaviour
                 hours = "00";
             }
 
-            int temp = (int)secGui;
+            int wholeSeconds = (int)secGui;
 
-            if (temp < 10)
+            if (wholeSeconds < 10)
             {
-                seconds = "0" + temp;
+                seconds = "0" + wholeSeconds;
             }
             else
             {
-                seconds = temp.ToString();
+                seconds = wholeSeconds.ToString();
             }
             // At the 60 second rollover the minute counter goes up and seconds go back to 0. At
             // minute 60 the hour goes up and minutes wrap to 0, so 59:59 becomes 01:00:xx.
-            if (temp >= 60)
+            if (wholeSeconds >= 60)
             {
                 minGui++;
                 if (minGui >= 60)
@@ -399,8 +399,8 @@ public partial class GameManager : MonoBehaviour
                 min = 0;
             }
 
-            int temp = (int)sec;
-            if (temp >= 60)
+            int wholeSeconds = (int)sec;
+            if (wholeSeconds >= 60)
             {
                 min++;
                 sec = 0;
