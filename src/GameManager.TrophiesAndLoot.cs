@@ -185,8 +185,8 @@ public partial class GameManager : MonoBehaviour
 	{
 		this.playerProgressBar.interactable = false;
 		this.playerProgressBar.minValue = 0f;
-		this.playerProgressBar.maxValue = (float)this.MaxHealth;
-		this.playerProgressBar.value = (float)this.Health;
+		this.playerProgressBar.maxValue = this.MaxHealth;
+		this.playerProgressBar.value = this.Health;
 		if (this.lblHealth != null)
 		{
 			this.lblHealth.text = this.Health + "/" + this.MaxHealth;
@@ -343,7 +343,7 @@ public partial class GameManager : MonoBehaviour
 
 	private void LoadAllTrophySprites()
 	{
-		this.trophySprites = Resources.LoadAll<Sprite>("Trophies/Icons").Cast<Sprite>().ToArray<Sprite>();
+		this.trophySprites = Resources.LoadAll<Sprite>("Trophies/Icons");
 	}
 
 	/// <summary>
