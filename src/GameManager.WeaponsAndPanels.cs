@@ -26,10 +26,10 @@ public partial class GameManager : MonoBehaviour
         {
             accuracyIncrementor = 100.0f;
         }
-        Vector2 temp = new Vector2(Screen.width / 2, Screen.height / 2);
-        Vector2 temp2 = new Vector2(Mathf.RoundToInt(UnityEngine.Random.Range(-3.0f * accuracyIncrementor, 3.0f * accuracyIncrementor)), Mathf.RoundToInt(UnityEngine.Random.Range(-3.0f * accuracyIncrementor, 3.0f * accuracyIncrementor)));
-        temp = temp + temp2;
-        return temp;
+        Vector2 spot = new Vector2(Screen.width / 2, Screen.height / 2);
+        Vector2 deviation = new Vector2(Mathf.RoundToInt(UnityEngine.Random.Range(-3.0f * accuracyIncrementor, 3.0f * accuracyIncrementor)), Mathf.RoundToInt(UnityEngine.Random.Range(-3.0f * accuracyIncrementor, 3.0f * accuracyIncrementor)));
+        spot = spot + deviation;
+        return spot;
     }
     #endregion
 
