@@ -307,7 +307,7 @@ public class EnemyGenerator : MonoBehaviour
                 }
                 else
                 {
-                    prefab = (GameObject)Instantiate(prefab, gManager.GetSpawnPosition(team), Quaternion.identity);
+                    prefab = Instantiate(prefab, gManager.GetSpawnPosition(team), Quaternion.identity);
                     // Offline copies drop their NetworkView.
                     Destroy(prefab.GetComponent<NetworkView>());
                 }

@@ -593,7 +593,7 @@ public partial class GameManager : MonoBehaviour
         }
 
         shooter = (GameObject)Resources.Load("Characters/InGame/" + charData.PrefabPath);
-        shooter = (GameObject)Instantiate(shooter,GetSpawnPosition(Constants.TEAM_PLAYER), Quaternion.identity);
+        shooter = Instantiate(shooter,GetSpawnPosition(Constants.TEAM_PLAYER), Quaternion.identity);
 
         if (Constants.IS_SINGLE_PLAYER) {
             // A locally instantiated copy keeps its NetworkView unless removed here.

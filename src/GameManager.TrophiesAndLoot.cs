@@ -369,7 +369,7 @@ public partial class GameManager : MonoBehaviour
 	{
 		CharacterData monsterForID = this.charContainer.GetMonsterForID(id);
 		string name = monsterForID.Name;
-		GameObject tmpPanel = (GameObject)UnityEngine.Object.Instantiate(this.trophyPanelPrefab);
+		GameObject tmpPanel = UnityEngine.Object.Instantiate(this.trophyPanelPrefab);
 		tmpPanel.transform.SetParent(this.trophyPanelContainer);
 		tmpPanel.name = name;
 		this.trophyPanelList.Add(tmpPanel.transform);
@@ -459,7 +459,7 @@ public partial class GameManager : MonoBehaviour
 			{
 				// A new panel's count label is hidden until the id is seen again on a later
 				// refresh.
-				GameObject newPanel = (GameObject)UnityEngine.Object.Instantiate(this.trophyPanelPrefab);
+				GameObject newPanel = UnityEngine.Object.Instantiate(this.trophyPanelPrefab);
 				newPanel.transform.SetParent(this.trophyPanelContainer);
 				newPanel.name = monsterForID.ID.ToString();
 				this.trophyPanelList.Add(newPanel.transform);
@@ -538,7 +538,7 @@ public partial class GameManager : MonoBehaviour
 		this.trophyTimerLblParent = poolRoot.transform;
 		for (int i = 0; i < 10; i++)
 		{
-			GameObject timerLabel = (GameObject)UnityEngine.Object.Instantiate(this.trophyTimerLblPrefab);
+			GameObject timerLabel = UnityEngine.Object.Instantiate(this.trophyTimerLblPrefab);
 			timerLabel.transform.SetParent(poolRoot.transform);
 			timerLabel.SetActive(false);
 			this.trophyTimerLbls.Add(timerLabel);
@@ -570,7 +570,7 @@ public partial class GameManager : MonoBehaviour
 
 		if (timerLabel == null)
 		{
-			GameObject newLabel = (GameObject)UnityEngine.Object.Instantiate(this.trophyTimerLblPrefab);
+			GameObject newLabel = UnityEngine.Object.Instantiate(this.trophyTimerLblPrefab);
 			this.trophyTimerLbls.Add(newLabel);
 			timerLabel = newLabel;
 			Transform panel = this.trophyPanelList.FirstOrDefault((Transform n) => n.name == name);
@@ -688,7 +688,7 @@ public partial class GameManager : MonoBehaviour
 		poolRoot.name = supplement.Name + "Pool";
 		for (int i = 0; i < 15; i++)
 		{
-			GameObject copy = (GameObject)UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+			GameObject copy = UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
 			copy.transform.SetParent(poolRoot.transform);
 			Supplement pooledSupplement = copy.GetComponent<Supplement>();
 			pooledSupplement.myParent = poolRoot.name;

@@ -813,7 +813,7 @@ public partial class GameManager : MonoBehaviour
 
         for (int i = 0; i < bulletHolePool.Length; i++)
         {
-            GameObject bulletHole = (GameObject)Instantiate(bulletHolePrefab, Vector3.zero, Quaternion.identity);
+            GameObject bulletHole = Instantiate(bulletHolePrefab, Vector3.zero, Quaternion.identity);
             bulletHole.transform.parent = bhParent.transform;
             bulletHole.SetActive(false);
             bulletHolePool[i] = bulletHole;

@@ -315,7 +315,7 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
 
                     for (int i = 0; i < 10; i++)
                     {
-                        rocket[i] = (GameObject)Instantiate(rocketPrefab, roketTransform.position, roketTransform.rotation);
+                        rocket[i] = Instantiate(rocketPrefab, roketTransform.position, roketTransform.rotation);
 
                         rocket[i].GetComponent<WeaponBehaviour>().SetAnimController(this.connector);
                         rocket[i].transform.parent = holderRoket.transform;
@@ -402,7 +402,7 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
 
     public void BombShoot()
     {
-        GameObject egg = (GameObject)Instantiate(this.bulletSpawn, bulletSpawn.transform.position, bulletSpawn.transform.rotation);
+        GameObject egg = Instantiate(this.bulletSpawn, bulletSpawn.transform.position, bulletSpawn.transform.rotation);
         
         egg.GetComponent<WeaponPos>().vrh.gameObject.layer = 0;
         bulletSpawn.SetActive(false);
@@ -2262,7 +2262,7 @@ public class GuardMecanim : MonoBehaviour, IAnimConnector
 	private void CreateVRCamera(){
         Camera camToCopy = this.gManager.pnlHud.transform.parent.FindChild("UI Camera").GetComponent<Camera>();
 
-        GameObject uiCameraVR = (GameObject)Instantiate(camToCopy.gameObject);
+        GameObject uiCameraVR = Instantiate(camToCopy.gameObject);
         uiCameraVR.transform.parent = camToCopy.transform.parent;
         uiCameraVR.transform.position = camToCopy.gameObject.transform.position;
 

@@ -218,7 +218,7 @@ public class HealthAndDamage : MonoBehaviour {
         }
 
         RIP = (GameObject)Resources.Load("prefabs/RIP", typeof(GameObject));
-        RIP = (GameObject)Instantiate(RIP, transform.position, transform.rotation);
+        RIP = Instantiate(RIP, transform.position, transform.rotation);
         RIP.SetActive(false);
 
         if (!Constants.IS_SINGLE_PLAYER) {

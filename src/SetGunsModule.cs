@@ -109,7 +109,7 @@ public class SetGunsModule : MonoBehaviour {
 	
 	public void FillDataFromGunClass(GunClass gunClass)
 	{
-		GameObject model = (GameObject)Instantiate(modelPrefab, transform.position, transform.rotation);
+		GameObject model = Instantiate(modelPrefab, transform.position, transform.rotation);
 		model.SetActive(true);
 		pnlsForZORder.Add(model.gameObject);
 		model.name = gunClass.Name;

@@ -268,7 +268,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			{
 				GameObject prefab = (GameObject)Resources.Load("Weapons/rocket_BMFG", typeof(GameObject));
 				bulletSpawn = connector.weaponPosFPS.transform.FindChild("Rocket_Launcher_BMFG").GetComponent<WeaponPos>().vrh.gameObject;
-				weaponGameObject = (GameObject)Instantiate(prefab, bulletSpawn.transform.position, bulletSpawn.transform.rotation);
+				weaponGameObject = Instantiate(prefab, bulletSpawn.transform.position, bulletSpawn.transform.rotation);
 				weaponGameObject.GetComponent<WeaponBehaviour>().SetAnimController(connector);
 				
 				weaponGameObject.name = "rocket_BMFG";
@@ -325,7 +325,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 				// object; later shots reuse them instead of instantiating.
 				rocket = new GameObject[10];
 				for (int i = 0; i < 10; i++) {
-					rocket[i] = (GameObject)Instantiate(rocketPrefab, roketTransform.position, roketTransform.rotation);
+					rocket[i] = Instantiate(rocketPrefab, roketTransform.position, roketTransform.rotation);
 					rocket[i].GetComponent<WeaponBehaviour>().SetAnimController(connector);
 					rocket[i].transform.parent = handParent.transform;
 					rocket[i].SetActive (false);
@@ -576,7 +576,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 	public void BombShoot()
 	{
 		GameObject bombGO;
-		bombGO = (GameObject)Instantiate(bulletSpawn, bulletSpawn.transform.position, bulletSpawn.transform.rotation);
+		bombGO = Instantiate(bulletSpawn, bulletSpawn.transform.position, bulletSpawn.transform.rotation);
 		
 		bombGO.GetComponent<WeaponPos>().vrh.gameObject.layer = 0; //zbog sejdera da ne bi usao kroz onu palicu
 		bulletSpawn.SetActive(false); //onemogucio sam vidljivost grenade dok nije pritisnut back dugme
@@ -1536,7 +1536,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			if(sparcleEffect == null)
 			{
 				GameObject sparcleGo = (GameObject)Resources.Load("Weapons/SparcleEffect", typeof(GameObject));
-				sparcleEffect = (GameObject)Instantiate(sparcleGo, Vector3.zero, Quaternion.identity);
+				sparcleEffect = Instantiate(sparcleGo, Vector3.zero, Quaternion.identity);
 				sparcleEffect.name = "sparcleEffect";
 			}
 			
@@ -1567,13 +1567,13 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			if(!connector.isAI)
 			{
 				GameObject prefab = Resources.Load<GameObject>(pathToPrefab);
-				weapon = (GameObject)Instantiate (prefab, connector.weaponPosFPS.transform.position, connector.weaponPosFPS.transform.rotation);
+				weapon = Instantiate (prefab, connector.weaponPosFPS.transform.position, connector.weaponPosFPS.transform.rotation);
 				weapon.name = weapon.name.Remove(weapon.name.Length - 7);
 				weapon.transform.parent = connector.weaponPosFPS.transform;
 			}
 			else
 			{
-				weapon = (GameObject)Instantiate((GameObject)Resources.Load(pathToPrefab, typeof(GameObject)), connector.weaponPos.transform.position,connector.weaponPos.transform.rotation);
+				weapon = Instantiate((GameObject)Resources.Load(pathToPrefab, typeof(GameObject)), connector.weaponPos.transform.position,connector.weaponPos.transform.rotation);
 				weapon.name = weapon.name.Remove(weapon.name.Length - 7);
 				weapon.transform.parent = connector.weaponPos.transform;
 			}
@@ -1603,7 +1603,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			if(sparcleEffect == null)
 			{
 				GameObject sparcleGo = (GameObject)Resources.Load("Weapons/SparcleEffect", typeof(GameObject));
-				sparcleEffect = (GameObject)Instantiate(sparcleGo, Vector3.zero, Quaternion.identity);
+				sparcleEffect = Instantiate(sparcleGo, Vector3.zero, Quaternion.identity);
 				sparcleEffect.name = "sparcleEffect";
 			}
 			
@@ -1713,7 +1713,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 		{
 			string pathToPrefab = connector.gunSelected.PathToPrefab;
 
-			weapon = (GameObject)Instantiate((GameObject)Resources.Load(pathToPrefab, typeof(GameObject)), connector.weaponPos.transform.position,connector.weaponPos.transform.rotation);
+			weapon = Instantiate((GameObject)Resources.Load(pathToPrefab, typeof(GameObject)), connector.weaponPos.transform.position,connector.weaponPos.transform.rotation);
 			weapon.name = weapon.name.Remove(weapon.name.Length - 7);
 			weapon.transform.parent = connector.weaponPos.transform;
 			
@@ -1726,7 +1726,7 @@ public class SurvivalPlayer : MonoBehaviour, IAnimConnector
 			if(sparcleEffect == null)
 			{
 				GameObject sparcleGo = (GameObject)Resources.Load("Weapons/SparcleEffect", typeof(GameObject));
-				sparcleEffect = (GameObject)Instantiate(sparcleGo, Vector3.zero, Quaternion.identity);
+				sparcleEffect = Instantiate(sparcleGo, Vector3.zero, Quaternion.identity);
 			}
 			
 			sparcleEffect.transform.position = bulletSpawn.transform.position;
