@@ -473,8 +473,8 @@ public class CharConnector : MonoBehaviour
                 {
                 weapons = new GunClass[3];
 
-                weapons[0] = GunDefinition.FindByNameInitial((int)GunType.MELEE); //mele
-                weapons[1] = GunDefinition.FindByNameInitial((int)GunType.Pistol); //pistol
+                weapons[0] = GunDefinition.FindFirstByType((int)GunType.MELEE); //mele
+                weapons[1] = GunDefinition.FindFirstByType((int)GunType.Pistol); //pistol
 
                 weapons[2] = GunDefinition.ShooseAIWepon();
                 ChangeWeapon(weapons[2]);

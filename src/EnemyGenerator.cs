@@ -178,7 +178,7 @@ public class EnemyGenerator : MonoBehaviour
                     // team 2, more in slot 1 to team 1, and a tie keeps the random pick.
                     if (!Constants.DEATHMACH)
                     {
-                        int[] allCount = gManager.GetRedTeamPlayerCount();
+                        int[] allCount = gManager.GetTeamPlayerCounts();
                         if (allCount[0] > allCount[1])
                         {
                             team = 2;

@@ -1117,7 +1117,7 @@ public partial class GameManager : MonoBehaviour
     #endregion
 
     #region TDM
-    public int[] GetRedTeamPlayerCount()
+    public int[] GetTeamPlayerCounts()
     {
         // Index 0 holds the red team count and index 1 the blue team count.
         int[] result = new int[2];

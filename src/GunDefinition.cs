@@ -95,7 +95,7 @@ public static class GunDefinition
     /// <summary>
     /// The first gun of the given type (e.g. 10 melee, 1 pistol) in the table, as a fresh copy.
     /// </summary>
-    public static GunClass FindByNameInitial(int gunType)
+    public static GunClass FindFirstByType(int gunType)
     {
         return Copy(GameGuns().FirstOrDefault(g => g.Type == gunType) ?? Data()?.allGuns.FirstOrDefault(g => g.Type == gunType));
     }
